@@ -1,0 +1,11 @@
+namespace VELVETRO.CYVAVIO.Types
+{
+    /// <summary>
+    /// Restraint against bending.
+    /// </summary>
+    public enum BendingRestraint
+    {
+        normal,
+        negligible
+    }
+}

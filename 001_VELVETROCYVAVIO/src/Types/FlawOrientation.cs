@@ -1,0 +1,12 @@
+namespace VELVETRO.CYVAVIO.Types
+{
+    /// <summary>
+    /// undefined is the default value, 0.
+    /// </summary>
+    public enum FlawOrientation
+    {
+        undefined,
+        parallel,
+        transverse
+    }
+}
