@@ -101,8 +101,8 @@ namespace VELVETRO.CYVAVIO.cw4
             ReadGeometry();
             ReadMisalignment();
             ReadPrimaryStresses();
-            ReadSecondaryStresses();
             ReadTensileProperties();
+            ReadSecondaryStresses();
             ReadToughness();
             ReadPSFs();
             ReadCyclicStresses();
@@ -337,7 +337,7 @@ namespace VELVETRO.CYVAVIO.cw4
                 ProjectTitle = sr.ProjectTitle,
                 ProjectNumber = sr.ProjectNumber,
                 ProjectLeader = sr.ProjectLeader,
-                Comments = sr.Comments.StripRTF().Trim()
+                Comments = StringConversion.StripRTF(sr.Comments).Trim()
             };
             DateTime date;
             date = new DateTime();
@@ -345,7 +345,7 @@ namespace VELVETRO.CYVAVIO.cw4
             // AssessmentDate unset.
             if (DateTime.TryParse(sr.Date, out date))
                 Assessment.CaseDetails.AssessmentDate = date;
-            Assessment.UnitSystem = sr.SIUnits ? UnitSystem.SI : UnitSystem.MS;
+            Assessment.UnitSystem = sr.SIUnits ? UnitSystem.SI : UnitSystem.US;
             // Solver names are matched ignoring case. Any other text, including null, gives
             // fracture only.
             if (string.Compare(classesRow.Solver, "Fatigue", true) == 0)
@@ -631,7 +631,7 @@ namespace VELVETRO.CYVAVIO.cw4
                     _userlog.AppendFormat("Flaw type not supported {0}", cr.Flaw).AppendLine(); _logger.Info(string.Format("Flaw type not supported {0}", cr.Flaw)); break;
             }
             Assessment.GeometryData.p = f.ligament;
-            Assessment.GeometryData.BendingRestraint = cr.BendingRestraint ? BendingRestraint.AppropriateForWelded : BendingRestraint.Unwelded;
+            Assessment.GeometryData.BendingRestraint = cr.BendingRestraint ? BendingRestraint.normal : BendingRestraint.negligible;
             // The maximum-parametric-angle flag takes precedence over kCalculationLocation. When
             // neither applies, FlawLocation keeps its default. The comparisons ignore case, and a
             // null location simply matches nothing.
@@ -874,7 +874,7 @@ namespace VELVETRO.CYVAVIO.cw4
             {
                 Assessment.SecondaryStresses.SecondaryStressType = SecondaryStressType.PWHT;
                 // Orientation 0 means transverse; any other stored value gives longitudinal.
-                Assessment.SecondaryStresses.PWHTOrientation = ss.orientation == 0 ? FlawOrientation.Transverse : FlawOrientation.Longitudinal;
+                Assessment.SecondaryStresses.PWHTOrientation = ss.orientation == 0 ? FlawOrientation.transverse : FlawOrientation.parallel;
                 Assessment.SecondaryStresses.HeatTreatedBetween550and580C = ss.PWHTHeatTreatedRange;
             }
             else if (string.Compare(classesRow.SecondaryStress, "known residual stresses", true) == 0)
@@ -932,7 +932,7 @@ namespace VELVETRO.CYVAVIO.cw4
 
             Assessment.FADSettingsBase = new VELVETRO.CYVAVIO.DataModel.FAD.FADProperties()
             {
-                TypeOfStressStrainData = ts.engStressStrain ? StressStrainType.Engineering : StressStrainType.True
+                TypeOfStressStrainData = ts.engStressStrain ? StressStrainType.EngineeringStressStrain : StressStrainType.TrueStressStrain
             };
             // Two sources can set LrMax. A nonzero tensile cutoff is applied first, and a positive
             // Fad-table cutoff below then overrides it. For example, cutoff 1.2 with
@@ -1073,7 +1073,7 @@ namespace VELVETRO.CYVAVIO.cw4
                         // The stored unit matters only in SI, where "mpa" selects KToughness1 and
                         // anything else selects KToughness3. Other unit systems always use
                         // KToughness1.
-                        Assessment.Toughness.ToughnessUnits = (string.Compare(toughRow.units, "mpa", true) == 0) ? UnitType.KToughness1 : UnitType.KToughness3;
+                        Assessment.Toughness.ToughnessUnits = (string.Compare(toughRow.units, "mpa", true) == 0) ? UnitType.KToughness1 : UnitType.KToughness2;
                     }
                     if (sol.AssesmentLevel > 2)
                     {
