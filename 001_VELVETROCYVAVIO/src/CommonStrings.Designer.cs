@@ -940,5 +940,125 @@ namespace VELVETRO.CYVAVIO {
                 return ResourceManager.GetString("STR_YieldStrength2", resourceCulture);
             }
         }
+        internal static string STR_KI {
+            get {
+                return ResourceManager.GetString("STR_KI", resourceCulture);
+            }
+        }
+        
+        internal static string STR_KIx_M24 {
+            get {
+                return ResourceManager.GetString("STR_KIx_M24", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Keff {
+            get {
+                return ResourceManager.GetString("STR_Keff", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Limit {
+            get {
+                return ResourceManager.GetString("STR_Limit", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Lr {
+            get {
+                return ResourceManager.GetString("STR_Lr", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Lr_Mismatch {
+            get {
+                return ResourceManager.GetString("STR_Lr_Mismatch", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Lr_SigmaRef {
+            get {
+                return ResourceManager.GetString("STR_Lr_SigmaRef", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Lr_SigmaRefProof {
+            get {
+                return ResourceManager.GetString("STR_Lr_SigmaRefProof", resourceCulture);
+            }
+        }
+        
+        internal static string STR_MultiAeff {
+            get {
+                return ResourceManager.GetString("STR_MultiAeff", resourceCulture);
+            }
+        }
+        
+        internal static string STR_MultiBeta {
+            get {
+                return ResourceManager.GetString("STR_MultiBeta", resourceCulture);
+            }
+        }
+        
+        internal static string STR_MultiKJS {
+            get {
+                return ResourceManager.GetString("STR_MultiKJS", resourceCulture);
+            }
+        }
+        
+        internal static string STR_SIF {
+            get {
+                return ResourceManager.GetString("STR_SIF", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Theta {
+            get {
+                return ResourceManager.GetString("STR_Theta", resourceCulture);
+            }
+        }
+        
+        internal static string STR_V {
+            get {
+                return ResourceManager.GetString("STR_V", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Walker_YsP {
+            get {
+                return ResourceManager.GetString("STR_Walker_YsP", resourceCulture);
+            }
+        }
+        
+        internal static string STR_Walker_YsS {
+            get {
+                return ResourceManager.GetString("STR_Walker_YsS", resourceCulture);
+            }
+        }
+        
+        internal static string STR_YsP {
+            get {
+                return ResourceManager.GetString("STR_YsP", resourceCulture);
+            }
+        }
+        
+        internal static string STR_YsS {
+            get {
+                return ResourceManager.GetString("STR_YsS", resourceCulture);
+            }
+        }
+        
+        internal static string STR_hLr {
+            get {
+                return ResourceManager.GetString("STR_hLr", resourceCulture);
+            }
+        }
+        
+        internal static string STR_rho {
+            get {
+                return ResourceManager.GetString("STR_rho", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -1,11 +1,7 @@
 using System;
 using System.Linq;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.FactoryBuilder.Calculations;
 using VELVETRO.CYVAVIO.FactoryBuilder.Toughness;
-using VELVETRO.CYVAVIO.LicensingManager;
-using VELVETRO.CYVAVIO.SIFS.Calculations;
-using VELVETRO.CYVAVIO.SIFS.M216.Calculations;
 using VELVETRO.CYVAVIO.Toughness.RCurves;
 using VELVETRO.CYVAVIO.Types;
 using ToughnessProperties = VELVETRO.CYVAVIO.DataModel.Toughness.ToughnessProperties;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using ProtoBuf;
 using VELVETRO.CYVAVIO.DataModel;
-using VELVETRO.CYVAVIO.Resources.Strings;
 namespace VELVETRO.CYVAVIO.Types
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using Common.Logging;
-using VELVETRO.CYVAVIO.LicensingManager;
 
 
 namespace VELVETRO.CYVAVIO.Types

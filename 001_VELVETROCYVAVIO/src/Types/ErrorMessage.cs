@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using VELVETRO.CYVAVIO.Resources.Strings;
 
 namespace VELVETRO.CYVAVIO.Types
 {
@@ -26,7 +25,7 @@ namespace VELVETRO.CYVAVIO.Types
 
         public ErrorMessage() { }
 
-        public ErrorMessage(string parameter, string errorStr, int errorID,ErrorLevel errorLevel)
+        public ErrorMessage(string parameter, string errorStr = "", int errorID = 0, ErrorLevel errorLevel = ErrorLevel.Error)
         {
             Parameter = parameter;
             ErrorStr = errorStr;

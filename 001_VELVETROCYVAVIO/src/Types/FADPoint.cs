@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using ProtoBuf;
-using VELVETRO.CYVAVIO.Resources.Strings;
 
 namespace VELVETRO.CYVAVIO.Types
 {

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using ProtoBuf;
 using VELVETRO.CYVAVIO.DataModel;
-using VELVETRO.CYVAVIO.Resources.Strings;
 
 
 namespace VELVETRO.CYVAVIO.Types

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VELVETRO.CYVAVIO.DataModel.Array;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 using MathNet.Numerics.LinearAlgebra;
 

@@ -8,11 +8,9 @@ using Common.Logging;
 using VELVETRO.CYVAVIO.BasicUtilities;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.FormattedData;
 using VELVETRO.CYVAVIO.DataModel.Geometry.Flaw;
 using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.Utility;
 using VELVETRO.CYVAVIO.ViewModel;
 
 namespace VELVETRO.CYVAVIO.Calculations.Solvers

@@ -1,7 +1,6 @@
 using Common.Logging;
 using System;
 using System.Collections.Generic;
-using VELVETRO.CYVAVIO.Calculations.Helpers;
 using VELVETRO.CYVAVIO.Calculations.SIFSolutions;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;

@@ -7,7 +7,6 @@ using VELVETRO.CYVAVIO.Calculations.SIFSolutions;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Geometry.Flaw;
 using VELVETRO.CYVAVIO.DataModel.Results;
-using VELVETRO.CYVAVIO.DataModel.Tasks;
 using VELVETRO.CYVAVIO.FADs;
 using VELVETRO.CYVAVIO.Types;
 

@@ -2,7 +2,6 @@ using Common.Logging;
 using System;
 using System.Collections.Generic;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.Geometry;
 using VELVETRO.CYVAVIO.DataModel.Material;
 using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;

@@ -1,8 +1,6 @@
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Primary;
-using VELVETRO.CYVAVIO.DataModel.Pressures;
-using VELVETRO.CYVAVIO.DataModel.AdditionalToolkits;
 using VELVETRO.CYVAVIO.DataModel.SafetyFactors;
 using VELVETRO.CYVAVIO.DataModel.Material;
 

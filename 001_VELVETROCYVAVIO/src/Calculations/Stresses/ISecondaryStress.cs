@@ -1,5 +1,4 @@
 using VELVETRO.CYVAVIO.DataModel.Stresses.Secondary;
-using VELVETRO.CYVAVIO.DataModel.AdditionalToolkits;
 using VELVETRO.CYVAVIO.DataModel.Material;
 
 namespace VELVETRO.CYVAVIO.Calculations.Stresses

@@ -3,7 +3,6 @@ using System;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Secondary;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.Utility;
 
 namespace VELVETRO.CYVAVIO.Calculations.Stresses
 {

@@ -2,7 +2,6 @@ using VELVETRO.CYVAVIO.BasicUtilities;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Primary;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Secondary;
-using VELVETRO.CYVAVIO.Utility;
 
 namespace VELVETRO.CYVAVIO.Calculations.Stresses
 {

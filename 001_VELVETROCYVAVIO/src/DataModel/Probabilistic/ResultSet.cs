@@ -1,4 +1,3 @@
-using DataObjects.Algorithms.SIFs;
 using ProtoBuf;
 using System;
 

@@ -1,6 +1,5 @@
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.Geometry.Flaw;
-using VELVETRO.CYVAVIO.DataModel.PWHTData;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Misalignment;
 using VELVETRO.CYVAVIO.Types;
 

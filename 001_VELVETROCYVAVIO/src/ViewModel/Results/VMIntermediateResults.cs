@@ -8,7 +8,6 @@ using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
-using VELVETRO.CYVAVIO.Plugin;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.ViewModel.ProblemSetup;
 using VELVETRO.CYVAVIO.ViewModel.SensitivityCriticality;

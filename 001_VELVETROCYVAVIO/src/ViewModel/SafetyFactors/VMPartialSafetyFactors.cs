@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.Interfaces;
 using VELVETRO.CYVAVIO.DataModel.SafetyFactors;
 using VELVETRO.CYVAVIO.Types;
 

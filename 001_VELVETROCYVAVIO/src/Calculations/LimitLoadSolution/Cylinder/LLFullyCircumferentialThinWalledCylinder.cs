@@ -1,6 +1,5 @@
 using System;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
-using VELVETRO.CYVAVIO.DataModel.Geometry;
 using VELVETRO.CYVAVIO.DataModel.Material;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 

@@ -1,5 +1,4 @@
 using System;
-using VELVETRO.CYVAVIO.DataModel.Geometry;
 using VELVETRO.CYVAVIO.DataModel.Material;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 

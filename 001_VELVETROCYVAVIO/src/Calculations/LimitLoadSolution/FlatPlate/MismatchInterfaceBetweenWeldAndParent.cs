@@ -1,5 +1,4 @@
 using System;
-using VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.FlatPlateMismatch;
 using VELVETRO.CYVAVIO.Types;
 
 namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.FlatPlate

@@ -5,7 +5,6 @@ using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.TabularData;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.Types.AssessmentCase;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar

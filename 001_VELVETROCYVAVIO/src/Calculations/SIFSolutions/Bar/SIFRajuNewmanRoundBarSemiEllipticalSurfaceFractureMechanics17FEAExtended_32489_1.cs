@@ -4,8 +4,6 @@ using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using Common.Logging;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.Types;
-using Common.Utilities;
-using VELVETRO.CYVAVIO.ViewModel.Geometry.Circular;
 using VELVETRO.CYVAVIO.TabularData;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar

@@ -4,7 +4,6 @@ using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using Common.Logging;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.ViewModel.Geometry.Pipe;
 using VELVETRO.CYVAVIO.TabularData;
 using VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate;
 

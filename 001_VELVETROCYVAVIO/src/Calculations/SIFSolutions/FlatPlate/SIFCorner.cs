@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.BasicUtilities;
-using VELVETRO.CYVAVIO.BasicUtilities.LoggingSupport;
 using VELVETRO.CYVAVIO.Calculations.SIFSolutions.WeightFunctions;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.TabularData;
-using VELVETRO.CYVAVIO.CommonErrors;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.PipesCylinders

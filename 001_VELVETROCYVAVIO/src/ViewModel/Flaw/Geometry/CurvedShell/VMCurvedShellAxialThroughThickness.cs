@@ -2,20 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CYVAVIO.Solver;
 using DeployLX.Licensing.v5;
 using VELVETRO.CYVAVIO.BasicUtilities;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.Geometry.Flaws;
-using VELVETRO.CYVAVIO.DataModel.Materials;
 using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
-using VELVETRO.CYVAVIO.Interfaces.Geometry;
-using VELVETRO.CYVAVIO.ViewModel.Abstracts;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.Solver.ApiWrapper;
-using VELVETRO.CYVAVIO.Solver;
 
 namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.CurvedShell
 {

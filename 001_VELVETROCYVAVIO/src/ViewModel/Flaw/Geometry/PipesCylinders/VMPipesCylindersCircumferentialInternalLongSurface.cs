@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Geometry.Flaw;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
-using VELVETRO.CYVAVIO.Rules;
 using VELVETRO.CYVAVIO.Types;
 using CalculationType = VELVETRO.CYVAVIO.Types.CalculationType;
 using System;
