@@ -33,7 +33,7 @@ namespace CYVAVIO.CommandFileGenerator
             ViewProjectDetails viewProjectDetails = new ViewProjectDetails();
             Assembly assembly = Assembly.GetAssembly(viewProjectDetails.GetType());
             // Either feature is enough to enable running.
-            return LicenseHelper.Instance.HasFeature(LicenseFeatures.ContinuousSolver) | LicenseHelper.Instance.HasFeature(LicenseFeatures.VELVETROWebService);
+            return LicenseHelper.Instance.HasFeature(LicenseFeatures.CommandFileRunner) | LicenseHelper.Instance.HasFeature(LicenseFeatures.VELVETROWebService);
         }
 
         private readonly ILog _logger = LogManager.GetLogger("MainForm");

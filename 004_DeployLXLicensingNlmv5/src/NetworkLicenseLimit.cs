@@ -86,7 +86,7 @@ namespace DeployLX.Licensing.Nlm.v5
 				if (defPort == value)
 					return;
 
-				if(defPort < 1 || defPort > 65535)
+				if(value < 1 || value > 65535)
 					throw new NetworkLicenseException(StringTable.InvalidPort);
 
 				defPort = value;
@@ -325,7 +325,7 @@ namespace DeployLX.Licensing.Nlm.v5
 			if (graceMachines != 0)
 				writer.WriteAttributeString(StringTable.GraceMachines, graceMachines.ToString());
 
-			if (disconnectedTimeout != TimeSpan.Zero)
+			if (disconnectedTimeout != TimeSpan.FromMinutes(15))
 				writer.WriteAttributeString(StringTable.DisconnectedTimeout, disconnectedTimeout.ToString());
 
 			if (forceCheckins)

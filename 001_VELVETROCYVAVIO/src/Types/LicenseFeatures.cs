@@ -15,6 +15,7 @@ namespace VELVETRO.CYVAVIO.Types
         OpenProbabilistic       =   0x0010,
         Spaceship               =   0x0020,
         BS7910                  =   0x0040,
+        VELVETROWebService      =   0x0080,
         /// <summary>
         /// ForTesting is 0x10000, well above the other bits, so that adding normal features never
         /// collides with it.
