@@ -3,12 +3,36 @@ using System.IO;
 using System.Xml;
 using DeployLX.Licensing.Nlm.v5;
 using DeployLX.Licensing.v5;
+using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.Licensing;
+using VELVETRO.CYVAVIO.Types;
 using Xunit;
 
 namespace CYVAVIO.Tests
 {
     public class LicensingTests
     {
+        private static AssessmentCase Case(GeometryType section, FlawType flaw)
+        {
+            return new AssessmentCase { Geometry = new FlawMixin(section, flaw) };
+        }
+
+        [Fact]
+        public void DemonstrationModeRunsOnlyFlatPlateSurfaceCases()
+        {
+            Assert.True(LicenseHelper.Instance.CaseOkToRun(Case(GeometryType.FlatPlate, FlawType.Surface)));
+            Assert.False(LicenseHelper.Instance.CaseOkToRun(Case(GeometryType.FlatPlate, FlawType.ThroughThickness)));
+            Assert.False(LicenseHelper.Instance.CaseOkToRun(Case(GeometryType.PipesCylindersAxial, FlawType.InternalSurface)));
+        }
+
+        [Fact]
+        public void DemonstrationModeHasNoFeatureAndNoActivation()
+        {
+            Assert.False(LicenseHelper.Instance.IsActivated);
+            Assert.False(LicenseHelper.Instance.HasFeature(LicenseFeatures.CommandFileRunner));
+            Assert.False(LicenseHelper.Instance.HasFeature(LicenseFeatures.VELVETRO_Specific));
+        }
+
         private static string Save(Limit limit, LicenseSaveType saveType)
         {
             using (var text = new StringWriter())
