@@ -7,7 +7,7 @@ namespace VELVETRO.CYVAVIO.BasicUtilities
         /// <summary>
         /// Converts degrees to radians. For example, 180 becomes π.
         /// </summary>
-        public static double ToRadians(double angle)
+        public static double ToRadians(this double angle)
         {
             return angle * Math.PI / 180.0;
         }

@@ -51,7 +51,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 if ((this.CurrentCase.CriticalitySolverSettings != null) &&
                     (this.CurrentCase.CriticalitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet))
                 {
-                    var vmCase = ViewModel.SensitivityCriticality.VMSensitiveCritical.CreateViewModelForParameter(backCheckCase);
+                    var vmCase = CYVAVIO.ViewModel.SensitivityCriticality.VMSensitiveCritical.CreateViewModelForParameter(backCheckCase);
                     // For criticality runs, the found critical value is set into the clone first.
                     // This makes the backcheck start from the critical point, not the original
                     // input.
@@ -78,9 +78,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                         default:
                             backCheckCase.SensitivitySolverSettings.Parameter = parameter;
 
-                            ViewModel.IViewModel vm = ViewModel.SensitivityCriticality.VMSensitiveCritical.CreateViewModelForParameter(backCheckCase);
+                            ViewModel.IViewModel vm = CYVAVIO.ViewModel.SensitivityCriticality.VMSensitiveCritical.CreateViewModelForParameter(backCheckCase);
 
-                            if (vm.SensitivityParameters.ContainsKey(parameter) && ViewModel.SensitivityCriticality.VMSensitiveCritical.IncludeInBackCheck(parameter))
+                            if (vm.SensitivityParameters.ContainsKey(parameter) && CYVAVIO.ViewModel.SensitivityCriticality.VMSensitiveCritical.IncludeInBackCheck(parameter))
                             {
                                 // Starts at 0. If GetValue throws, the finally block writes 0 back
                                 // into the clone.

@@ -67,5 +67,15 @@ namespace VELVETRO.CYVAVIO.DataModel.Results
 
         [ProtoMember(3405)]
         public SerializableDictionary<int, FractureResult> FractureResults { get; set; }
+
+        /// <summary>
+        /// Lr, Kr and result of the step's first fracture point (before any tearing); 0 and
+        /// Unknown when the step has none.
+        /// </summary>
+        public double Lr => FractureResults.ContainsKey(0) ? FractureResults[0].Lr : 0;
+
+        public double Kr => FractureResults.ContainsKey(0) ? FractureResults[0].Kr : 0;
+
+        public FADResult Result => FractureResults.ContainsKey(0) ? FractureResults[0].Result : FADResult.Unknown;
     }
 }

@@ -40,7 +40,7 @@ namespace VELVETRO.CYVAVIO.DataModel.SolverSettings
         public double FinalValue { get; set; }
 
         [ProtoMember(2904)]
-        public double Steps { get; set; }
+        public int Steps { get; set; }
 
         [ProtoMember(2905)]
         public double InitialStepSize { get; set; }

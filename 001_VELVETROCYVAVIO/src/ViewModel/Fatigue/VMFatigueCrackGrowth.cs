@@ -4,7 +4,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
     using System.Collections.Generic;
     using System.ComponentModel;
 
-    using Resources;
     using Types;
 
     using DataModel.Stresses.Fatigue;
@@ -20,11 +19,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
 
         private static readonly string[] ValidatedProperties =
         {
-            nameof(StressRatio),
-            nameof(ESteel),
-            nameof(E20C),
-            nameof(EElevT),
-            nameof(EMaterial),
+            "StressRatio",
+            "ESteel",
+            "E20C",
+            "EElevT",
+            "EMaterial",
             "parisConstants",
         };
 
@@ -104,10 +103,8 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
 
             switch (propertyName)
             {
-                // These case labels are literal strings and must match the entries of
-                // ValidatedProperties. After a rename, nameof updates the array but not these
-                // labels, and that property then validates as error-free. "parisConstants" names
-                // no property and stands for the whole ParisLawData list.
+                // These case labels must match the entries of ValidatedProperties. "parisConstants"
+                // names no property and stands for the whole ParisLawData list.
                 case "StressRatio":
                     error = ValidateStressRatio();
                     break;

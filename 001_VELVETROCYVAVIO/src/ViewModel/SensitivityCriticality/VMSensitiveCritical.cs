@@ -6,7 +6,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.SensitivityCriticality
   using DataModel.SolverSettings;
   using FactoryBuilder.Geometry;
   using Types;
-  using ViewModel.Montage;
 
   /// <summary>
   /// The view model for the sensitive critical parameters.

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Common.Logging;
 using VELVETRO.CYVAVIO.DataModel;
+using AssessmentCases = VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Geometry.Flaw;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;

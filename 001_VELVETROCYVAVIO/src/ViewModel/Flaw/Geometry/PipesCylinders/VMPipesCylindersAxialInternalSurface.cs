@@ -126,7 +126,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
         {
             double limit = ZeroPoint15Length;
             if (bypassZLimit) limit = 0;
-            if (Flaw.FlawLocation == FlawLocation.over_whole_length)
+            if (Flaw.FlawLocation == FlawLocation.other)
             {
                 // A flaw over the whole length with Theta of zero gets only the floor and not its
                 // depth.

@@ -96,9 +96,9 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
             {
                 ZeroPoint15 = 0.0;
             }
-            // For the DesignatedASME location, Theta = 0 gives only the 0.15 floor; otherwise it
+            // For the other location, Theta = 0 gives only the 0.15 floor; otherwise it
             // is the larger of the floor and a.
-            if (Flaw.FlawLocation == FlawLocation.DesignatedASME)
+            if (Flaw.FlawLocation == FlawLocation.other)
             {
                 if (Flaw.Theta == 0.0)
                 {
