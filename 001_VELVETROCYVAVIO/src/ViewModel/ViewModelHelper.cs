@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
-using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;
 
 namespace VELVETRO.CYVAVIO.ViewModel
 {
     /// <summary>
-    /// Shared steps of the view models: the parameter tables of the studies and the collection
-    /// of validation failures.
+    /// The collection of validation failures shared by the view models.
     /// </summary>
     internal static class ViewModelHelper
     {
@@ -26,13 +22,6 @@ namespace VELVETRO.CYVAVIO.ViewModel
                     errors.Add(new ErrorMessage(property, msg, 1, ErrorLevel.Error));
             }
             return errors;
-        }
-
-        internal static void AddParameter(Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> table,
-            SensitiveCriticalParameter parameter, string description,
-            Func<AssessmentCase, double> getValue, Action<AssessmentCase, double> setValue)
-        {
-            table[parameter] = new SensitivityCriticalityParameter(parameter, description, getValue, setValue);
         }
     }
 }

@@ -11,9 +11,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.PrimaryStresses
     /// View model of the primary stresses: the stresses a sensitivity or criticality study can
     /// vary, and the checks on the stresses entered.
     /// </summary>
-    public class VMPrimaryStresses : IViewModel
+    public class VMPrimaryStresses : ParameterViewModel
     {
-        private static readonly string[] ValidatedProperties = { "PrimaryStress", "Pm", "Ktm", "Ktb", "ReferenceStressFactor", "Pressure" };
+        private static readonly string[] Properties = { "PrimaryStress", "Pm", "Ktm", "Ktb", "ReferenceStressFactor", "Pressure" };
+
+        protected override string[] ValidatedProperties => Properties;
 
         private readonly IVMFlaw _flawViewModel;
 
@@ -21,37 +23,26 @@ namespace VELVETRO.CYVAVIO.ViewModel.PrimaryStresses
         {
             _flawViewModel = flawViewModel;
 
-            var table = SensitivityParameters = new Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter>();
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pm, "Primary membrane stress (Pm)", c => c.PrimaryStresses.Pm, (c, x) => c.PrimaryStresses.Pm = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pb, "Primary bending stress (Pb)", c => c.PrimaryStresses.Pb, (c, x) => c.PrimaryStresses.Pb = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pma, "Primary membrane stress (Pma)", c => c.PrimaryStresses.Pma, (c, x) => c.PrimaryStresses.Pma = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pmp, "Primary membrane stress (Pmp)", c => c.PrimaryStresses.Pmp, (c, x) => c.PrimaryStresses.Pmp = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pmb, "Primary membrane stress (Pmb)", c => c.PrimaryStresses.Pmb, (c, x) => c.PrimaryStresses.Pmb = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Pbl, "Primary bending stress (Pbl)", c => c.PrimaryStresses.Pbl, (c, x) => c.PrimaryStresses.Pbl = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Ktm, "Membrane stress concentration (Ktm)", c => c.PrimaryStresses.Ktm, (c, x) => c.PrimaryStresses.Ktm = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Ktb, "Bending stress concentration (Ktb)", c => c.PrimaryStresses.Ktb, (c, x) => c.PrimaryStresses.Ktb = x);
+            AddParameter(SensitiveCriticalParameter.Pm, "Primary membrane stress (Pm)", c => c.PrimaryStresses.Pm, (c, x) => c.PrimaryStresses.Pm = x);
+            AddParameter(SensitiveCriticalParameter.Pb, "Primary bending stress (Pb)", c => c.PrimaryStresses.Pb, (c, x) => c.PrimaryStresses.Pb = x);
+            AddParameter(SensitiveCriticalParameter.Pma, "Primary membrane stress (Pma)", c => c.PrimaryStresses.Pma, (c, x) => c.PrimaryStresses.Pma = x);
+            AddParameter(SensitiveCriticalParameter.Pmp, "Primary membrane stress (Pmp)", c => c.PrimaryStresses.Pmp, (c, x) => c.PrimaryStresses.Pmp = x);
+            AddParameter(SensitiveCriticalParameter.Pmb, "Primary membrane stress (Pmb)", c => c.PrimaryStresses.Pmb, (c, x) => c.PrimaryStresses.Pmb = x);
+            AddParameter(SensitiveCriticalParameter.Pbl, "Primary bending stress (Pbl)", c => c.PrimaryStresses.Pbl, (c, x) => c.PrimaryStresses.Pbl = x);
+            AddParameter(SensitiveCriticalParameter.Ktm, "Membrane stress concentration (Ktm)", c => c.PrimaryStresses.Ktm, (c, x) => c.PrimaryStresses.Ktm = x);
+            AddParameter(SensitiveCriticalParameter.Ktb, "Bending stress concentration (Ktb)", c => c.PrimaryStresses.Ktb, (c, x) => c.PrimaryStresses.Ktb = x);
             // Both keep the ratio Pm/Pb: the other stress is rescaled with the old ratio before
             // the entered one is stored. With Pm = 100 and Pb = 50, entering Pm = 200 sets Pb = 100.
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.PmPbRatioEnteringPm, "constant Pm/Pb, entering Pm", c => c.PrimaryStresses.Pm,
+            AddParameter(SensitiveCriticalParameter.PmPbRatioEnteringPm, "constant Pm/Pb, entering Pm", c => c.PrimaryStresses.Pm,
                 (c, x) => { c.PrimaryStresses.Pb = x * (c.PrimaryStresses.Pb / c.PrimaryStresses.Pm); c.PrimaryStresses.Pm = x; });
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.PmPbRatioEnteringPb, "constant Pm/Pb, entering Pb", c => c.PrimaryStresses.Pb,
+            AddParameter(SensitiveCriticalParameter.PmPbRatioEnteringPb, "constant Pm/Pb, entering Pb", c => c.PrimaryStresses.Pb,
                 (c, x) => { c.PrimaryStresses.Pm = x * (c.PrimaryStresses.Pm / c.PrimaryStresses.Pb); c.PrimaryStresses.Pb = x; });
         }
 
         public PrimaryStressContainer PrimaryStressContainer { get; set; }
 
-        /// <summary>
-        /// Every primary stress can be studied for sensitivity and for criticality alike.
-        /// </summary>
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> SensitivityParameters { get; }
-
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> CriticalityParameters => SensitivityParameters;
-
-        public string GetValidationError(string propertyName)
+        public override string GetValidationError(string propertyName)
         {
-            if (Array.IndexOf(ValidatedProperties, propertyName) < 0)
-                return null;
-
             var ps = PrimaryStressContainer;
             if (ps == null || ps.PrimaryStressType == PrimaryStressType.undefined)
                 return propertyName == "PrimaryStress" ? CommonStrings.STR_ErrorPrimaryStresses : null;
@@ -81,12 +72,5 @@ namespace VELVETRO.CYVAVIO.ViewModel.PrimaryStresses
             }
             return null;
         }
-
-        public ErrorList CheckParameters()
-        {
-            return ViewModelHelper.CheckAll(ValidatedProperties, GetValidationError);
-        }
-
-        public bool IsValid => CheckParameters().Count == 0;
     }
 }

@@ -12,9 +12,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.SecondaryStresses
     /// View model of the secondary (residual) stresses: the values a study can vary and the
     /// checks that the chosen kind of residual stress has the yield values it is built from.
     /// </summary>
-    public class VMSecondaryStresses : IViewModel
+    public class VMSecondaryStresses : ParameterViewModel
     {
-        private static readonly string[] ValidatedProperties = { "SecondaryStressType", "AppropriateYieldRT", "AppropriateYieldAT", "AppropriateUTSAT", "ProofAppropriateYield" };
+        private static readonly string[] Properties = { "SecondaryStressType", "AppropriateYieldRT", "AppropriateYieldAT", "AppropriateUTSAT", "ProofAppropriateYield" };
+
+        protected override string[] ValidatedProperties => Properties;
 
         private readonly SecondaryStressContainer _secondaryStresses;
         private readonly ProofTested _proofTested;
@@ -28,18 +30,13 @@ namespace VELVETRO.CYVAVIO.ViewModel.SecondaryStresses
             _secondaryStresses = secondaryStresses;
             _proofTested = proofTested;
 
-            var table = SensitivityParameters = new Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter>();
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Qm, "Secondary membrane stress (Qm)", c => c.SecondaryStresses.Qm, (c, x) => c.SecondaryStresses.Qm = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Qb, "Secondary bending stress (Qb)", c => c.SecondaryStresses.Qb, (c, x) => c.SecondaryStresses.Qb = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Qtm, "Thermal membrane stress (Qtm)", c => c.SecondaryStresses.Qtm, (c, x) => c.SecondaryStresses.Qtm = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Qtb, "Thermal bending stress (Qtb)", c => c.SecondaryStresses.Qtb, (c, x) => c.SecondaryStresses.Qtb = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.AppropriateYieldRT, "Appropriate yield strength at room temperature",
+            AddParameter(SensitiveCriticalParameter.Qm, "Secondary membrane stress (Qm)", c => c.SecondaryStresses.Qm, (c, x) => c.SecondaryStresses.Qm = x);
+            AddParameter(SensitiveCriticalParameter.Qb, "Secondary bending stress (Qb)", c => c.SecondaryStresses.Qb, (c, x) => c.SecondaryStresses.Qb = x);
+            AddParameter(SensitiveCriticalParameter.Qtm, "Thermal membrane stress (Qtm)", c => c.SecondaryStresses.Qtm, (c, x) => c.SecondaryStresses.Qtm = x);
+            AddParameter(SensitiveCriticalParameter.Qtb, "Thermal bending stress (Qtb)", c => c.SecondaryStresses.Qtb, (c, x) => c.SecondaryStresses.Qtb = x);
+            AddParameter(SensitiveCriticalParameter.AppropriateYieldRT, "Appropriate yield strength at room temperature",
                 c => c.SecondaryStresses.AppropriateYieldRT, (c, x) => c.SecondaryStresses.AppropriateYieldRT = x);
         }
-
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> SensitivityParameters { get; }
-
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> CriticalityParameters => SensitivityParameters;
 
         /// <summary>
         /// An undefined kind leaves the solver without a residual stress calculation. As-welded
@@ -47,7 +44,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.SecondaryStresses
         /// temperature too when that differs from room temperature. A zero UTS at temperature
         /// stands for the material's UTS; only a negative one is wrong.
         /// </summary>
-        public string GetValidationError(string propertyName)
+        public override string GetValidationError(string propertyName)
         {
             var ss = _secondaryStresses;
             bool asWelded = ss.SecondaryStressType == SecondaryStressType.As_Welded;
@@ -78,12 +75,5 @@ namespace VELVETRO.CYVAVIO.ViewModel.SecondaryStresses
             }
             return null;
         }
-
-        public ErrorList CheckParameters()
-        {
-            return ViewModelHelper.CheckAll(ValidatedProperties, GetValidationError);
-        }
-
-        public bool IsValid => CheckParameters().Count == 0;
     }
 }

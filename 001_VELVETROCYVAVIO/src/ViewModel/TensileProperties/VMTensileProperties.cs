@@ -13,30 +13,31 @@ namespace VELVETRO.CYVAVIO.ViewModel.TensileProperties
     /// material means no strength mismatch is assessed. The FAD settings are taken with the
     /// materials, but nothing here reads them.
     /// </summary>
-    public class VMTensileProperties : IViewModel
+    public class VMTensileProperties : ParameterViewModel
     {
-        private static readonly string[] ValidatedProperties = { "YieldStrength", "UTS" };
+        private static readonly string[] Properties = { "YieldStrength", "UTS" };
+
+        protected override string[] ValidatedProperties => Properties;
 
         public VMTensileProperties(MaterialProperties baseMaterial, MaterialProperties weldMaterial, FADProperties baseFad, FADProperties weldFad)
         {
             BaseMaterial = baseMaterial;
             WeldMaterial = weldMaterial;
 
-            var table = SensitivityParameters = new Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter>();
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.YieldStrength, "Yield strength",
+            AddParameter(SensitiveCriticalParameter.YieldStrength, "Yield strength",
                 c => c.BaseMaterial.YieldStrength, (c, x) => c.BaseMaterial.YieldStrength = x);
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.UTS, "Tensile strength (UTS)",
+            AddParameter(SensitiveCriticalParameter.UTS, "Tensile strength (UTS)",
                 c => c.BaseMaterial.UTS, (c, x) => c.BaseMaterial.UTS = x);
             // Both keep the ratio of yield to UTS: the other strength is rescaled with the old
             // ratio before the entered one is stored. With 300/500, entering a yield of 360 sets
             // the UTS to 600.
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Yield_Vs_UTS_yield, "constant yield/UTS, entering yield",
+            AddParameter(SensitiveCriticalParameter.Yield_Vs_UTS_yield, "constant yield/UTS, entering yield",
                 c => c.BaseMaterial.YieldStrength,
                 (c, x) => { c.BaseMaterial.UTS = x * (c.BaseMaterial.UTS / c.BaseMaterial.YieldStrength); c.BaseMaterial.YieldStrength = x; });
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Yield_Vs_UTS_uts, "constant yield/UTS, entering UTS",
+            AddParameter(SensitiveCriticalParameter.Yield_Vs_UTS_uts, "constant yield/UTS, entering UTS",
                 c => c.BaseMaterial.UTS,
                 (c, x) => { c.BaseMaterial.YieldStrength = x * (c.BaseMaterial.YieldStrength / c.BaseMaterial.UTS); c.BaseMaterial.UTS = x; });
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.AppropriateYieldAT, "Appropriate yield strength at assessment temperature",
+            AddParameter(SensitiveCriticalParameter.AppropriateYieldAT, "Appropriate yield strength at assessment temperature",
                 c => c.SecondaryStresses.AppropriateYieldAT, (c, x) => c.SecondaryStresses.AppropriateYieldAT = x);
         }
 
@@ -50,15 +51,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.TensileProperties
         /// </summary>
         public FADType TypeOfFad { get; set; }
 
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> SensitivityParameters { get; }
-
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> CriticalityParameters => SensitivityParameters;
-
         /// <summary>
         /// The parent material needs a positive yield strength and UTS, the yield no higher than
         /// the UTS.
         /// </summary>
-        public string GetValidationError(string propertyName)
+        public override string GetValidationError(string propertyName)
         {
             var m = BaseMaterial;
             switch (propertyName)
@@ -76,12 +73,5 @@ namespace VELVETRO.CYVAVIO.ViewModel.TensileProperties
                 return String.Format(CommonStrings.STR_ErrorYieldGtUTS, m.YieldStrength, m.UTS);
             return null;
         }
-
-        public ErrorList CheckParameters()
-        {
-            return ViewModelHelper.CheckAll(ValidatedProperties, GetValidationError);
-        }
-
-        public bool IsValid => CheckParameters().Count == 0;
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.DataModel.Toughness;
 using VELVETRO.CYVAVIO.Types;
 
@@ -10,7 +8,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Toughness
     /// toughness data. The geometry and units are taken with the toughness, but the checks do not
     /// depend on them.
     /// </summary>
-    public class VMToughness : IViewModel
+    public class VMToughness : ParameterViewModel
     {
         private readonly ToughnessProperties _toughness;
 
@@ -18,20 +16,13 @@ namespace VELVETRO.CYVAVIO.ViewModel.Toughness
         {
             _toughness = toughness;
 
-            var table = SensitivityParameters = new Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter>();
-            ViewModelHelper.AddParameter(table, SensitiveCriticalParameter.Toughness, "Fracture toughness",
+            AddParameter(SensitiveCriticalParameter.Toughness, "Fracture toughness",
                 c => c.Toughness.ToughMat, (c, x) => c.Toughness.ToughMat = x);
         }
 
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> SensitivityParameters { get; }
-
-        public Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter> CriticalityParameters => SensitivityParameters;
-
-        public ErrorList CheckParameters()
+        public override ErrorList CheckParameters()
         {
             return _toughness.CheckParameters();
         }
-
-        public bool IsValid => CheckParameters().Count == 0;
     }
 }

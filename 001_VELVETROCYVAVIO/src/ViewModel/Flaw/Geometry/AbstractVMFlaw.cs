@@ -16,7 +16,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry
     /// lists in ValidatedProperties. The capability flags are false unless a geometry says
     /// otherwise.
     /// </summary>
-    public abstract class AbstractVMFlaw : IVMFlaw, IViewModel, INotifyPropertyChanged
+    public abstract class AbstractVMFlaw : IVMFlaw, IViewModel, INotifyPropertyChanged, IDataErrorInfo
     {
         protected AbstractVMFlaw()
         {
@@ -174,7 +174,19 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry
 
         #region Validation
 
+        string IDataErrorInfo.Error => null;
+
+        string IDataErrorInfo.this[string propertyName] => GetValidationError(propertyName);
+
         protected abstract string GetValidationError(string propertyName);
+
+        /// <summary>
+        /// The message for a dimension that is zero or negative, else null.
+        /// </summary>
+        protected static string ValidatePositive(double value, string format)
+        {
+            return value <= 0.0 ? String.Format(format, value) : null;
+        }
 
         /// <summary>
         /// A user-defined Mk needs at least two points to interpolate between.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;
 
@@ -10,7 +9,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
     /// Screen model for an edge flaw in a flat plate: a through-thickness flaw of length a running
     /// in from the edge of a plate of width W and thickness B.
     /// </summary>
-    public class VMFlawEdge : AbstractVMFlaw, IDataErrorInfo
+    public class VMFlawEdge : AbstractVMFlaw
     {
         public override bool IsDepthVisible => false;
         public override bool IsLengthVisible => true;
@@ -74,10 +73,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
         #region Validation
 
-        string IDataErrorInfo.Error => null;
-
-        string IDataErrorInfo.this[string propertyName] => GetValidationError(propertyName);
-
         protected override string GetValidationError(string propertyName)
         {
             if (Array.IndexOf(ValidatedProperties, propertyName) < 0)
@@ -85,20 +80,13 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
             switch (propertyName)
             {
-                case "a": return Validatea();
-                case "B": return ValidateB();
-                case "W": return ValidateW();
+                case "a": return ValidatePositive(Flaw.a, CommonStrings.STR_Errora) ?? ValidateaW();
+                case "B": return ValidatePositive(Flaw.B, CommonStrings.STR_ErrorB);
+                case "W": return ValidatePositive(Flaw.W, CommonStrings.STR_ErrorW) ?? ValidateaW();
                 case "L": return ValidateMkAttachmentLength();
                 case "User Defined Mk": return ValidateUDMk();
             }
             return null;
-        }
-
-        private string Validatea()
-        {
-            if (Flaw.a <= 0.0)
-                return String.Format(CommonStrings.STR_Errora, Flaw.a);
-            return ValidateaW();
         }
 
         /// <summary>
@@ -109,20 +97,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
             if (Flaw.a > 0.6 * Flaw.W)
                 return String.Format(CommonStrings.STR_ErroraWgt06, Flaw.a, Flaw.W);
             return null;
-        }
-
-        private string ValidateB()
-        {
-            if (Flaw.B <= 0.0)
-                return String.Format(CommonStrings.STR_ErrorB, Flaw.B);
-            return null;
-        }
-
-        private string ValidateW()
-        {
-            if (Flaw.W <= 0.0)
-                return String.Format(CommonStrings.STR_ErrorW, Flaw.W);
-            return ValidateaW();
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;
 
@@ -10,7 +9,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
     /// Screen model for an embedded flaw of height 2a and length 2c whose nearer edge lies p below
     /// the surface; the same model serves plates, shells and pipes. a and c are stored as halves.
     /// </summary>
-    public class VMFlawEmbedded : AbstractVMFlaw, IDataErrorInfo
+    public class VMFlawEmbedded : AbstractVMFlaw
     {
         public override bool IsDepthVisible => true;
         public override bool IsLengthVisible => true;
@@ -97,10 +96,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
         #region Validation
 
-        string IDataErrorInfo.Error => null;
-
-        string IDataErrorInfo.this[string propertyName] => GetValidationError(propertyName);
-
         protected override string GetValidationError(string propertyName)
         {
             if (Array.IndexOf(ValidatedProperties, propertyName) < 0)
@@ -108,35 +103,14 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
             switch (propertyName)
             {
-                case "a": return Validatea();
-                case "c": return Validatec();
-                case "p": return Validatep();
+                case "a": return ValidatePositive(Flaw.a, CommonStrings.STR_Errora) ?? ValidateThrough();
+                case "c": return ValidatePositive(Flaw.c, CommonStrings.STR_Errorc) ?? ValidateLengthToWidth();
+                case "p": return ValidatePositive(Flaw.p, CommonStrings.STR_Errorp) ?? ValidateThrough();
                 case "Theta": return ValidateTheta();
-                case "B": return ValidateB();
-                case "W": return ValidateW();
+                case "B": return ValidatePositive(Flaw.B, CommonStrings.STR_ErrorB) ?? ValidateThrough();
+                case "W": return ValidatePositive(Flaw.W, CommonStrings.STR_ErrorW) ?? ValidateLengthToWidth();
             }
             return null;
-        }
-
-        private string Validatea()
-        {
-            if (Flaw.a <= 0.0)
-                return String.Format(CommonStrings.STR_Errora, Flaw.a);
-            return ValidateThrough();
-        }
-
-        private string Validatec()
-        {
-            if (Flaw.c <= 0.0)
-                return String.Format(CommonStrings.STR_Errorc, Flaw.c);
-            return ValidateLengthToWidth();
-        }
-
-        private string Validatep()
-        {
-            if (Flaw.p <= 0.0)
-                return String.Format(CommonStrings.STR_Errorp, Flaw.p);
-            return ValidateThrough();
         }
 
         /// <summary>
@@ -147,20 +121,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
             if (Flaw.Theta > 90 || Flaw.Theta < -90)
                 return String.Format(CommonStrings.STR_ErrorEmbeddedTheta, Flaw.Theta);
             return null;
-        }
-
-        private string ValidateB()
-        {
-            if (Flaw.B <= 0.0)
-                return String.Format(CommonStrings.STR_ErrorB, Flaw.B);
-            return ValidateThrough();
-        }
-
-        private string ValidateW()
-        {
-            if (Flaw.W <= 0.0)
-                return String.Format(CommonStrings.STR_ErrorW, Flaw.W);
-            return ValidateLengthToWidth();
         }
 
         /// <summary>

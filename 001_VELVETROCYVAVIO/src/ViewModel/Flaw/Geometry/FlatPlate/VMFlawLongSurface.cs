@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;
 
@@ -10,7 +9,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
     /// Screen model for a long surface flaw in a flat plate: a flaw of depth a running across the
     /// whole width, so it has no length of its own.
     /// </summary>
-    public class VMFlawLongSurface : AbstractVMFlaw, IDataErrorInfo
+    public class VMFlawLongSurface : AbstractVMFlaw
     {
         public override bool IsDepthVisible => true;
         public override bool IsLengthVisible => false;
@@ -75,10 +74,6 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
         #region Validation
 
-        string IDataErrorInfo.Error => null;
-
-        string IDataErrorInfo.this[string propertyName] => GetValidationError(propertyName);
-
         protected override string GetValidationError(string propertyName)
         {
             if (Array.IndexOf(ValidatedProperties, propertyName) < 0)
@@ -86,26 +81,12 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
 
             switch (propertyName)
             {
-                case "a": return Validatea();
-                case "B": return ValidateB();
+                case "a": return ValidatePositive(Flaw.a, CommonStrings.STR_Errora) ?? ValidateaB();
+                case "B": return ValidatePositive(Flaw.B, CommonStrings.STR_ErrorB) ?? ValidateaB();
                 case "L": return ValidateMkAttachmentLength();
                 case "User Defined Mk": return ValidateUDMk();
             }
             return null;
-        }
-
-        private string Validatea()
-        {
-            if (Flaw.a <= 0.0)
-                return String.Format(CommonStrings.STR_Errora, Flaw.a);
-            return ValidateaB();
-        }
-
-        private string ValidateB()
-        {
-            if (Flaw.B <= 0.0)
-                return String.Format(CommonStrings.STR_ErrorB, Flaw.B);
-            return ValidateaB();
         }
 
         /// <summary>
