@@ -45,6 +45,7 @@ namespace DeployLX.Licensing.v5
 			get { return GetType().FullName; }
 		}
 
+		[field: NonSerialized]
 		public event PropertyChangedEventHandler Changed;
 
 		/// <summary>Valid when every child limit is valid; otherwise the first child's result.</summary>
