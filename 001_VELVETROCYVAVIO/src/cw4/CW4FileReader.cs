@@ -345,7 +345,7 @@ namespace VELVETRO.CYVAVIO.cw4
             // AssessmentDate unset.
             if (DateTime.TryParse(sr.Date, out date))
                 Assessment.CaseDetails.AssessmentDate = date;
-            Assessment.UnitSystem = sr.SIUnits ? UnitSystem.SI : UnitSystem.MS;
+            Assessment.UnitSystem = sr.SIUnits ? UnitSystem.SI : UnitSystem.US;
             // Solver names are matched ignoring case. Any other text, including null, gives
             // fracture only.
             if (string.Compare(classesRow.Solver, "Fatigue", true) == 0)
@@ -874,7 +874,7 @@ namespace VELVETRO.CYVAVIO.cw4
             {
                 Assessment.SecondaryStresses.SecondaryStressType = SecondaryStressType.PWHT;
                 // Orientation 0 means transverse; any other stored value gives longitudinal.
-                Assessment.SecondaryStresses.PWHTOrientation = ss.orientation == 0 ? FlawOrientation.Transverse : FlawOrientation.Longitudinal;
+                Assessment.SecondaryStresses.PWHTOrientation = ss.orientation == 0 ? FlawOrientation.transverse : FlawOrientation.parallel;
                 Assessment.SecondaryStresses.HeatTreatedBetween550and580C = ss.PWHTHeatTreatedRange;
             }
             else if (string.Compare(classesRow.SecondaryStress, "known residual stresses", true) == 0)
@@ -932,7 +932,7 @@ namespace VELVETRO.CYVAVIO.cw4
 
             Assessment.FADSettingsBase = new VELVETRO.CYVAVIO.DataModel.FAD.FADProperties()
             {
-                TypeOfStressStrainData = ts.engStressStrain ? StressStrainType.Engineering : StressStrainType.True
+                TypeOfStressStrainData = ts.engStressStrain ? StressStrainType.EngineeringStressStrain : StressStrainType.TrueStressStrain
             };
             // Two sources can set LrMax. A nonzero tensile cutoff is applied first, and a positive
             // Fad-table cutoff below then overrides it. For example, cutoff 1.2 with

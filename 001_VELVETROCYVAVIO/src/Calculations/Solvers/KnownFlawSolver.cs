@@ -245,7 +245,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 double Kr = SIF.Results.dResults[CommonStrings.STR_KI] / kmat;
 
                 // None is treated like rho here, so an unselected plasticity type still adds rho.
-                if (CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.rho || CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.None)
+                if (CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.rho || CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.NotSet)
                 {
                     Kr += _fresult.IntermediateValues.dResults[CommonStrings.STR_rho];
                 }

@@ -56,7 +56,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
         {
             // Converts the input Ks to the MPa·√mm of the MM_MPa scheme when they were entered in
             // the KToughness1 unit; √1000 ≈ 31.6.
-            if (this.ViewModel.UnitScheme == UnitClass.MM_MPa && this.CurrentCase.MultiAxialFracture.SIFUnits == UnitType.KToughness1)
+            if (this.ViewModel.UnitScheme == UnitSystem.SI && this.CurrentCase.MultiAxialFracture.SIFUnits == UnitType.KToughness1)
             {
                 return K * Math.Sqrt(1000);
             }
@@ -272,7 +272,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             // rho after a run.
             PlasticityFactorType cachedPlasticityType = CurrentCase.SecondaryStresses.PlasticityFactorType;
 
-            if (cachedPlasticityType == PlasticityFactorType.None)
+            if (cachedPlasticityType == PlasticityFactorType.NotSet)
                 cachedPlasticityType = PlasticityFactorType.rho;
 
             try

@@ -161,11 +161,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             {
                 if (AssessmentCase.CalculationSolver == CalculationType.Fracture)
                 {
-                    if (AssessmentCase.SensitivitySolverSettings.Parameter != SensitiveCriticalParameter.Off)
+                    if (AssessmentCase.SensitivitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet)
                     {
                         _columnHeader.Add(string.Format("Sensitive - {0}", AssessmentCase.SensitivitySolverSettings.Parameter));
                     }
-                    if (AssessmentCase.CriticalitySolverSettings.Parameter != SensitiveCriticalParameter.Off)
+                    if (AssessmentCase.CriticalitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet)
                     {
                         _columnHeader.Add(string.Format("Critical - {0}", AssessmentCase.CriticalitySolverSettings.Parameter));
                     }
@@ -199,11 +199,11 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             // fatigue result pages share the same layout.
             if (rtype == IntermediateResultType.FatigueResult || rtype == IntermediateResultType.FractureResult)
             {
-                if (this.AssessmentCase.SensitivitySolverSettings.Parameter != SensitiveCriticalParameter.Off)
+                if (this.AssessmentCase.SensitivitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet)
                 {
                     row.Add(sensitivity);
                 }
-                if (this.AssessmentCase.CriticalitySolverSettings.Parameter != SensitiveCriticalParameter.Off)
+                if (this.AssessmentCase.CriticalitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet)
                 {
                     row.Add(criticality);
                 }

@@ -68,7 +68,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.SafetyFactors
 
             PSFs.TargetProbabilityOfFailure = _TargetPOF[index];
 
-            if (PSFs.Source == PartialSafetyFactorSource.PressureVesselCode)
+            if (PSFs.Source == PartialSafetyFactorSource.BS7910)
             {
                 PSFs.StressPSF = _PSFStress[PSFs.StressCOV][index];
                 PSFs.FlawPSF = _PSFFlaw[PSFs.FlawCOV][index];

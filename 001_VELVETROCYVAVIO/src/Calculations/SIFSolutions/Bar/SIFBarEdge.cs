@@ -94,7 +94,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
                     break;
                 // With no standard chosen, the BS7910 limits are still reported, plus an error, so
                 // the user sees every problem at once.
-                case CalculationStandard.None:
+                case CalculationStandard.NotSet:
                     BS7910Check(errors);
                     errors.Add(new ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1, ErrorLevel.Error));
                     break;

@@ -81,7 +81,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
                 case CalculationStandard.BS7910_2008:
                     BS7910Check(errors);
                     break;
-                case CalculationStandard.None:
+                case CalculationStandard.NotSet:
                     BS7910Check(errors);
                     errors.Add(new ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1,
                                                 ErrorLevel.Error));

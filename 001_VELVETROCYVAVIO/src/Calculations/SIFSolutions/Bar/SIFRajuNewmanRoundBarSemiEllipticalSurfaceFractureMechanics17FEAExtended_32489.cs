@@ -107,7 +107,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
                 case CalculationStandard.BS7910_2008:
                     BS7910Check(list);
                     break;
-                case CalculationStandard.None:
+                case CalculationStandard.NotSet:
                     BS7910Check(list);
                     list.Add(new ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1, ErrorLevel.Error));
                     break;

@@ -56,7 +56,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
 			ErrorList errList = new ErrorList();
 			errList.AddRange( ViewModel.CheckParameters() );
 			// otherwise, specific checks
-			if ( StandardToUseForCalculation == CalculationStandard.None )
+			if ( StandardToUseForCalculation == CalculationStandard.NotSet )
 			{
 				// BS7910 by default
 				BS7910Check( errList );

@@ -70,7 +70,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Nozzle
 
             switch (StandardToUseForCalculation)
             {
-                case VELVETRO.CYVAVIO.Types.CalculationStandard.None:
+                case VELVETRO.CYVAVIO.Types.CalculationStandard.NotSet:
                     BS7910Check(el);
                     el.Add(new VELVETRO.CYVAVIO.Types.ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1, ErrorLevel.Error));
                     break;

@@ -108,7 +108,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.PipesCylinders
             {
                 // With no standard chosen the geometry is still checked so all input errors are
                 // listed, but the added Error blocks Calculate.
-                case VELVETRO.CYVAVIO.Types.CalculationStandard.None:
+                case VELVETRO.CYVAVIO.Types.CalculationStandard.NotSet:
                     BS7910Check(el);
                     el.Add(new VELVETRO.CYVAVIO.Types.ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1, ErrorLevel.Error));
                     break;
