@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
-using VELVETRO.CYVAVIO.DataModel.Interfaces;
 using VELVETRO.CYVAVIO.DataModel.SafetyFactors;
 using VELVETRO.CYVAVIO.Types;
 
@@ -69,7 +68,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.SafetyFactors
 
             PSFs.TargetProbabilityOfFailure = _TargetPOF[index];
 
-            if (PSFs.Source == PartialSafetyFactorSource.PressureVesselCode)
+            if (PSFs.Source == PartialSafetyFactorSource.BS7910)
             {
                 PSFs.StressPSF = _PSFStress[PSFs.StressCOV][index];
                 PSFs.FlawPSF = _PSFFlaw[PSFs.FlawCOV][index];

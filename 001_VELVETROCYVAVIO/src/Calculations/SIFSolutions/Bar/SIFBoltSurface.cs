@@ -5,7 +5,6 @@ using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.TabularData;
 using VELVETRO.CYVAVIO.Types;
-using VELVETRO.CYVAVIO.Types.AssessmentCase;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
@@ -82,7 +81,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
                 case CalculationStandard.BS7910_2008:
                     BS7910Check(errors);
                     break;
-                case CalculationStandard.None:
+                case CalculationStandard.NotSet:
                     BS7910Check(errors);
                     errors.Add(new ErrorMessage("CalculationType", "Type of calculation to perform not specified", 1,
                                                 ErrorLevel.Error));

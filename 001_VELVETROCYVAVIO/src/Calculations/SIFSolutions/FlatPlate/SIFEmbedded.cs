@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.BasicUtilities;
-using VELVETRO.CYVAVIO.BasicUtilities.LoggingSupport;
 using VELVETRO.CYVAVIO.Calculations.SIFSolutions.WeightFunctions;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
@@ -59,7 +58,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
 			ErrorList errList = new ErrorList();
 			errList.AddRange( ViewModel.CheckParameters() );
 			// otherwise, specific checks
-			if ( StandardToUseForCalculation == CalculationStandard.None )
+			if ( StandardToUseForCalculation == CalculationStandard.NotSet )
 			{
 				// BS7910 by default
 				BS7910Check( errList );
