@@ -8,6 +8,10 @@ namespace VELVETRO.CYVAVIO.Types
         Stainless304,
         Stainless316,
         Stainless304L,
-        Stainless316L
+        Stainless316L,
+        CarbonAndLowAlloySteels,
+        Austenitic,
+        Ferritic,
+        Nickel
     }
 }

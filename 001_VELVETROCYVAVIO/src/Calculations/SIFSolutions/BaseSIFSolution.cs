@@ -21,7 +21,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
     /// to 1 or 0 for subclasses to override. Intermediate values pass through Results.dResults
     /// under names like "Mm(90)", so many methods depend on keys written earlier in the same run.
     /// </summary>
-    public class BaseSIFSolution : INotifyPropertyChanged
+    public class BaseSIFSolution : INotifyPropertyChanged, ICalculation
     {
         private readonly ILog _logger = LogManager.GetLogger("BaseSIFSolution");
 
@@ -102,6 +102,42 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
         {
             return this.Results;
         }
+
+        /// <summary>
+        /// Each solution lists ICalculation itself, so these reach its own Calculate and
+        /// CheckValues through the interface.
+        /// </summary>
+        public void Calculate()
+        {
+            ((ICalculation)this).Calculate();
+        }
+
+        public ErrorList CheckValues()
+        {
+            return ((ICalculation)this).CheckValues();
+        }
+
+        public ErrorList CheckValues(AssessmentCase acase)
+        {
+            return ((ICalculation)this).CheckValues(acase);
+        }
+
+        void ICalculation.Calculate()
+        {
+            throw new NotImplementedException(GetType().FullName + " has no Calculate");
+        }
+
+        ErrorList ICalculation.CheckValues()
+        {
+            throw new NotImplementedException(GetType().FullName + " has no CheckValues");
+        }
+
+        ErrorList ICalculation.CheckValues(AssessmentCase acase)
+        {
+            return ((ICalculation)this).CheckValues();
+        }
+
+        public event EventHandler ResultsReady;
 
         public virtual void SwitchSIFLocation(int location)
         {

@@ -77,7 +77,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
 
 				// In the metric scheme, values entered in KToughness1 units are scaled by √1000.
 				// This is the √m to √mm step; for example, 10 becomes ≈ 316.2.
-				if (this.ViewModel.UnitScheme == UnitSchemeType.Metric && this.UserDefinedSIF.SIFUnits == UnitType.KToughness1)
+				if (this.ViewModel.UnitScheme == UnitSystem.SI && this.UserDefinedSIF.SIFUnits == UnitType.KToughness1)
 				{
 					return this.UserDefinedSIF.KIP * Math.Sqrt(1000);
 				}
@@ -158,7 +158,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
 					this.UserDefinedSIF.KIS = res["KIS"];
 				}
 
-				if (this.ViewModel.UnitScheme == UnitSchemeType.Metric && this.UserDefinedSIF.SIFUnits == UnitType.KToughness1)
+				if (this.ViewModel.UnitScheme == UnitSystem.SI && this.UserDefinedSIF.SIFUnits == UnitType.KToughness1)
 				{
 					return this.UserDefinedSIF.KIS * Math.Sqrt(1000);
 				}

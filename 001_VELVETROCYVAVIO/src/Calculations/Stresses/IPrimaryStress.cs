@@ -68,5 +68,6 @@ namespace VELVETRO.CYVAVIO.Calculations.Stresses
         }
         double CrackFacePressure();
         double Pressure();
+        ErrorList CheckParameters();
     }
 }

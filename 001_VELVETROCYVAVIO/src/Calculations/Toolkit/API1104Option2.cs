@@ -99,7 +99,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             double f = _tk.Yield / _tk.UTS;
             double Sy_temp = _tk.Yield;
             UnitConverter converter = new UnitConverter();
-            if (_tk.UnitScheme == UnitScheme.SI)
+            if (_tk.UnitScheme == Types.UnitSystem.SI)
             {
                 // Yield is converted to ksi only for this estimate; the ratio and k1c below still
                 // use the yield in the original units.

@@ -40,7 +40,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             {
                 case AnnexQSection.Q2Plate:
                 case AnnexQSection.Q2Pipe:
-                    if (_tk.Orientation == AnnexQOrientation.Axial)
+                    if (_tk.Orientation == AnnexQOrientation.Longitudinal)
                     {
                         qc = new QCalculation(Q21);
                     }
@@ -50,7 +50,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                     }
                     break;
                 case AnnexQSection.Q3:
-                    if (_tk.Orientation == AnnexQOrientation.Axial)
+                    if (_tk.Orientation == AnnexQOrientation.Longitudinal)
                     {
                         qc = new QCalculation(Q31);
                     }
@@ -60,7 +60,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                     }
                     break;
                 case AnnexQSection.Q4:
-                    if (_tk.Orientation == AnnexQOrientation.Axial)
+                    if (_tk.Orientation == AnnexQOrientation.Longitudinal)
                     {
                         qc = new QCalculation(Q41);
                     }
@@ -70,7 +70,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                     }
                     break;
                 case AnnexQSection.Q5:
-                    if (_tk.Orientation == AnnexQOrientation.Axial)
+                    if (_tk.Orientation == AnnexQOrientation.Longitudinal)
                     {
                         qc = new QCalculation(Q51);
                     }
@@ -115,7 +115,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                 // The Q4, Q5 and Q6 profiles, and back-surface positions, are fitted against the
                 // same x. Other cases are fitted against 1 - x, so FittedForReturn describes the
                 // profile measured from the opposite surface.
-                if (_tk.CalculationPosition == ResidualStressCalculationPosition.Back || _tk.DocumentSection == AnnexQSection.Q4 || _tk.DocumentSection == AnnexQSection.Q5 || _tk.DocumentSection == AnnexQSection.Q6)
+                if (_tk.CalculationPosition == AnnexQCalculationPosition.OppositeSurface || _tk.DocumentSection == AnnexQSection.Q4 || _tk.DocumentSection == AnnexQSection.Q5 || _tk.DocumentSection == AnnexQSection.Q6)
                 {
                     zvals[i] = xvals[i];
                 }

@@ -1,6 +1,7 @@
 using System;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
+using VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 
 

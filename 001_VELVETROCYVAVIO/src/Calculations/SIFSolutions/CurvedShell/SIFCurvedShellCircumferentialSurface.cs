@@ -3,6 +3,7 @@ using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
+using VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate;
 
 namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.CurvedShell
 {
