@@ -24,6 +24,7 @@ namespace VELVETRO.CYVAVIO.Types
         /// <summary>
         /// 0x2000 is the highest bit in use, so a new option should take the next power of two.
         /// </summary>
-        ProbabilisticDistributionPlots  =   0x2000
+        ProbabilisticDistributionPlots  =   0x2000,
+        kAllReportOptions      =   0x3FFF
     }
 }

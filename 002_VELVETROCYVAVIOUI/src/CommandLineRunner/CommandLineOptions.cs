@@ -183,7 +183,7 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
         private void ShowHelpBox()
         {
             var helpText = HelpText.AutoBuild(_parsedResult, current => current, current => current);
-            if (AssessmentCase.ResultLevel == Types.ResultLevel.kPrototype)
+            if (AssessmentCase.ResultLevel == Types.ResultLevel.Testing)
             {
                 MessageBox.Show(helpText.ToString());
             }
@@ -214,7 +214,7 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
         private static void ShowError(System.Exception ex)
         {
             string errortext = string.Format("{0}{1}{2}", ex.Message, System.Environment.NewLine, "Try `--help' for more information.");
-            if (AssessmentCase.ResultLevel == Types.ResultLevel.kPrototype)
+            if (AssessmentCase.ResultLevel == Types.ResultLevel.Testing)
             {
                 MessageBox.Show(errortext, "Error");
             }

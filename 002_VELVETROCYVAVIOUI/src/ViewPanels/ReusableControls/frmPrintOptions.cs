@@ -73,33 +73,33 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.ReusableControls
             // Value is a ReportOption, which the casts in the helper methods require.
             cbxlReportItems.Items.Clear();
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.StressStrainData, "Stress strain data points", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.StressStrainPoints, "Stress strain data points", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.UserFADData, "User defined FAD data points", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.UserDefinedFAD, "User defined FAD data points", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.UserMKData, "User defined MK data points", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.UserDefinedMkTable, "User defined MK data points", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.CyclicStress, "Cyclic stress data points", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.CyclicStressSpectra, "Cyclic stress data points", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.ParisGrowthLaw, "Paris growth law data points", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.ParisLawPoints, "Paris growth law data points", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllFADPoints, "FAD Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.FADPlot, "FAD Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllCrackGrowthPoints, "Crack Growth Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.CrackGrowthPlot, "Crack Growth Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllFatigueKIPoints, "Fatigue KI Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.FatigueKIPlot, "Fatigue KI Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllFatigueDaDNPoints, "Crack Growth (Log10(da/dN) vs Log10(ΔKIa)) Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.CrackGrowthVsKPlot, "Crack Growth (Log10(da/dN) vs Log10(ΔKIa)) Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllRCurvePoints, "R Curve Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.RCurvePlot, "R Curve Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllSampledProbabilisticDistributionPoints, "Sample probabilistic distributions", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.ProbabilisticDistributionPlots, "Sample probabilistic distributions", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.AllStressStrainCurvePoints, "Stress Strain Curve Graph", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.StressStrainCurvePlot, "Stress Strain Curve Graph", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.WeightFunctionPoints, "Weight function", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.WeightFunction, "Weight function", CheckState.Unchecked));
             cbxlReportItems.Items.Add(
-                new CheckedListBoxItem(ReportOption.BlankDocumentSection, "Include text to indicate the section is intentionally blank", CheckState.Unchecked));
+                new CheckedListBoxItem(ReportOption.IncludeOmmision, "Include text to indicate the section is intentionally blank", CheckState.Unchecked));
             // Must run after the items are added. The Unchecked states above are only
             // placeholders.
             SetItemValuesOnScreen();

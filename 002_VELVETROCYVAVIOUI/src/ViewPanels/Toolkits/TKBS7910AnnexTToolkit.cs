@@ -246,7 +246,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             // Each label gets one read-only box in column 1. If the method returns null, every box
             // is left empty. Otherwise the values array must be at least as long as the labels
             // array.
-            string[] names = _tk.GetResultStrings(_tkdata.FlawType, AnnexTNDTMethod.None);
+            string[] names = _tk.GetResultStrings(_tkdata.FlawType, AnnexTNDTMethod.TableDescriptor);
             string[] results = _tk.GetResultStrings(_tkdata.FlawType, _tkdata.NDTMethod);
             tlpResults.SuspendLayout();
             // The rows are rebuilt from scratch on every layout pass, so the row count follows the
@@ -279,25 +279,25 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             SuspendLayout();
 
             tlpNDTMethod.SuspendLayout();
-            rbFineGrainedSteels.Checked = _tkdata.Material == AnnexTMaterial.FineGrainedFerritic;
-            rbAusteniticSteels.Checked = _tkdata.Material == AnnexTMaterial.Austenitic;
-            rbAluminiumAlloys.Checked = _tkdata.Material == AnnexTMaterial.Aluminium;
-            rbOtherMetallicMaterials.Checked = _tkdata.Material == AnnexTMaterial.Other;
+            rbFineGrainedSteels.Checked = _tkdata.Material == AnnexTMaterial.FineGrainedSteels;
+            rbAusteniticSteels.Checked = _tkdata.Material == AnnexTMaterial.AusteniticSteels;
+            rbAluminiumAlloys.Checked = _tkdata.Material == AnnexTMaterial.AluminiumAlloys;
+            rbOtherMetallicMaterials.Checked = _tkdata.Material == AnnexTMaterial.OtherMetallicAlloys;
 
-            rbEmbedded.Checked = _tkdata.FlawType == AnnexTFlawType.Embedded;
+            rbEmbedded.Checked = _tkdata.FlawType == AnnexTFlawType.SubSurface;
             rbBackSurface.Checked = _tkdata.FlawType == AnnexTFlawType.BackSurface;
-            rbNearSurface.Checked = _tkdata.FlawType == AnnexTFlawType.NearSurface;
+            rbNearSurface.Checked = _tkdata.FlawType == AnnexTFlawType.AccessibleSurface;
 
             // Austenitic and other metallic materials always show the 10-25 mm option. If this
             // changes the button, WallThickness_CheckedChanged stores From10To25, so the saved
             // data follows the screen.
-            rb1025.Checked = _tkdata.WallThickness == AnnexTWallThickness.From10To25 || _tkdata.Material == AnnexTMaterial.Austenitic || _tkdata.Material == AnnexTMaterial.Other;
-            rbUnlimited.Checked = _tkdata.WallThickness == AnnexTWallThickness.Unlimited;
+            rb1025.Checked = _tkdata.WallThickness == AnnexTWallThickness.limited_10to25mm || _tkdata.Material == AnnexTMaterial.AusteniticSteels || _tkdata.Material == AnnexTMaterial.OtherMetallicAlloys;
+            rbUnlimited.Checked = _tkdata.WallThickness == AnnexTWallThickness.unlimited;
 
             // No limit can be chosen only for fine grained ferritic steel or aluminium with an
             // accessible-surface flaw.
-            rbUnlimited.Enabled = (_tkdata.Material == AnnexTMaterial.FineGrainedFerritic || _tkdata.Material == AnnexTMaterial.Aluminium)
-                && _tkdata.FlawType == AnnexTFlawType.NearSurface;
+            rbUnlimited.Enabled = (_tkdata.Material == AnnexTMaterial.FineGrainedSteels || _tkdata.Material == AnnexTMaterial.AluminiumAlloys)
+                && _tkdata.FlawType == AnnexTFlawType.AccessibleSurface;
 
             // make sure that a visible method is selected.
             if (!_tk.MethodVisible(_tkdata.NDTMethod))
@@ -316,32 +316,32 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             // This must come after the fallback above, so that exactly the replacement method is
             // shown as checked.
             rbConventionalUT.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.ConventionalUT;
-            rbFocusedPhasedArray.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.FocusedPhasedArrayUT;
+            rbFocusedPhasedArray.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.FocussedPhasedArray;
             rbZonalAUT.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.ZonalAUT;
             rbTOFD.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.TOFD;
             rbRT.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.RT;
-            rbMPIMachined.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPIMachined;
-            rbMPIAsWeldedLocalDressing.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPIAsWeldWithLocalDamage;
-            rbMPIAsWeldedPoorProfile.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPIAsWeldWithPoorProfile;
-            rbPTCasting.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PenetrantCasting;
-            rbPTMachined.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PenetrantMachined;
-            rbPTAsWelded.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PenetrantAsWeld;
+            rbMPIMachined.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPI_Machined;
+            rbMPIAsWeldedLocalDressing.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPI_AsWelded_LocalDressing;
+            rbMPIAsWeldedPoorProfile.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.MPI_AsWelded_PoorProfile;
+            rbPTCasting.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PT_Casting;
+            rbPTMachined.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PT_Machined;
+            rbPTAsWelded.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.PT_AsWelded;
             rbET.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.ET;
             rbACFM.Checked = _tkdata.NDTMethod == AnnexTNDTMethod.ACFM;
 
             // Enabled is set together with Visible, so a hidden method cannot take focus or be
             // chosen by keyboard.
             rbConventionalUT.Enabled = rbConventionalUT.Visible = _tk.MethodVisible(AnnexTNDTMethod.ConventionalUT);
-            rbFocusedPhasedArray.Enabled = rbFocusedPhasedArray.Visible = _tk.MethodVisible(AnnexTNDTMethod.FocusedPhasedArrayUT);
+            rbFocusedPhasedArray.Enabled = rbFocusedPhasedArray.Visible = _tk.MethodVisible(AnnexTNDTMethod.FocussedPhasedArray);
             rbZonalAUT.Enabled = rbZonalAUT.Visible = _tk.MethodVisible(AnnexTNDTMethod.ZonalAUT);
             rbTOFD.Enabled = rbTOFD.Visible = _tk.MethodVisible(AnnexTNDTMethod.TOFD);
             rbRT.Enabled = rbRT.Visible = _tk.MethodVisible(AnnexTNDTMethod.RT);
-            rbMPIMachined.Enabled = rbMPIMachined.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPIMachined);
-            rbMPIAsWeldedLocalDressing.Enabled = rbMPIAsWeldedLocalDressing.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPIAsWeldWithLocalDamage);
-            rbMPIAsWeldedPoorProfile.Enabled = rbMPIAsWeldedPoorProfile.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPIAsWeldWithPoorProfile);
-            rbPTCasting.Enabled = rbPTCasting.Visible = _tk.MethodVisible(AnnexTNDTMethod.PenetrantCasting);
-            rbPTMachined.Enabled = rbPTMachined.Visible = _tk.MethodVisible(AnnexTNDTMethod.PenetrantMachined);
-            rbPTAsWelded.Enabled = rbPTAsWelded.Visible = _tk.MethodVisible(AnnexTNDTMethod.PenetrantAsWeld);
+            rbMPIMachined.Enabled = rbMPIMachined.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPI_Machined);
+            rbMPIAsWeldedLocalDressing.Enabled = rbMPIAsWeldedLocalDressing.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPI_AsWelded_LocalDressing);
+            rbMPIAsWeldedPoorProfile.Enabled = rbMPIAsWeldedPoorProfile.Visible = _tk.MethodVisible(AnnexTNDTMethod.MPI_AsWelded_PoorProfile);
+            rbPTCasting.Enabled = rbPTCasting.Visible = _tk.MethodVisible(AnnexTNDTMethod.PT_Casting);
+            rbPTMachined.Enabled = rbPTMachined.Visible = _tk.MethodVisible(AnnexTNDTMethod.PT_Machined);
+            rbPTAsWelded.Enabled = rbPTAsWelded.Visible = _tk.MethodVisible(AnnexTNDTMethod.PT_AsWelded);
             rbET.Enabled = rbET.Visible = _tk.MethodVisible(AnnexTNDTMethod.ET);
             rbACFM.Enabled = rbACFM.Visible = _tk.MethodVisible(AnnexTNDTMethod.ACFM);
 
@@ -385,7 +385,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             }
             else if (rb == rbFocusedPhasedArray)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.FocusedPhasedArrayUT;
+                _tkdata.NDTMethod = AnnexTNDTMethod.FocussedPhasedArray;
             }
             else if (rb == rbZonalAUT)
             {
@@ -401,27 +401,27 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             }
             else if (rb == rbMPIMachined)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.MPIMachined;
+                _tkdata.NDTMethod = AnnexTNDTMethod.MPI_Machined;
             }
             else if (rb == rbMPIAsWeldedLocalDressing)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.MPIAsWeldWithLocalDamage;
+                _tkdata.NDTMethod = AnnexTNDTMethod.MPI_AsWelded_LocalDressing;
             }
             else if (rb == rbMPIAsWeldedPoorProfile)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.MPIAsWeldWithPoorProfile;
+                _tkdata.NDTMethod = AnnexTNDTMethod.MPI_AsWelded_PoorProfile;
             }
             else if (rb == rbPTCasting)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.PenetrantCasting;
+                _tkdata.NDTMethod = AnnexTNDTMethod.PT_Casting;
             }
             else if (rb == rbPTMachined)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.PenetrantMachined;
+                _tkdata.NDTMethod = AnnexTNDTMethod.PT_Machined;
             }
             else if (rb == rbPTAsWelded)
             {
-                _tkdata.NDTMethod = AnnexTNDTMethod.PenetrantAsWeld;
+                _tkdata.NDTMethod = AnnexTNDTMethod.PT_AsWelded;
             }
             else if (rb == rbET)
             {
@@ -452,7 +452,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
 
             if (rb == rbEmbedded)
             {
-                _tkdata.FlawType = AnnexTFlawType.Embedded;
+                _tkdata.FlawType = AnnexTFlawType.SubSurface;
             }
             else if (rb == rbBackSurface)
             {
@@ -460,7 +460,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             }
             else if (rb == rbNearSurface)
             {
-                _tkdata.FlawType = AnnexTFlawType.NearSurface;
+                _tkdata.FlawType = AnnexTFlawType.AccessibleSurface;
             }
             // Location decides which methods are visible and whether No limit is enabled, so the
             // whole screen is rebuilt.
@@ -482,19 +482,19 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
 
             if (rb == rbFineGrainedSteels)
             {
-                _tkdata.Material = AnnexTMaterial.FineGrainedFerritic;
+                _tkdata.Material = AnnexTMaterial.FineGrainedSteels;
             }
             else if (rb == rbAusteniticSteels)
             {
-                _tkdata.Material = AnnexTMaterial.Austenitic;
+                _tkdata.Material = AnnexTMaterial.AusteniticSteels;
             }
             else if (rb == rbAluminiumAlloys)
             {
-                _tkdata.Material = AnnexTMaterial.Aluminium;
+                _tkdata.Material = AnnexTMaterial.AluminiumAlloys;
             }
             else if (rb == rbOtherMetallicMaterials)
             {
-                _tkdata.Material = AnnexTMaterial.Other;
+                _tkdata.Material = AnnexTMaterial.OtherMetallicAlloys;
             }
             // The material decides the wall-thickness options and the visible methods, so the
             // whole screen is rebuilt.
@@ -515,11 +515,11 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
 
             if (rb == rb1025)
             {
-                _tkdata.WallThickness = AnnexTWallThickness.From10To25;
+                _tkdata.WallThickness = AnnexTWallThickness.limited_10to25mm;
             }
             else if (rb == rbUnlimited)
             {
-                _tkdata.WallThickness = AnnexTWallThickness.Unlimited;
+                _tkdata.WallThickness = AnnexTWallThickness.unlimited;
             }
             LayoutScreen();
         }

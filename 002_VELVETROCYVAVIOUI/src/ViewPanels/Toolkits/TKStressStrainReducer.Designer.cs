@@ -237,7 +237,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             unitLabel3.Text = "MPa";
             unitLabel3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             unitLabel3.Units = Types.UnitType.Stress;
-            unitLabel3.UnitScheme = Types.UnitSystem.si;
+            unitLabel3.UnitScheme = Types.UnitSystem.SI;
             // 
             // txtYield
             // 
@@ -261,7 +261,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             unitLabel2.Text = "MPa";
             unitLabel2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             unitLabel2.Units = Types.UnitType.Stress;
-            unitLabel2.UnitScheme = Types.UnitSystem.si;
+            unitLabel2.UnitScheme = Types.UnitSystem.SI;
             // 
             // txtE
             // 
@@ -285,7 +285,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             unitLabel1.Text = "MPa";
             unitLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             unitLabel1.Units = Types.UnitType.Stress;
-            unitLabel1.UnitScheme = Types.UnitSystem.si;
+            unitLabel1.UnitScheme = Types.UnitSystem.SI;
             // 
             // label1
             // 

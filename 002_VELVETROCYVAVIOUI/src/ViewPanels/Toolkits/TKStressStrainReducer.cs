@@ -529,7 +529,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             Clipboard.SetText(result.ToString());
             // At the Engineer result level a standard message box is shown; at any other level a
             // DevExpress box is shown.
-            if (AssessmentCase.ResultLevel == ResultLevel.Engineer)
+            if (AssessmentCase.ResultLevel == ResultLevel.Info)
             {
                 MessageBox.Show("Data is now on clipboard");
                 return;

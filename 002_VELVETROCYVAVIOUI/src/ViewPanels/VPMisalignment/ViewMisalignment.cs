@@ -63,32 +63,32 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment
             mpanels = new Dictionary<MisalignmentType, IViewMisalignmentPanel>();
             cbxXref = new Dictionary<CheckBox, MisalignmentType>();
 
-            mpanels.Add(MisalignmentType.SameThickness, new ViewFlatPlateSameThickness());
-            mpanels.Add(MisalignmentType.DifferentThickness, new ViewFlatPlateDifferentThickness());
-            mpanels.Add(MisalignmentType.Angular, new ViewFlatPlateAngular());
+            mpanels.Add(MisalignmentType.FlatPlate_SameThickness, new ViewFlatPlateSameThickness());
+            mpanels.Add(MisalignmentType.FlatPlate_DifferentThickness, new ViewFlatPlateDifferentThickness());
+            mpanels.Add(MisalignmentType.FlatPlate_Angular, new ViewFlatPlateAngular());
 
-            mpanels.Add(MisalignmentType.SeamWelds, new ViewVesselsSeamWelds());
-            mpanels.Add(MisalignmentType.GirthWelds, new ViewVesselsGirthWelds());
-            mpanels.Add(MisalignmentType.VesselsAngular, new ViewVesselsAngular());
-            mpanels.Add(MisalignmentType.Ovality, new ViewVesselsOvality());
+            mpanels.Add(MisalignmentType.Vessel_SeamWelds, new ViewVesselsSeamWelds());
+            mpanels.Add(MisalignmentType.Vessel_GirthWelds, new ViewVesselsGirthWelds());
+            mpanels.Add(MisalignmentType.Vessel_Angular, new ViewVesselsAngular());
+            mpanels.Add(MisalignmentType.Vessel_Ovality, new ViewVesselsOvality());
 
-            mpanels.Add(MisalignmentType.CruciformToe, new ViewCruciformToe());
-            mpanels.Add(MisalignmentType.CruciformRoot, new ViewCruciformRoot());
-            mpanels.Add(MisalignmentType.CruciformAngular, new ViewCruciformAngular());
+            mpanels.Add(MisalignmentType.Cruciform_Toe, new ViewCruciformToe());
+            mpanels.Add(MisalignmentType.Cruciform_Root, new ViewCruciformRoot());
+            mpanels.Add(MisalignmentType.Cruciform_Angular, new ViewCruciformAngular());
 
 
-            cbxXref.Add(cbxFlatPlateSameThickness, MisalignmentType.SameThickness);
-            cbxXref.Add(cbxFlatPlateDifferentThickness, MisalignmentType.DifferentThickness);
-            cbxXref.Add(cbxFlatPlateAngular, MisalignmentType.Angular);
+            cbxXref.Add(cbxFlatPlateSameThickness, MisalignmentType.FlatPlate_SameThickness);
+            cbxXref.Add(cbxFlatPlateDifferentThickness, MisalignmentType.FlatPlate_DifferentThickness);
+            cbxXref.Add(cbxFlatPlateAngular, MisalignmentType.FlatPlate_Angular);
 
-            cbxXref.Add(cbxVesselsSeamWelds, MisalignmentType.SeamWelds);
-            cbxXref.Add(cbxVesselsGirthWelds, MisalignmentType.GirthWelds);
-            cbxXref.Add(cbxVesselsAngular, MisalignmentType.VesselsAngular);
-            cbxXref.Add(cbxVesselsOvality, MisalignmentType.Ovality);
+            cbxXref.Add(cbxVesselsSeamWelds, MisalignmentType.Vessel_SeamWelds);
+            cbxXref.Add(cbxVesselsGirthWelds, MisalignmentType.Vessel_GirthWelds);
+            cbxXref.Add(cbxVesselsAngular, MisalignmentType.Vessel_Angular);
+            cbxXref.Add(cbxVesselsOvality, MisalignmentType.Vessel_Ovality);
 
-            cbxXref.Add(cbxCruciformToe, MisalignmentType.CruciformToe);
-            cbxXref.Add(cbxCruciformRoot, MisalignmentType.CruciformRoot);
-            cbxXref.Add(cbxCruciformAngular, MisalignmentType.CruciformAngular);
+            cbxXref.Add(cbxCruciformToe, MisalignmentType.Cruciform_Toe);
+            cbxXref.Add(cbxCruciformRoot, MisalignmentType.Cruciform_Root);
+            cbxXref.Add(cbxCruciformAngular, MisalignmentType.Cruciform_Angular);
             ResumeLayout();
         }
 
@@ -206,26 +206,26 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment
             if (_mcontainer.MisalignmentGeometry == MisalignmentGeometryType.FlatPlates)
             {
                 typeSet = new List<MisalignmentType> {
-                    MisalignmentType.Angular,
-                    MisalignmentType.DifferentThickness,
-                    MisalignmentType.SameThickness
+                    MisalignmentType.FlatPlate_Angular,
+                    MisalignmentType.FlatPlate_DifferentThickness,
+                    MisalignmentType.FlatPlate_SameThickness
                 };
             }
             else if (_mcontainer.MisalignmentGeometry == MisalignmentGeometryType.Vessels)
             {
                 typeSet = new List<MisalignmentType> {
-                    MisalignmentType.VesselsAngular,
-                    MisalignmentType.GirthWelds,
-                    MisalignmentType.Ovality,
-                    MisalignmentType.SeamWelds
+                    MisalignmentType.Vessel_Angular,
+                    MisalignmentType.Vessel_GirthWelds,
+                    MisalignmentType.Vessel_Ovality,
+                    MisalignmentType.Vessel_SeamWelds
                 };
             }
             else if (_mcontainer.MisalignmentGeometry == MisalignmentGeometryType.Cruciform)
             {
                 typeSet = new List<MisalignmentType> {
-                    MisalignmentType.CruciformAngular,
-                    MisalignmentType.CruciformRoot,
-                    MisalignmentType.CruciformToe
+                    MisalignmentType.Cruciform_Angular,
+                    MisalignmentType.Cruciform_Root,
+                    MisalignmentType.Cruciform_Toe
                 };
             }
             // A geometry outside the three groups reads nothing. The caller then zeroes the
@@ -397,18 +397,18 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment
 
         private void UpdateCalculatedDataOnScreen(SimpleButton btn)
         {
-            FormHelpers.SetTextBox(txtFlatPlateSameThickness, _mcontainer.Misalignment[MisalignmentType.SameThickness].Result);
-            FormHelpers.SetTextBox(txtFlatPlateDifferentThickness, _mcontainer.Misalignment[MisalignmentType.DifferentThickness].Result);
-            FormHelpers.SetTextBox(txtFlatPlateAngular, _mcontainer.Misalignment[MisalignmentType.Angular].Result);
+            FormHelpers.SetTextBox(txtFlatPlateSameThickness, _mcontainer.Misalignment[MisalignmentType.FlatPlate_SameThickness].Result);
+            FormHelpers.SetTextBox(txtFlatPlateDifferentThickness, _mcontainer.Misalignment[MisalignmentType.FlatPlate_DifferentThickness].Result);
+            FormHelpers.SetTextBox(txtFlatPlateAngular, _mcontainer.Misalignment[MisalignmentType.FlatPlate_Angular].Result);
 
-            FormHelpers.SetTextBox(txtVesselsSeamWelds, _mcontainer.Misalignment[MisalignmentType.SeamWelds].Result);
-            FormHelpers.SetTextBox(txtVesselsGirthWelds, _mcontainer.Misalignment[MisalignmentType.GirthWelds].Result);
-            FormHelpers.SetTextBox(txtVesselsAngular, _mcontainer.Misalignment[MisalignmentType.VesselsAngular].Result);
-            FormHelpers.SetTextBox(txtVesselsOvality, _mcontainer.Misalignment[MisalignmentType.Ovality].Result);
+            FormHelpers.SetTextBox(txtVesselsSeamWelds, _mcontainer.Misalignment[MisalignmentType.Vessel_SeamWelds].Result);
+            FormHelpers.SetTextBox(txtVesselsGirthWelds, _mcontainer.Misalignment[MisalignmentType.Vessel_GirthWelds].Result);
+            FormHelpers.SetTextBox(txtVesselsAngular, _mcontainer.Misalignment[MisalignmentType.Vessel_Angular].Result);
+            FormHelpers.SetTextBox(txtVesselsOvality, _mcontainer.Misalignment[MisalignmentType.Vessel_Ovality].Result);
 
-            FormHelpers.SetTextBox(txtCruciformToe, _mcontainer.Misalignment[MisalignmentType.CruciformToe].Result);
-            FormHelpers.SetTextBox(txtCruciformRoot, _mcontainer.Misalignment[MisalignmentType.CruciformRoot].Result);
-            FormHelpers.SetTextBox(txtCruciformAngular, _mcontainer.Misalignment[MisalignmentType.CruciformAngular].Result);
+            FormHelpers.SetTextBox(txtCruciformToe, _mcontainer.Misalignment[MisalignmentType.Cruciform_Toe].Result);
+            FormHelpers.SetTextBox(txtCruciformRoot, _mcontainer.Misalignment[MisalignmentType.Cruciform_Root].Result);
+            FormHelpers.SetTextBox(txtCruciformAngular, _mcontainer.Misalignment[MisalignmentType.Cruciform_Angular].Result);
 
             if (btn == btnFlatPlateCalculate)
                 FormHelpers.SetTextBox(txtFlatPlateTotal, _mcontainer.OverallMisalignmentFactor);

@@ -1,7 +1,6 @@
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
 using VELVETRO.CYVAVIO.UI.DataClasses;
 using System;
 using System.Collections.Generic;

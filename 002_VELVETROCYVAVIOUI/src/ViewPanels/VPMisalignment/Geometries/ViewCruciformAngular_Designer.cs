@@ -151,7 +151,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries {
 			this.ull2.Text = "mm";
 			this.ull2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.ull2.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
-			this.ull2.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.Metric;
+			this.ull2.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
 			// 
 			// ull1
 			// 
@@ -164,7 +164,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries {
 			this.ull1.Text = "mm";
 			this.ull1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.ull1.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
-			this.ull1.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.Metric;
+			this.ull1.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
 			// 
 			// ulB
 			// 
@@ -177,7 +177,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries {
 			this.ulB.Text = "mm";
 			this.ulB.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.ulB.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
-			this.ulB.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.Metric;
+			this.ulB.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
 			// 
 			// ulalpha
 			// 
@@ -189,8 +189,8 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries {
 			this.ulalpha.TabIndex = 10;
 			this.ulalpha.Text = "°";
 			this.ulalpha.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.ulalpha.Units = VELVETRO.CYVAVIO.Types.UnitType.Angle;
-			this.ulalpha.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.Metric;
+			this.ulalpha.Units = VELVETRO.CYVAVIO.Types.UnitType.Degrees;
+			this.ulalpha.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
 			// 
 			// lblalpha
 			// 

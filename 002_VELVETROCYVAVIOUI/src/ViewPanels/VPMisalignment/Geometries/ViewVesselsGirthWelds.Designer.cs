@@ -175,7 +175,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries
             this.ulD.TabIndex = 28;
             this.ulD.Text = "mm";
             this.ulD.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.ulD.Units = VELVETRO.CYVAVIO.Types.UnitType.Millimetres;
+            this.ulD.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
             this.ulD.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
             // 
             // ulB2
@@ -189,7 +189,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries
             this.ulB2.TabIndex = 20;
             this.ulB2.Text = "mm";
             this.ulB2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.ulB2.Units = VELVETRO.CYVAVIO.Types.UnitType.Millimetres;
+            this.ulB2.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
             this.ulB2.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
             // 
             // ulB1
@@ -203,7 +203,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries
             this.ulB1.TabIndex = 16;
             this.ulB1.Text = "mm";
             this.ulB1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.ulB1.Units = VELVETRO.CYVAVIO.Types.UnitType.Millimetres;
+            this.ulB1.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
             this.ulB1.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
             // 
             // ule
@@ -217,7 +217,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries
             this.ule.TabIndex = 10;
             this.ule.Text = "mm";
             this.ule.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.ule.Units = VELVETRO.CYVAVIO.Types.UnitType.Millimetres;
+            this.ule.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
             this.ule.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
             // 
             // lble
@@ -404,7 +404,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment.Geometries
             this.ulL.TabIndex = 31;
             this.ulL.Text = "mm";
             this.ulL.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.ulL.Units = VELVETRO.CYVAVIO.Types.UnitType.Millimetres;
+            this.ulL.Units = VELVETRO.CYVAVIO.Types.UnitType.Length;
             this.ulL.UnitScheme = VELVETRO.CYVAVIO.Types.UnitSystem.SI;
             // 
             // txtD

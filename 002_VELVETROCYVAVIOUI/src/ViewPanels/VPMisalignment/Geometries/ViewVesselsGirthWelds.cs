@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using VELVETRO.CYVAVIO.UI.DataClasses;
-using  VELVETRO.CYVAVIO.UI.Interfaces;
 using VELVETRO.CYVAVIO.ViewModel.Misalignment;
 
 using static VELVETRO.CYVAVIO.UI.DataClasses.PrintableHelper;
