@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -76,15 +77,32 @@ namespace DevExpress.XtraGrid
             var view = View;
             base.DataSource = null;
             if (view == null) return;
-            view.DataSource = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource, _dataMember);
-            if (_dataSource != null)
+            view.DataSource = ResolveList(_dataSource, _dataMember);
+            if (view.DataSource != null)
             {
-                var props = ListBindingHelper.GetListItemProperties(_dataSource, _dataMember, null);
-                view.GenerateColumns(props);
+                view.GenerateColumns(ItemProperties(view.DataSource));
             }
             RebuildColumns();
             base.DataMember = _dataMember;
             base.DataSource = _dataSource;
+        }
+
+        /// <summary>The list a data source and member stand for (a DataSet table gives its DataView).</summary>
+        private static object ResolveList(object source, string member)
+        {
+            var ds = source as DataSet;
+            if (ds != null)
+                return member.Length == 0 ? (object)ds.DefaultViewManager : ds.Tables[member].DefaultView;
+            var ls = source as IListSource;
+            return ls != null ? ls.GetList() : source;
+        }
+
+        private static PropertyDescriptorCollection ItemProperties(object list)
+        {
+            var typed = list as ITypedList;
+            if (typed != null) return typed.GetItemProperties(null);
+            var indexer = list.GetType().GetProperty("Item", new[] { typeof(int) });
+            return TypeDescriptor.GetProperties(indexer != null ? indexer.PropertyType : typeof(object));
         }
 
         /// <summary>Lays the view's visible columns and options onto the DataGridView.</summary>
