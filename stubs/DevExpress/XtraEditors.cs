@@ -16,12 +16,20 @@ namespace DevExpress.XtraEditors
             get { return BackgroundImage; }
             set { BackgroundImage = value; }
         }
+
+        public ImageLayout BackgroundImageLayoutStore
+        {
+            get { return BackgroundImageLayout; }
+            set { BackgroundImageLayout = value; }
+        }
     }
 
     public class XtraUserControl : UserControl { }
 
     public class SimpleButton : Button
     {
+        public bool AutoWidthInLayoutControl { get; set; }
+
         /// <summary>The size that fits the caption.</summary>
         public Size CalcBestSize()
         {
@@ -108,6 +116,9 @@ namespace DevExpress.XtraEditors
 
         public new CheckedListBoxItemCollection Items { get; }
 
+        /// <summary>Kept for the callers; the WinForms list box takes single selection only.</summary>
+        public new SelectionMode SelectionMode { get; set; }
+
         public Size CalcBestSize()
         {
             return GetPreferredSize(Size.Empty);
@@ -129,6 +140,11 @@ namespace DevExpress.XtraEditors
         internal CheckedListBoxItemCollection(CheckedListBoxControl owner)
         {
             _owner = owner;
+        }
+
+        public void AddRange(CheckedListBoxItem[] items)
+        {
+            foreach (var i in items) Add(i);
         }
 
         protected override void InsertItem(int index, CheckedListBoxItem item)
@@ -181,6 +197,8 @@ namespace DevExpress.XtraEditors.Controls
     {
         private CheckState _checkState;
 
+        public CheckedListBoxItem(object value) : this(value, null, CheckState.Unchecked) { }
+
         public CheckedListBoxItem(object value, string description, CheckState checkState)
         {
             Value = value;
@@ -213,7 +231,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public override string ToString()
         {
-            return Description;
+            return Description ?? Convert.ToString(value: Value);
         }
     }
 
