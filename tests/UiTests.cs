@@ -5,7 +5,15 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting;
+using VELVETRO.CYVAVIO.DataModel;
+using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Material;
+using VELVETRO.CYVAVIO.Types;
+using VELVETRO.CYVAVIO.UI.ViewPanels.ReusableControls;
+using VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits;
 using VELVETRO.CYVAVIO.UI.DataClasses;
 using VELVETRO.CYVAVIO.UI.ViewPanels.VPResults;
 using Xunit;
@@ -67,6 +75,61 @@ namespace CYVAVIO.Tests
                 Assert.Equal("G5", view.Columns[0].DisplayFormat.FormatString);
                 Assert.Equal("1.2346", grid.Rows[0].Cells[0].FormattedValue);
                 Assert.True(grid.ReadOnly);
+            }
+        }
+    
+        [Fact]
+        public void StressStrainReducerReducesPastedPoints()
+        {
+            var bdm = new BasicDataModel();
+            var material = new MaterialProperties { YoungsModulus = 200000, YieldStrength = 300 };
+            using (var form = new TKStressStrainReducer(bdm, material))
+            {
+                form.Show();
+                Application.DoEvents();
+                string nl = System.Environment.NewLine;
+                Clipboard.SetText("0.15\t300" + nl + "1\t350" + nl + "2\t380" + nl + "5\t420" + nl + "10\t450");
+                var grid = (GridControl)form.Controls.Find("gridStressStrain", true).Single();
+                grid.ContextMenuStrip.Items["pasteToolStripMenuItem"].PerformClick();
+                Assert.Equal(5, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                ((SimpleButton)form.Controls.Find("btnCalculate", true).Single()).PerformClick();
+
+                Assert.Equal(5, form.TkData.StressStrainDataFromLab.Count);
+                Assert.Equal(450, form.TkData.StressStrainDataFromLab[4].Stress);
+                Assert.Equal(10, form.TkData.StressStrainDataFromLab[4].Strain);
+                var reduced = form.TkData.ReducedStressStrainData;
+                Assert.True(reduced.Count > 2);
+                Assert.Equal(0, reduced[0].Strain);
+                Assert.Equal(10, reduced[reduced.Count - 1].Strain);
+                form.Close();
+            }
+            // Closing writes the settings back to the case.
+            Assert.True(bdm.CurrentAssessment.ToolkitData.ContainsKey(TKStressStrainReducer.XMLIdentifier));
+        }
+
+        [Fact]
+        public void PrintOptionsTickExcludesSection()
+        {
+            ReportOption saved = AssessmentCase.ReportOptions;
+            AssessmentCase.ReportOptions = ReportOption.FADPlot;
+            try
+            {
+                using (var form = new frmPrintOptions())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    var list = (CheckedListBoxControl)form.Controls.Find("cbxlReportItems", true).Single();
+                    Assert.Equal(14, list.Items.Count);
+                    Assert.Equal(CheckState.Checked, list.Items.Single(i => (ReportOption)i.Value == ReportOption.FADPlot).CheckState);
+                    list.Items.Single(i => (ReportOption)i.Value == ReportOption.RCurvePlot).CheckState = CheckState.Checked;
+                    ((SimpleButton)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    Assert.Equal(ReportOption.FADPlot | ReportOption.RCurvePlot, form.option);
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
+            }
+            finally
+            {
+                AssessmentCase.ReportOptions = saved;
             }
         }
     }

@@ -106,8 +106,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A checked list whose items carry a value, a description and a check state.</summary>
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public CheckedListBoxControl()
         {
             Items = new CheckedListBoxItemCollection(this);
