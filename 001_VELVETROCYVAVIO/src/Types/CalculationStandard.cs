@@ -10,6 +10,7 @@ namespace VELVETRO.CYVAVIO.Types
         NotSet      =   0x0000,
         BS7910_2008 =   0x0001,
         R6          =   0x0002,
-        API579      =   0x0004
+        API579      =   0x0004,
+        SINTAP      =   0x0008
     }
 }

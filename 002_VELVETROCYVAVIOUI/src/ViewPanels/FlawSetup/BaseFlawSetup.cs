@@ -171,8 +171,8 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.FlawSetup
             _viewModel.Flaw = CurrentFlaw;
             // Tabulated SIF and limit-load choices are passed as user-defined flags so the model
             // checks the matching inputs.
-            _viewModel.UserDefinedSIF = Geometry.SIF == SIFSolution.SifTabulated;
-            _viewModel.UserDefinedLimitLoad = Geometry.RefStress == RefStressSolution.LimitLoadTabulated;
+            _viewModel.UserDefinedSIF = Geometry.SIF == SIFSolution.UserDefined;
+            _viewModel.UserDefinedLimitLoad = Geometry.RefStress == RefStressSolution.UserDefined;
 
             ErrorList errors = null; // the iErrors I find
             ErrorMessage errorPicked; // the iError I need as a boy
@@ -320,7 +320,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.FlawSetup
             }
 
             // Backwards fatigue input is enabled only for the CoreSolversOpenCookbook solver.
-            EnableBackwardsFatigue(bdm.CurrentAssessment.BackwardsFatigueSettings, bdm.CurrentAssessment.CalculationSolver == CalculationType.CoreSolversOpenCookbook);
+            EnableBackwardsFatigue(bdm.CurrentAssessment.BackwardsFatigueSettings, bdm.CurrentAssessment.CalculationSolver == CalculationType.FatigueBackwards);
         }
 
         #endregion
