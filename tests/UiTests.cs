@@ -14,6 +14,7 @@ using VELVETRO.CYVAVIO.DataModel.Material;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.UI.ViewPanels.ReusableControls;
 using VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits;
+using VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment;
 using VELVETRO.CYVAVIO.UI.DataClasses;
 using VELVETRO.CYVAVIO.UI.ViewPanels.VPResults;
 using Xunit;
@@ -130,6 +131,60 @@ namespace CYVAVIO.Tests
             finally
             {
                 AssessmentCase.ReportOptions = saved;
+            }
+        }
+    
+        [Fact]
+        public void MisalignmentPanelSumsTwoTickedFlatPlateCases()
+        {
+            var bdm = new BasicDataModel();
+            using (var form = new Form())
+            {
+                var view = new ViewMisalignment { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                view.FocusPanel("start", bdm);
+                form.Show();
+                Application.DoEvents();
+                ((CheckBox)view.Controls.Find("cbxFlatPlateSameThickness", true).Single()).Checked = true;
+                ((CheckBox)view.Controls.Find("cbxFlatPlateAngular", true).Single()).Checked = true;
+                Fill(view, MisalignmentType.FlatPlate_SameThickness, "txte", "1", "txtB", "10", "txtl1", "100", "txtl2", "100", "txtKappa", "3");
+                Fill(view, MisalignmentType.FlatPlate_Angular, "txty", "1", "txtB", "10", "txtTwo_l", "200", "txtPm", "100", "txtE", "200000");
+                ((SimpleButton)view.Controls.Find("btnFlatPlateCalculate", true).Single()).PerformClick();
+
+                // Same thickness: 3*1*100/(10*200) = 0.15. Angular, pinned ends off: lambda is
+                // 200/10*sqrt(300/200000)/2, Km = 6*1/(2*10)*tanh(lambda)/lambda.
+                double lambda = 200.0 / 10 * System.Math.Sqrt(3 * 100 / 200000.0) / 2;
+                double expected = 0.15 + 6.0 / 20 * System.Math.Tanh(lambda) / lambda;
+                double total = double.Parse(view.Controls.Find("txtFlatPlateTotal", true).Single().Text);
+                Assert.Equal(expected, total, 9);
+                view.LeavePanel("next", bdm);
+                Assert.Equal(expected, bdm.CurrentAssessment.Misalignment.OverallMisalignmentFactor, 9);
+            }
+        }
+
+        private static void Fill(ViewMisalignment view, MisalignmentType type, params string[] namesAndValues)
+        {
+            var panel = (Control)view.MisalignmentPanels[type];
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                panel.Controls.Find(namesAndValues[i], true).Single().Text = namesAndValues[i + 1];
+            }
+        }
+
+        [Fact]
+        public void AnnexTToolkitShowsCapabilitiesOfTheChosenMethod()
+        {
+            var bdm = new BasicDataModel();
+            using (var form = new TKBS7910AnnexTToolkit(bdm))
+            {
+                form.Show();
+                ((RadioButton)form.Controls.Find("rbTOFD", true).Single()).Checked = true;
+                Application.DoEvents();
+                var results = form.Controls.Find("tlpResults", true).Single();
+                var labels = results.Controls.OfType<Label>().Select(l => l.Text).ToList();
+                var values = results.Controls.OfType<TextEdit>().Select(t => t.Text).ToList();
+                Assert.Equal("Minimum size that can be reliably detected, 2a x 2c", labels[0]);
+                Assert.Equal(new[] { "2 x 10mm", "2 x 7mm", "±7mm", "±1.5mm", "±1mm", "See T.7.5" }, values);
             }
         }
     }
