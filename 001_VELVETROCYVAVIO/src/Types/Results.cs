@@ -128,7 +128,7 @@ namespace VELVETRO.CYVAVIO.Types
 		/// The name is a format string and theta fills its placeholder. For example, a name of
 		/// "K{0}" with theta 30 stores the key "K30".
 		/// </summary>
-		private void AddResult(string name, double theta, double value)
+		public void AddResult(string name, double theta, double value)
 		{
 			AddResult(String.Format(name, theta), value, ResultLevel.Normal);
 		}
