@@ -65,7 +65,7 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution
             }
 
             ll.PrimaryStresses = ps;
-            ll.TensileViewModel = new VMTensileProperties(baseMaterial, weldMaterial, acase.FADSettingsBase, acase.FADSettingsWeld);
+            ll.TensileViewModel = new VMTensileProperties(baseMaterial, weldMaterial, acase.FADSettingsBase, acase.FADSettingsWeld) { TypeOfFad = acase.FADType };
 
             if (acase.Geometry.UseMismatch && weldMaterial != null)
             {

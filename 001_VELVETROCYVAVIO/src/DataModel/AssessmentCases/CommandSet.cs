@@ -33,5 +33,11 @@ namespace VELVETRO.CYVAVIO.DataModel.AssessmentCases
         public bool Report { get; set; }
 
         public ResultSet Results { get; set; }
+
+        /// <summary>Lr of the run's fracture points, as its results hold them.</summary>
+        public double[] Lr { get { return Results.Lr; } }
+
+        /// <summary>Kr of the run's fracture points, as its results hold them.</summary>
+        public double[] Kr { get { return Results.Kr; } }
     }
 }

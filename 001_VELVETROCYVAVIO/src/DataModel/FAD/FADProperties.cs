@@ -19,6 +19,7 @@ namespace VELVETRO.CYVAVIO.DataModel.FAD
             StressStrainData = new List<StressStrainPoint>();
             CalculatedStressStrainData = new List<StressStrainPoint>();
             RambergOsgoodSettings = new RambergOsgoodProperties();
+            LrPoints = 200;
         }
 
         [ProtoMember(2500, OverwriteList = true)]

@@ -58,5 +58,12 @@ namespace VELVETRO.CYVAVIO.DataModel.Results
 
         [ProtoMember(3112)]
         public FADResult Result { get; set; }
+
+        public FractureResult Clone()
+        {
+            var clone = (FractureResult)MemberwiseClone();
+            clone.IntermediateValues = IntermediateValues.Clone();
+            return clone;
+        }
     }
 }

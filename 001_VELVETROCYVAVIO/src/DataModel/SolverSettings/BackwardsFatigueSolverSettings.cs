@@ -11,7 +11,7 @@ namespace VELVETRO.CYVAVIO.DataModel.SolverSettings
     public class BackwardsFatigueSolverSettings
     {
         [ProtoMember(3000)]
-        public double NumberOfSteps { get; set; }
+        public int NumberOfSteps { get; set; }
 
         [ProtoMember(3001)]
         public double Maximum_aoverc_Ratio { get; set; }
