@@ -1,7 +1,9 @@
 using System.IO;
+using VELVETRO.CYVAVIO.Calculations.Solvers;
 using VELVETRO.CYVAVIO.cw4;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.Types;
 using Xunit;
 
@@ -97,6 +99,29 @@ namespace CYVAVIO.Tests
                 Assert.Equal(2, c.FatigueCrackGrowthSettings.ParisLawData.Count);
                 Assert.Equal(0, reader.Userlog.Length);
             }
+        }
+
+        [Fact]
+        public void TheImportedCaseRunsWithTheKnownFlawSolver()
+        {
+            string file = WriteFile("No yield discontinuity");
+            AssessmentCase c;
+            using (CW4FileReader reader = new CW4FileReader())
+                c = reader.ReadCW4File(file).CurrentAssessment;
+            File.Delete(file);
+
+            // K at the deepest point: the file's maximum-angle setting stops in the SIF solution
+            // (no per-angle YσPW result), which the calculation bases still have to mend.
+            c.GeometryData.FlawLocation = FlawLocation.inside;
+            new KnownFlawSolver(c).Calculate();
+
+            // BS 7910 P.3 with normal bending restraint: a/B = 0.24 and B/c = 1.25 give
+            // alpha'' = 0.1067 and a reference stress of 245.7 MPa, so Lr = 245.7 / 355.
+            FractureResult result = c.FractureResults[0];
+            Assert.Equal(0.692, result.Lr, 3);
+            // Kr = (KIP + KIS) / Kmat + rho = (34.6 + 42.0) / 150 + 0.083, with Qm relaxed to
+            // (1.4 - 245.7 / 412.5) x 355 = 285.5 MPa.
+            Assert.Equal(0.594, result.Kr, 3);
         }
 
         [Fact]
