@@ -1,5 +1,4 @@
 using Common.Logging;
-using CYVAVIO.CommandFileGenerator.Properties;
 using ProtoBuf;
 using System;
 using System.Collections.Concurrent;
@@ -19,6 +18,7 @@ using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Licensing;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.UI.ViewPanels.ProjectDetails;
+using Runner = VELVETRO.CYVAVIO.Calculations.Probabilistic;
 
 namespace CYVAVIO.CommandFileGenerator
 {

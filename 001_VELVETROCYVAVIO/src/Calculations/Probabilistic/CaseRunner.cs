@@ -4,6 +4,7 @@ using Common.Logging;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Linq;
+using System.Collections.Concurrent;
 
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
@@ -12,6 +13,7 @@ using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.Calculations.Solvers;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.DataModel;
+using VELVETRO.CYVAVIO.DataModel.Performance;
 
 namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 {
@@ -967,6 +969,23 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 			}
 
 			return val;
+		}
+
+		/// <summary>
+		/// Runs one command set of a batch on this thread and adds its row to the results.
+		/// </summary>
+		public void CalculateSingleThreaded(CommandSet td, ConcurrentQueue<Results> results)
+		{
+			Calculate(td);
+			results.Enqueue(new Results
+			{
+				id = td.id,
+				CaseName = td.CaseStr,
+				InputFileName = td.BaseCase,
+				CalculationType = td.CurrentAssessment.CalculationSolver.ToString().Replace(", ", "+"),
+				FractureResult = td.Results.Result,
+				Errors = td.Results.Errors
+			});
 		}
 		#endregion
 	}

@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+using VELVETRO.CYVAVIO.UI.CommandLineRunner;
+using VELVETRO.CYVAVIO.UI.ViewPanels.General;
+
+namespace VELVETRO.CYVAVIO.UI
+{
+    internal static class Program
+    {
+        /// <summary>
+        /// With --run FILE the case is run without a window and the exit code tells how it went;
+        /// otherwise the splash, then the main window, opening a case file given on its own.
+        /// </summary>
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            var options = new CommandLineOptions();
+            options.Parse(args);
+            if (!options.GoodToGo)
+            {
+                return 1;
+            }
+            if (options.Run)
+            {
+                return Runner.Run(options);
+            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            MainWindow window;
+            using (var splash = new CWVSplash())
+            {
+                splash.Show();
+                Application.DoEvents();
+                window = new MainWindow(options.InFile);
+            }
+            Application.Run(window);
+            return 0;
+        }
+    }
+}
