@@ -62,6 +62,11 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
             {
                 SolverFactory.Solver(acase).Calculate();
             }
+            catch (SolverValidationException sve)
+            {
+                errors.Add(sve.Message);
+                errors.AddRange(sve.Errors.Select(e => e.ErrorStr));
+            }
             catch (Exception ex)
             {
                 errors.Add(ex.Message);
@@ -108,7 +113,7 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
                 cells.AddRange(misalignment.PrintCells());
             }
             int row = cells.Count == 0 ? 0 : cells.Max(c => c.Row) + 1;
-            if (bdm.CurrentAssessment.BackwardsFatigueSettings != null)
+            if (bdm.CurrentAssessment.CalculationSolver == Types.CalculationType.FatigueBackwards && bdm.CurrentAssessment.BackwardsFatigueSettings != null)
             {
                 var backwards = new ViewUCBackwardsFatigueSolverSetting(bdm.CurrentAssessment.BackwardsFatigueSettings);
                 backwards.SetData();

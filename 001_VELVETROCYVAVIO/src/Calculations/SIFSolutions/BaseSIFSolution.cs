@@ -768,7 +768,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
         {
             if (this.PrimaryStress.UseWeightFunction == false)
             {
-                Results.AddResult("YσPW", 0);
+                Results.AddResult("YσPW", 0.0);
 
                 if (ResultsContains2Mm())
                 {
@@ -777,8 +777,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
                     double mm0 = Mm();
                     double mm1 = Results.dResults[string.Format("Mm({0})", mmkeys[0])];
 
-                    Results.AddResult($"YσPW({mmkeys[0]})", 0);
-                    Results.AddResult($"YσPW({mmkeys[1]})", 0);
+                    Results.AddResult($"YσPW({mmkeys[0]})", 0.0);
+                    Results.AddResult($"YσPW({mmkeys[1]})", 0.0);
                 }
                 return 0;
             }
@@ -814,7 +814,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
             // with UseWeightFunction set. Otherwise zeros are recorded for every key.
             if (this.SecondaryStress.SecondaryStresses.SecondaryStressType != SecondaryStressType.AnnexQWeightFunction || this.SecondaryStress.UseWeightFunction == false)
             {
-                Results.AddResult("YσSW", 0);
+                Results.AddResult("YσSW", 0.0);
                 if (ResultsContains2Mm())
                 {
                     var mmkeys = MmResults();
@@ -822,8 +822,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
                     double mm0 = Mm();
                     double mm1 = Results.dResults[string.Format("Mm({0})", mmkeys[0])];
 
-                    Results.AddResult($"YσSW({mmkeys[0]})", 0);
-                    Results.AddResult($"YσSW({mmkeys[1]})", 0);
+                    Results.AddResult($"YσSW({mmkeys[0]})", 0.0);
+                    Results.AddResult($"YσSW({mmkeys[1]})", 0.0);
                 }
 
                 return 0;
@@ -942,7 +942,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
 
         protected virtual double M()
         {
-            Results.AddResult("M", 1);
+            Results.AddResult("M", 1.0);
             return 1;
         }
 

@@ -70,6 +70,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.FlawSetup
         public BaseFlawSetup()
         {
             InitializeComponent();
+            ToValidate = new Dictionary<Control, string>();
         }
 
         
