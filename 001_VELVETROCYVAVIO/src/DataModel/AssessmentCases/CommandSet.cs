@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 
 namespace VELVETRO.CYVAVIO.DataModel.AssessmentCases
@@ -9,10 +10,12 @@ namespace VELVETRO.CYVAVIO.DataModel.AssessmentCases
     /// </summary>
     public class CommandSet
     {
+        private Dictionary<string, double> _parameterList;
+
         public CommandSet()
         {
-            ParameterList = new Dictionary<string, double>();
             Results = new ResultSet();
+            ParameterList = new Dictionary<string, double>();
         }
 
         public int id { get; set; }
@@ -26,7 +29,19 @@ namespace VELVETRO.CYVAVIO.DataModel.AssessmentCases
 
         public AssessmentCase CurrentAssessment { get; set; }
 
-        public Dictionary<string, double> ParameterList { get; set; }
+        /// <summary>
+        /// The values to apply, by parameter name; setting it also gives the results one
+        /// parameter value for each, which the run then fills with the values it used.
+        /// </summary>
+        public Dictionary<string, double> ParameterList
+        {
+            get { return _parameterList; }
+            set
+            {
+                _parameterList = value;
+                Results.ParameterValues = value.Values.ToArray();
+            }
+        }
 
         public double FractureCheckInterval { get; set; }
 

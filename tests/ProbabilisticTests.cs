@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using MathNet.Numerics.Distributions;
+using VELVETRO.CYVAVIO.Calculations.Solvers;
+using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Probabilistic;
+using VELVETRO.CYVAVIO.Types;
+using Xunit;
+
+namespace CYVAVIO.Tests
+{
+    public class ProbabilisticTests
+    {
+        /// <summary>
+        /// A flat plate with a surface flaw, fracture only (K about 20 MPa√m at Lr about 0.5),
+        /// with yield strength and toughness sampled from normal distributions; toughness
+        /// spreads across the FAD line.
+        /// </summary>
+        private static AssessmentCase Case(ProbabilisticMethod method, int iterations)
+        {
+            var c = new AssessmentCase { CalculationSolver = CalculationType.Fracture, Probabilistic = true };
+            c.Geometry = new FlawMixin(GeometryType.FlatPlate, FlawType.Surface);
+            c.GeometryData.B = 25; c.GeometryData.W = 1000; c.GeometryData.a = 5; c.GeometryData.c = 20;
+            c.GeometryData.FlawLocation = FlawLocation.inside;
+            c.PrimaryStresses.PrimaryStressType = PrimaryStressType.linear;
+            c.PrimaryStresses.Pm = 150; c.PrimaryStresses.Pb = 30;
+            c.SecondaryStresses.SecondaryStressType = SecondaryStressType.Known;
+            c.BaseMaterial.YieldStrength = 355; c.BaseMaterial.UTS = 470; c.BaseMaterial.YoungsModulus = 207000;
+            c.FADType = FADType.FITNet_Option_1;
+            c.Toughness.ToughnessType = ToughnessType.K;
+            c.Toughness.ToughnessUnits = UnitType.KToughness1;
+            c.Toughness.ToughMat = 30;
+            c.ProbabilisticSettings.CalculationMethod = method;
+            c.ProbabilisticSettings.Iterations = iterations;
+            c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "sy", DistributionName = "Normal", Use = true, Value1 = 355, Value2 = 20, SortOrder = 0 });
+            c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "toughness", DistributionName = "Normal", Use = true, Value1 = 25, Value2 = 8, SortOrder = 1 });
+            return c;
+        }
+
+        /// <summary>
+        /// Runs the case through SolverFactory and checks the tally against the samples' own
+        /// results: a sample fails when its point lies above the FAD line.
+        /// </summary>
+        private static ProbabilisticResult Run(AssessmentCase c, int iterations)
+        {
+            SolverFactory.Solver(c).Calculate();
+
+            ProbabilisticResult r = c.ProbabilisticResults[0];
+            Assert.Equal(0, r.Errors);
+            Assert.Equal(iterations, r.Results.Count);
+            Assert.Equal(r.Results.Count(s => s.Result == FADResult.AboveLine.ToString()), r.Failures);
+            Assert.Equal(iterations - r.Failures, r.Passes);
+            Assert.True(r.Passes > 0 && r.Failures > 0);
+            Assert.Equal(r.Failures / (double)iterations, r.POF);
+            return r;
+        }
+
+        [Fact]
+        public void MonteCarloRunCountsPassesAndFailuresOfItsSamples()
+        {
+            ProbabilisticResult r = Run(Case(ProbabilisticMethod.MonteCarlo, 20), 20);
+            // Each sample's values reached its case: the sampled toughness differs from run to run.
+            Assert.Equal(20, r.Results.Select(s => s.ParameterValues[1]).Distinct().Count());
+        }
+
+        [Fact]
+        public void LatinHypercubeRunSamplesOneToughnessPerStratumThroughR()
+        {
+            ProbabilisticResult r = Run(Case(ProbabilisticMethod.LatinHypercubeSampling, 10), 10);
+            var strata = r.Results.Select(s => (int)(Normal.CDF(25, 8, s.ParameterValues[1]) * 10)).OrderBy(i => i);
+            Assert.Equal(Enumerable.Range(0, 10), strata);
+        }
+
+        [Fact]
+        public void LinearRunFailsExactlyItsLowestToughnesses()
+        {
+            ProbabilisticResult r = Run(Case(ProbabilisticMethod.LinearTesting, 9), 9);
+            // Evenly spaced from mean - 2 sd to mean + 2 sd: 9 to 41 MPa√m in steps of 4.
+            var ordered = r.Results.OrderBy(s => s.ParameterValues[1]).ToList();
+            Assert.Equal(new[] { 9.0, 13, 17, 21, 25, 29, 33, 37, 41 }, ordered.Select(s => Math.Round(s.ParameterValues[1], 9)));
+            Assert.All(ordered.Take(r.Failures), s => Assert.Equal("AboveLine", s.Result));
+            Assert.All(ordered.Skip(r.Failures), s => Assert.NotEqual("AboveLine", s.Result));
+        }
+    }
+}
