@@ -6,6 +6,11 @@ using Xunit;
 
 namespace CYVAVIO.Tests
 {
+    /// <summary>
+    /// R's engine is one per process and disposing it ends it for every user, so the tests that
+    /// sample through R share a collection and never run at once.
+    /// </summary>
+    [Collection("R")]
     public class LHSSamplingTests
     {
         [Fact]

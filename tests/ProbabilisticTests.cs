@@ -4,11 +4,13 @@ using MathNet.Numerics.Distributions;
 using VELVETRO.CYVAVIO.Calculations.Solvers;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
+using VELVETRO.CYVAVIO.DataModel.Stresses.Fatigue;
 using VELVETRO.CYVAVIO.Types;
 using Xunit;
 
 namespace CYVAVIO.Tests
 {
+    [Collection("R")]
     public class ProbabilisticTests
     {
         /// <summary>
@@ -58,9 +60,9 @@ namespace CYVAVIO.Tests
         [Fact]
         public void MonteCarloRunCountsPassesAndFailuresOfItsSamples()
         {
-            ProbabilisticResult r = Run(Case(ProbabilisticMethod.MonteCarlo, 20), 20);
-            // Each sample's values reached its case: the sampled toughness differs from run to run.
-            Assert.Equal(20, r.Results.Select(s => s.ParameterValues[1]).Distinct().Count());
+            ProbabilisticResult r = Run(Case(ProbabilisticMethod.MonteCarlo, 40), 40);
+            // Each sample's values reached its case: the sampled toughness differs from sample to sample.
+            Assert.Equal(40, r.Results.Select(s => s.ParameterValues[1]).Distinct().Count());
         }
 
         [Fact]
@@ -80,6 +82,63 @@ namespace CYVAVIO.Tests
             Assert.Equal(new[] { 9.0, 13, 17, 21, 25, 29, 33, 37, 41 }, ordered.Select(s => Math.Round(s.ParameterValues[1], 9)));
             Assert.All(ordered.Take(r.Failures), s => Assert.Equal("AboveLine", s.Result));
             Assert.All(ordered.Skip(r.Failures), s => Assert.NotEqual("AboveLine", s.Result));
+        }
+
+        [Fact]
+        public void SensitivityRunGivesTheProbabilityOfFailurePerBlockCount()
+        {
+            AssessmentCase c = Case(ProbabilisticMethod.LinearTesting, 5);
+            c.CalculationSolver = CalculationType.Fracture | CalculationType.Fatigue;
+            c.CyclicStressSettings.CyclicStressData.Add(new CyclicStressDataPoint(2e5, 80, 0));
+            c.CyclicStressSettings.Increments = 20;
+            c.FatigueCrackGrowthSettings.DataSource = ParisDataSource.UserDefined;
+            c.FatigueCrackGrowthSettings.ParisLawData.Add(new ParisConstantPoint(144, 8.16, 1.21E-26));
+            c.FatigueCrackGrowthSettings.ParisLawData.Add(new ParisConstantPoint(1000, 2.88, 3.98E-13));
+            c.ProbabilisticSettings.UseFatigueSensitivity = true;
+            c.ProbabilisticSettings.FatigueSensitivitySetting.InitialValue = 1;
+            c.ProbabilisticSettings.FatigueSensitivitySetting.FinalValue = 3;
+            c.ProbabilisticSettings.FatigueSensitivitySetting.Steps = 3;
+            double blocks = c.CyclicStressSettings.Blocks;
+
+            SolverFactory.Solver(c).Calculate();
+
+            // One probability per block count, from the same five linear samples each time, so
+            // a longer life fails at least the samples a shorter one failed.
+            var pof = c.ProbabilisticResults[0].FatiguePOF;
+            Assert.Equal(new[] { 1.0, 2, 3 }, pof.Select(p => p.Blocks));
+            Assert.All(pof, p => Assert.Equal(0, p.POF * 5 % 1, 9));
+            Assert.True(pof[0].POF <= pof[1].POF && pof[1].POF <= pof[2].POF && pof[0].POF < pof[2].POF);
+            Assert.Equal(c.ProbabilisticResults[0].POF, pof[2].POF);
+            Assert.Equal(blocks, c.CyclicStressSettings.Blocks);
+        }
+
+        [Fact]
+        public void LatinHypercubeRunWithNoDistributionInUseGivesRsError()
+        {
+            AssessmentCase c = Case(ProbabilisticMethod.LatinHypercubeSampling, 5);
+            c.ProbabilisticSettings.Distributions.ForEach(d => d.Use = false);
+
+            Exception e = Assert.ThrowsAny<Exception>(() => SolverFactory.Solver(c).Calculate());
+            Assert.Contains("randomLHS", e.Message);
+        }
+
+        [Fact]
+        public void MonteCarloRunWithAToughnessThatCannotBePositiveAsksToReviewTheDistribution()
+        {
+            AssessmentCase c = Case(ProbabilisticMethod.MonteCarlo, 5);
+            c.ProbabilisticSettings.Distributions[1].Value1 = -100;
+
+            Exception e = Assert.Throws<Exception>(() => SolverFactory.Solver(c).Calculate());
+            Assert.Contains("Review distribution", e.Message);
+        }
+
+        [Fact]
+        public void LinearRunTakesOnlyNormalDistributions()
+        {
+            AssessmentCase c = Case(ProbabilisticMethod.LinearTesting, 5);
+            c.ProbabilisticSettings.Distributions[1].DistributionName = "Log-Normal";
+
+            Assert.Throws<NotSupportedException>(() => SolverFactory.Solver(c).Calculate());
         }
     }
 }

@@ -22,6 +22,11 @@ namespace RDotNet
 
         private readonly List<string> _statements = new List<string>();
 
+        /// <summary>
+        /// How many statements ran without error at the last read.
+        /// </summary>
+        private int _ran;
+
         private REngine(string filename)
         {
             Filename = filename;
@@ -64,13 +69,24 @@ namespace RDotNet
 
         /// <summary>
         /// Runs the statements so far and reads back the named value as a matrix (a vector gives
-        /// one column).
+        /// one column). Where R fails, the statements since the last read are dropped, so that,
+        /// as in R.NET, a failed statement leaves the engine usable.
         /// </summary>
         public SymbolicExpression GetSymbol(string name)
         {
             string script = string.Join("\n", _statements) + "\n" +
                 string.Format("x <- as.matrix(get('{0}'))\ncat('{1}', dim(x), sprintf('%.17g', x), sep='\\n')", name, Marker);
-            string[] lines = Run(script).Split('\n');
+            string[] lines;
+            try
+            {
+                lines = Run(script).Split('\n');
+            }
+            catch (InvalidOperationException)
+            {
+                _statements.RemoveRange(_ran, _statements.Count - _ran);
+                throw;
+            }
+            _ran = _statements.Count;
             int start = Array.LastIndexOf(lines, Marker) + 1;
             int rows = int.Parse(lines[start]), columns = int.Parse(lines[start + 1]);
             double[,] values = new double[rows, columns];
@@ -129,6 +145,7 @@ namespace RDotNet
         public void Dispose()
         {
             _statements.Clear();
+            _ran = 0;
             if (_instance == this)
                 _instance = null;
         }
