@@ -1,0 +1,114 @@
+using System;
+using VELVETRO.CYVAVIO.Calculations.Mk;
+using VELVETRO.CYVAVIO.Calculations.Stresses;
+using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Stresses.Misalignment;
+using VELVETRO.CYVAVIO.FactoryBuilder.Geometry;
+using VELVETRO.CYVAVIO.FactoryBuilder.Mk;
+using VELVETRO.CYVAVIO.Types;
+using VELVETRO.CYVAVIO.ViewModel.Geometry;
+using Xunit;
+
+namespace CYVAVIO.Tests
+{
+    public class GeometryTests
+    {
+        [Fact]
+        public void VesselMisalignmentSumsSeamWeldAndOvality()
+        {
+            var container = new MisalignmentContainer { MisalignmentGeometry = MisalignmentGeometryType.Vessels };
+            container.TurnMisalignmentCaseOn(MisalignmentType.Vessel_SeamWelds);
+            MisalignmentData seam = container.Misalignment[MisalignmentType.Vessel_SeamWelds];
+            seam.e = 1; seam.B1 = 10; seam.B2 = 10; seam.PoissionsRatio = 0.3;
+            container.TurnMisalignmentCaseOn(MisalignmentType.Vessel_Ovality);
+            MisalignmentData oval = container.Misalignment[MisalignmentType.Vessel_Ovality];
+            oval.DMax = 1002; oval.DMin = 998; oval.B = 10; oval.E = 200000; oval.PoissionsRatio = 0.3;
+            // A flat-plate case left on does not count for a vessel.
+            container.TurnMisalignmentCaseOn(MisalignmentType.FlatPlate_SameThickness);
+
+            new MisalignmentCalculator(container).Calculate();
+
+            // Seam: 6e / (B1 (1 - nu^2)) x 1 / (1 + (B2/B1)^0.6); ovality: 1.5 (Dmax - Dmin) cos 0 / B.
+            Assert.Equal(6.0 / (10 * 0.91) / 2, seam.Result, 12);
+            Assert.Equal(0.6, oval.Result, 12);
+            Assert.Equal(6.0 / (10 * 0.91) / 2 + 0.6, container.OverallMisalignmentFactor, 12);
+        }
+
+        private static AssessmentCase WeldToeCase(MkType mk)
+        {
+            var acase = new AssessmentCase();
+            acase.Geometry = new FlawMixin(GeometryType.FlatPlate, FlawType.Surface);
+            acase.GeometryData.a = 2;
+            acase.GeometryData.c = 10;
+            acase.GeometryData.B = 20;
+            acase.GeometryData.W = 500;
+            acase.GeometryData.Theta = 90;
+            acase.GeometryData.L = 30;
+            acase.GeometryData.tw = 5;
+            acase.GeometryData.MkSolution = mk;
+            return acase;
+        }
+
+        private static BaseMk CalculatedMk(AssessmentCase acase)
+        {
+            IVMFlaw vm = (IVMFlaw)GeometryFactory.ViewModelFactory(acase);
+            BaseMk mk = MkFactory.FactoryBuilder(vm);
+            mk.Calculate();
+            Assert.False(mk.Results.HasErrors);
+            return mk;
+        }
+
+        [Fact]
+        public void TwoDimensionalMkFollowsItsPowerLaws()
+        {
+            // Fillet weld, deepest point z = a = 2, z/B = 0.1: Mkm = 0.83 sqrt(B/tw) (z/B)^-0.2,
+            // Mkb = 0.68 sqrt(B/tw) (z/B)^-0.19.
+            BaseMk mk = CalculatedMk(WeldToeCase(MkType.MK2DLoadBearingFilletWeld));
+            Assert.IsType<Mk2DFilletWeld>(mk);
+            Assert.Equal(0.83 * 2 * Math.Pow(0.1, -0.2), mk.Results.dResults["Mkm(90)"], 9);
+            Assert.Equal(0.68 * 2 * Math.Pow(0.1, -0.19), mk.Results.dResults["Mkb(90)"], 9);
+
+            // Full penetration, L/B = 1.5: z/B = 0.1 is above 0.05 (1.5)^0.55, so w = -0.15 (1.5)^0.46;
+            // bending with L/B > 1 and z/B >= 0.03 gives 0.68 (z/B)^-0.19.
+            mk = CalculatedMk(WeldToeCase(MkType.MK2DFullPenetrationNonLoadBearing));
+            Assert.Equal(0.83 * Math.Pow(0.1, -0.15 * Math.Pow(1.5, 0.46)), mk.Results.dResults["Mkm(90)"], 9);
+            Assert.Equal(0.68 * Math.Pow(0.1, -0.19), mk.Results.dResults["Mkb(90)"], 9);
+
+            // A deep flaw takes Mk = 1 (the fitted value falls below 1).
+            AssessmentCase deep = WeldToeCase(MkType.MK2DFullPenetrationNonLoadBearing);
+            deep.GeometryData.a = 15;
+            deep.GeometryData.c = 30;
+            Assert.Equal(1, CalculatedMk(deep).Results.dResults["Mkm(90)"]);
+        }
+
+        [Fact]
+        public void ThreeDimensionalMkAtTheDeepestPointIsTheSumOfItsThreeTerms()
+        {
+            BaseMk mk = CalculatedMk(WeldToeCase(MkType.MK3D));
+
+            double aB = 0.1, aC = 0.2, lB = 1.5;
+            double g1 = -1.0343 * aC * aC - 0.15657 * aC + 1.3409;
+            double g2 = 1.3218 * Math.Pow(aC, -0.61153);
+            double g3 = -0.87238 * aC + 1.2788;
+            double g4 = -0.4619 * Math.Pow(aC, 3) + 0.6709 * aC * aC - 0.37571 * aC + 4.6511;
+            double f1 = 0.43358 * Math.Pow(aB, g1 + Math.Pow(g2 * aB, g3)) + 0.93163 * Math.Exp(Math.Pow(aB, -0.050966)) + g4;
+            double f2 = -0.21521 * Math.Pow(1 - aB, 176.4199) + 2.8141 * Math.Pow(aB, -0.1074 * aB);
+            double g5 = -0.015647 * Math.Pow(lB, 3) + 0.090889 * lB * lB - 0.17180 * lB - 0.24587;
+            double g6 = -0.20136 * lB * lB + 0.93311 * lB - 0.41496;
+            double g7 = 0.20188 * lB * lB - 0.97857 * lB + 0.068225;
+            double g8 = -0.027338 * lB * lB + 0.12551 * lB - 11.218;
+            double f3 = 0.33994 * Math.Pow(aB, g5) + 1.9493 * Math.Pow(aB, 0.23003) + g6 * aB * aB + g7 * aB + g8;
+
+            Assert.Equal(Math.Max(1, f1 + f2 + f3), mk.Results.dResults["Mkm(90)"], 9);
+            Assert.True(mk.Results.dResults["Mkb(90)"] >= 1);
+
+            // Outside its fitted range (L/B > 2.75) the 3D solution gives no factor.
+            AssessmentCase longWeld = WeldToeCase(MkType.MK3D);
+            longWeld.GeometryData.L = 60;
+            BaseMk outside = MkFactory.FactoryBuilder((IVMFlaw)GeometryFactory.ViewModelFactory(longWeld));
+            outside.Calculate();
+            Assert.True(outside.Results.HasErrors);
+            Assert.False(outside.Results.dResults.ContainsKey("Mkm(90)"));
+        }
+    }
+}
