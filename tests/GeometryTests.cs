@@ -1,9 +1,15 @@
 using System;
+using VELVETRO.CYVAVIO.Calculations.FADs;
+using VELVETRO.CYVAVIO.Calculations.LimitLoadSolution;
 using VELVETRO.CYVAVIO.Calculations.Mk;
+using VELVETRO.CYVAVIO.Calculations.SIFSolutions;
 using VELVETRO.CYVAVIO.Calculations.Stresses;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Material;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Misalignment;
+using VELVETRO.CYVAVIO.FactoryBuilder.FAD;
 using VELVETRO.CYVAVIO.FactoryBuilder.Geometry;
+using VELVETRO.CYVAVIO.FADs;
 using VELVETRO.CYVAVIO.FactoryBuilder.Mk;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.ViewModel.Geometry;
@@ -109,6 +115,70 @@ namespace CYVAVIO.Tests
             outside.Calculate();
             Assert.True(outside.Results.HasErrors);
             Assert.False(outside.Results.dResults.ContainsKey("Mkm(90)"));
+        }
+
+        /// <summary>
+        /// A case of the given geometry under Pm = 100 MPa (Pb = 0), yield 300 MPa, UTS 500 MPa,
+        /// no secondary stress.
+        /// </summary>
+        private static AssessmentCase Case(GeometryType section, FlawType flaw)
+        {
+            var acase = new AssessmentCase { CalculationSolver = CalculationType.Fracture, FADType = FADType.R6_Option_1 };
+            acase.Geometry = new FlawMixin(section, flaw);
+            acase.BaseMaterial = new MaterialProperties { YieldStrength = 300, UTS = 500, YoungsModulus = 200000, PoissonsRatio = 0.3, ContinuousYielding = true };
+            acase.PrimaryStresses.PrimaryStressType = PrimaryStressType.linear;
+            acase.PrimaryStresses.Pm = 100;
+            acase.SecondaryStresses.SecondaryStressType = SecondaryStressType.Known;
+            return acase;
+        }
+
+        /// <summary>
+        /// What BaseSolver.SetupFractureProperties builds, checked and calculated as the solver
+        /// does after its licence check: the SIF, the limit load (returned) and the FAD.
+        /// </summary>
+        private static BaseLimitLoadSolution Calculated(AssessmentCase acase, out BaseSIFSolution sif, out BaseFAD fad)
+        {
+            var ps = new PrimaryStress(acase);
+            sif = SIFFactory.SIFSolution(acase);
+            BaseLimitLoadSolution ll = LimitLoadFactory.LimitLoadSolution(acase, ps);
+            acase.FADType = ll.TensileViewModel.TypeOfFad;
+            fad = FADFactory.Create(acase);
+
+            string e1 = Errors(sif.CheckValues(acase));
+            Assert.True(e1 == "", e1);
+            string e2 = Errors(ll.CheckValues(acase));
+            Assert.True(e2 == "", e2);
+            ll.Calculate();
+            sif.Calculate();
+            fad.Calculate();
+            Assert.False(sif.Results.HasErrors);
+            Assert.False(fad.Results.HasErrors);
+            Assert.NotEmpty(fad.Kr);
+            return ll;
+        }
+
+        private static string Errors(ErrorList errors)
+        {
+            return string.Join("; ", errors.FindAll(e => e.ErrorLevel == ErrorLevel.Error).ConvertAll(e => e.Parameter + ": " + e.ErrorStr));
+        }
+
+        private static double Lr(BaseLimitLoadSolution ll, AssessmentCase acase)
+        {
+            return ll.Results.dResults["Lr σref"] / acase.BaseMaterial.YieldStrength;
+        }
+
+        [Fact]
+        public void FlatPlateThroughThicknessFlaw()
+        {
+            AssessmentCase acase = Case(GeometryType.FlatPlate, FlawType.ThroughThickness);
+            acase.GeometryData.a = 10; acase.GeometryData.B = 20; acase.GeometryData.W = 100;
+            BaseLimitLoadSolution ll = Calculated(acase, out BaseSIFSolution sif, out BaseFAD fad);
+
+            // K = Pm sqrt(sec(pi a / W)) sqrt(pi a); sigma_ref = 3 Pm / (3 (1 - 2a/W)) = 125 MPa.
+            double k = 100 * Math.Sqrt(1 / Math.Cos(Math.PI * 0.1)) * Math.Sqrt(Math.PI * 10);
+            Assert.Equal(k, sif.Results.dResults["KI"], 6);
+            Assert.Equal(125.0 / 300, Lr(ll, acase), 9);
+            Assert.Equal(FADResult.BelowLine, fad.CheckPoint(Lr(ll, acase), 0.5));
         }
     }
 }
