@@ -180,5 +180,52 @@ namespace CYVAVIO.Tests
             Assert.Equal(125.0 / 300, Lr(ll, acase), 9);
             Assert.Equal(FADResult.BelowLine, fad.CheckPoint(Lr(ll, acase), 0.5));
         }
+
+        [Fact]
+        public void FlatPlateEmbeddedCircularFlaw()
+        {
+            AssessmentCase acase = Case(GeometryType.FlatPlate, FlawType.Embedded);
+            acase.GeometryData.a = 2; acase.GeometryData.c = 2; acase.GeometryData.p = 8;
+            acase.GeometryData.B = 20; acase.GeometryData.W = 1000;
+            acase.GeometryData.FlawLocation = FlawLocation.deepest;
+            BaseLimitLoadSolution ll = Calculated(acase, out BaseSIFSolution sif, out BaseFAD fad);
+
+            // A small circular flaw: Mm = M / Phi with Phi = pi / 2, M = 1 + M2 (2a/B')^2 + M3 (2a/B')^4.
+            double m = 1 + 0.05 / 1.11 * 0.04 + 0.29 / 1.23 * 0.0016;
+            Assert.Equal(m * 2 / Math.PI, sif.Results.dResults["Mm(90)"], 3);
+            Assert.InRange(sif.Results.dResults["KI"] / (100 * Math.Sqrt(Math.PI * 2)), 0.63, 0.66);
+            Assert.InRange(Lr(ll, acase), 100.0 / 300, 0.4);
+        }
+
+        [Fact]
+        public void CurvedShellAxialThroughThicknessFlawCarriesTheFoliasFactor()
+        {
+            AssessmentCase acase = Case(GeometryType.CurvedShellAxial, FlawType.ThroughThickness);
+            acase.GeometryData.a = 10; acase.GeometryData.B = 10; acase.GeometryData.R = 100; acase.GeometryData.W = 1000;
+            BaseLimitLoadSolution ll = Calculated(acase, out BaseSIFSolution sif, out BaseFAD fad);
+
+            // The through-thickness plate solution (secant width factor) times the Folias factor.
+            double folias = Math.Sqrt(1 + 3.2 * 100 / (2 * 100 * 10));
+            double fw = Math.Sqrt(1 / Math.Cos(Math.PI * 10 / 1000));
+            Assert.Equal(100 * folias * fw * Math.Sqrt(Math.PI * 10), sif.Results.dResults["KI"], 3);
+            Assert.True(Lr(ll, acase) > 100.0 / 300);
+        }
+
+        [Fact]
+        public void BarSemiCircularSurfaceFlaw()
+        {
+            AssessmentCase acase = Case(GeometryType.Bar, FlawType.SemiCircularSurface);
+            acase.GeometryData.a = 10; acase.GeometryData.R = 50;
+            BaseLimitLoadSolution ll = Calculated(acase, out BaseSIFSolution sif, out BaseFAD fad);
+
+            // BS 7910 M.10: Mm = g (0.752 + 2.02 a/2r + 0.37 (1 - sin y)^3), y = pi a / 4r,
+            // g = 0.92 (2 / pi) sqrt(tan y / y) / cos y.
+            double y = Math.PI * 10 / 200;
+            double g = 0.92 * 2 / Math.PI * Math.Sqrt(Math.Tan(y) / y) / Math.Cos(y);
+            double mm = g * (0.752 + 2.02 * 0.1 + 0.37 * Math.Pow(1 - Math.Sin(y), 3));
+            Assert.Equal(mm * 100 * Math.Sqrt(Math.PI * 10), sif.Results.dResults["KI"], 3);
+            // The program has no limit-load solution of its own for bars (the flat-plate surface one
+            // it falls back to needs B and W), so no Lr is checked here.
+        }
     }
 }

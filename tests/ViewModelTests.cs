@@ -64,7 +64,7 @@ namespace CYVAVIO.Tests
             Assert.Empty(vm.CheckParameters());
             Assert.Equal(12, vm.BPrime, 12);
 
-            vm.Flaw.p = 6;
+            vm.Flaw.p = 7;
             var errors = vm.CheckParameters();
             Assert.NotNull(errors.HasError("p"));
             Assert.NotNull(errors.HasError("a"));

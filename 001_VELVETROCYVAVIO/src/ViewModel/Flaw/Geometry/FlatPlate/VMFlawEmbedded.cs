@@ -124,12 +124,12 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.FlatPlate
         }
 
         /// <summary>
-        /// The flaw and its ligament must fit in the section: 2a + 2p below B, so the flaw centre
-        /// lies nearer the surface p is measured from.
+        /// The flaw and its ligament must fit in the section: 2a + 2p not above B, so the flaw centre
+        /// is not nearer the far surface than the surface p is measured from.
         /// </summary>
         private string ValidateThrough()
         {
-            if (2 * Flaw.a + 2 * Flaw.p >= Flaw.B)
+            if (2 * Flaw.a + 2 * Flaw.p > Flaw.B)
                 return String.Format(CommonStrings.STR_Error2a2pgtB, 2 * Flaw.a, 2 * Flaw.p, Flaw.B);
             return null;
         }
