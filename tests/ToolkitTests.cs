@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using VELVETRO.CYVAVIO.DataModel.Toolkit.BS7910MML;
+using VELVETRO.CYVAVIO.ViewModel.Toolkit;
 using VELVETRO.CYVAVIO.Calculations.Toolkit;
 using VELVETRO.CYVAVIO.DataModel.Toolkit;
 using VELVETRO.CYVAVIO.Toolkit;
@@ -147,6 +150,91 @@ namespace CYVAVIO.Tests
             Assert.Equal(300 / (l * fy), data.Lr, 9);
             Assert.True(data.Kr > 0);
             Assert.Equal(data.Kr < api.Fad.YFromX(data.Lr) ? FADResult.BelowLine : FADResult.AboveLine, data.Result);
+        }
+
+        [Fact]
+        public void ElevatedTemperatureDeratesByDnvTableAndRefusesTemperaturesBelowIt()
+        {
+            var data = new ElevatedTemperatureToolkitData { AlgorithmToUse = ElevatedTemperatureToolkitMethod.DNVOSF101, UnitScheme = UnitSystem.SI, DNVMaterial = 1, DNVTemperature = 75, DNVYieldStrengthAtRoomTemperature = 450, DNVUTSAtRoomTemperature = 535 };
+            var calc = new ElevatedTemperature(new VMElevatedTemperatureToolkit(data));
+            calc.Calculate();
+            // C-Mn derating 0 at 50 C and 30 at 100 C: 15 MPa at 75 C off both strengths.
+            Assert.Equal(435, data.DNVDeRatedYieldStrength, 9);
+            Assert.Equal(520, data.DNVDeRatedUTS, 9);
+
+            data.DNVTemperature = 40;
+            Assert.NotEmpty(calc.CheckParameters());
+            Assert.Equal(0, data.DNVDeRatedYieldStrength);
+        }
+
+        [Fact]
+        public void NeuberIntersectsTheCurveWithTheMagnifiedHyperbola()
+        {
+            var data = new NeuberData { NominalStress = 200 };
+            foreach (var p in new[] { new[] { 100, 0.05 }, new[] { 200, 0.1 }, new[] { 300, 0.15 }, new[] { 350, 0.3 }, new[] { 400, 1.0 } })
+                data.UserEnteredStressStrainData.Add(new StressStrainPoint(p[0], p[1]));
+            data.Misalignment.e = 0.5; data.Misalignment.B1 = 10; data.Misalignment.B2 = 10; data.Misalignment.PoissionsRatio = 0.3;
+            new Neuber(data).Calculate();
+
+            // Girth weld Km = 6e / (B1 (1 - nu^2)) / (1 + (B2/B1)^1.5); nominal strain read off the curve.
+            double km = 3.0 / 9.1 / 2;
+            Assert.Equal(km, data.Misalignment.Result, 12);
+            Assert.Equal(0.1, data.NominalStrain, 12);
+            double c = (1 + km) * (1 + km) * 200 * 0.1;
+            Assert.Equal(c / 0.15, data.CalculatedStressStrainData[2].Stress, 9);
+
+            // The crossing lies on the curve's segment 0.1..0.15 and on the hyperbola's chord there.
+            double x = data.Intersection.Strain, y = data.Intersection.Stress;
+            Assert.InRange(x, 0.1, 0.15);
+            Assert.Equal(200 + (x - 0.1) * 2000, y, 6);
+            Assert.Equal(c / 0.1 + (x - 0.1) * (c / 0.15 - c / 0.1) / 0.05, y, 6);
+        }
+
+        [Fact]
+        public void AnnexQProfileIsTheClausePolynomialTimesYield()
+        {
+            var data = new BS7910AnnexQToolkitData { DocumentSection = AnnexQSection.Q3, Orientation = AnnexQOrientation.Longitudinal, B = 50, Yield = 300 };
+            var q = new BS7910AnnexQ();
+            q.Calculate(data);
+
+            // Q.3 longitudinal, 15 < B < 85: ben = 1 - 0.0143 (B - 15), total = ben + (1 - ben) z/B.
+            double ben = 1 - 0.0143 * 35;
+            Assert.Equal(ben + (1 - ben) * 0.5, q.TotalStress(25), 12);
+            Assert.Equal(q.TotalStress(10), q.MembraneStress(10) + q.BendingStress(10), 12);
+            Assert.Equal(300 * (ben + (1 - ben) * 0.5), q.Stress(25), 6);
+        }
+
+        [Fact]
+        public void ConstraintToolkitEvaluatesAnnexNTable()
+        {
+            var data = new BS7910ConstraintToolkitData { Table = AnnexNTable.N1, a = 25, c = 25, B = 50, W = 100 };
+            new BS7910ConstraintToolkit().Calculate(data);
+
+            // N1 at 2a/W = 0.5, and alpha = 2a/B / (c/W) since W < 2 (c + B).
+            Assert.Equal(-1.1547 + 1.1511 * 0.5 - 0.7826 * 0.25 + 0.4751 * 0.125 - 0.1761 * 0.0625, data.BetaT[1], 12);
+            Assert.Equal(2.0 * 25 / 50 / 0.25, data.alpha, 12);
+        }
+
+        [Fact]
+        public void MasterCurveAtOneTemperatureGivesT0FromTheSpecimens()
+        {
+            var data = new BS7910MMLToolkitData { CalculationType = CalculationMethod.BS7910_AnnexL };
+            data.Material.SingleTemperature = true;
+            data.Material.T0Guess = -20;
+            data.Material.Yield20 = 450;
+            data.Material.PoissonRatio = 0.3;
+            double[] k = { 100, 110, 120, 130, 140, 150 };
+            foreach (double t in k)
+                data.Specimens.Add(new BS7910MMLSpecimen { Temperature = -20, Toughness = t, Thickness = 25, Width = 50, CrackDepth = 25, CleavageFracture = 1 });
+            new BS7910MML().Calculate(data);
+
+            // All valid, 25 mm thick: K0 = (mean (K - 20)^4)^0.25 + 20, KJc(med) = 20 + (K0 - 20) ln2^0.25,
+            // T0 = T - ln((KJc(med) - 30) / 70) / 0.019.
+            double k0 = Math.Pow(k.Average(t => Math.Pow(t - 20, 4)), 0.25) + 20;
+            double med = 20 + (k0 - 20) * Math.Pow(Math.Log(2), 0.25);
+            Assert.Equal(k0, data.Material.K0Stage1, 9);
+            Assert.Equal(-20 - 52.6315 * Math.Log((med - 30) / 70), data.Material.T0Stage1, 6);
+            Assert.True(data.Material.T0Stage2 >= data.Material.T0Stage1);
         }
     }
 }
