@@ -777,8 +777,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
                     double mm0 = Mm();
                     double mm1 = Results.dResults[string.Format("Mm({0})", mmkeys[0])];
 
-                    Results.AddResult($"YσPW({mmkeys[0]})", 0);
-                    Results.AddResult($"YσPW({mmkeys[1]})", 0);
+                    Results.AddResult($"YσPW({mmkeys[0]})", 0d);
+                    Results.AddResult($"YσPW({mmkeys[1]})", 0d);
                 }
                 return 0;
             }
@@ -822,8 +822,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions
                     double mm0 = Mm();
                     double mm1 = Results.dResults[string.Format("Mm({0})", mmkeys[0])];
 
-                    Results.AddResult($"YσSW({mmkeys[0]})", 0);
-                    Results.AddResult($"YσSW({mmkeys[1]})", 0);
+                    Results.AddResult($"YσSW({mmkeys[0]})", 0d);
+                    Results.AddResult($"YσSW({mmkeys[1]})", 0d);
                 }
 
                 return 0;

@@ -1,0 +1,236 @@
+using System;
+using System.Linq;
+using VELVETRO.CYVAVIO.Calculations.Solvers;
+using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Results;
+using VELVETRO.CYVAVIO.DataModel.Toughness;
+using VELVETRO.CYVAVIO.Types;
+using Xunit;
+
+namespace CYVAVIO.Tests
+{
+    /// <summary>
+    /// The solvers of a flat plate with a surface flaw, the only geometry demonstration mode
+    /// runs, through SolverFactory as the programs join them.
+    /// </summary>
+    public class SolverTests
+    {
+        private static AssessmentCase FlatPlateCase(CalculationType type)
+        {
+            var c = new AssessmentCase { CalculationSolver = type };
+            c.Geometry = new FlawMixin(GeometryType.FlatPlate, FlawType.Surface);
+            c.GeometryData.B = 25; c.GeometryData.W = 1000; c.GeometryData.a = 5; c.GeometryData.c = 20;
+            c.GeometryData.FlawLocation = FlawLocation.max;
+            c.PrimaryStresses.PrimaryStressType = PrimaryStressType.linear;
+            c.PrimaryStresses.Pm = 150; c.PrimaryStresses.Pb = 30;
+            c.SecondaryStresses.SecondaryStressType = SecondaryStressType.Known;
+            c.BaseMaterial.YieldStrength = 355; c.BaseMaterial.UTS = 470; c.BaseMaterial.YoungsModulus = 207000;
+            c.FADType = FADType.FITNet_Option_1;
+            c.Toughness.ToughMat = 120;
+            c.CyclicStressSettings.Blocks = 1; c.CyclicStressSettings.Increments = 50;
+            c.CyclicStressSettings.Ktm = 1; c.CyclicStressSettings.Ktb = 1;
+            c.CyclicStressSettings.CyclicStressData.Add(new CyclicStressDataPoint { DPm = 100, Cycles = 1e5 });
+            // BS 7910 simplified law in N and mm: da/dN = 5.21e-13 dK^3.
+            c.FatigueCrackGrowthSettings.ParisLawData.Add(new ParisConstantPoint(0, 3, 5.21e-13));
+            return c;
+        }
+
+        private static BaseSolver Run(AssessmentCase c)
+        {
+            BaseSolver solver = SolverFactory.Solver(c);
+            solver.Calculate();
+            return solver;
+        }
+
+        /// <summary>BS 7910 P.3, normal bending restraint, W >= 2(c + B).</summary>
+        private static double ReferenceStress(double a, double c, double B, double Pm, double Pb)
+        {
+            double alpha = (a / B) / (1 + B / c);
+            double k = Math.Pow(1 - alpha, 2);
+            return (Pb + Math.Sqrt(Pb * Pb + 9 * Pm * Pm * k)) / (3 * k);
+        }
+
+        [Fact]
+        public void KnownFlawWithTearingGivesFadPointsAndBackChecks()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            c.Toughness.UseRCurve = true;
+            c.Toughness.RCurveEquationType = RCurveType.UserDefined;
+            c.Toughness.UserDefinedTearingToughness.Add(new TearingToughnessPoint(0, 120));
+            c.Toughness.UserDefinedTearingToughness.Add(new TearingToughnessPoint(2, 160));
+            c.Toughness.MinTearing = 0; c.Toughness.MaxTearing = 1; c.Toughness.NumberCalculations = 3;
+            c.Toughness.Direction = TearingDirection.DepthOnly;
+
+            BaseSolver solver = Run(c);
+
+            Assert.Equal(3, c.FractureResults.Count);
+            FractureResult first = c.FractureResults[0];
+            Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, first.Lr, 3);
+            // No secondary stress: Kr is the larger of the two angles' KI over Kmat.
+            double ki = Math.Max(first.IntermediateValues.dResults["KI(0)"], first.IntermediateValues.dResults["KI(90)"]);
+            Assert.Equal(ki / first.Toughness, first.Kr, 6);
+            Assert.Equal(FADResult.BelowLine, first.Result);
+            // Tearing grows the depth by 0.5 and 1 mm against a rising toughness.
+            Assert.Equal(new[] { 5.0, 5.5, 6.0 }, c.FractureResults.Values.Select(r => r.a).ToArray());
+            Assert.Equal(new[] { 120.0, 130, 140 }, c.FractureResults.Values.Select(r => r.Toughness).ToArray());
+            Assert.Equal(ReferenceStress(6, 20, 25, 150, 30) / 355, c.FractureResults[2].Lr, 3);
+            Assert.Equal(5, c.GeometryData.a);
+
+            solver.PostCalculateTasks();
+            Assert.NotEmpty(c.BackcheckResults);
+            // A 0.1% larger Pm moves the point right and up.
+            BackcheckResult pm = c.BackcheckResults.Single(b => b.BackcheckParameter == SensitiveCriticalParameter.Pm);
+            Assert.True(pm.Lr > first.Lr && pm.Kr > first.Kr);
+            Assert.Equal(150, c.PrimaryStresses.Pm);
+        }
+
+        private static void UseCriticalHeight(AssessmentCase c)
+        {
+            var s = c.CriticalitySolverSettings;
+            s.Parameter = SensitiveCriticalParameter.FlawHeight;
+            s.InitialValue = 2; s.InitialStepSize = 1; s.MaximumStepSize = 4; s.MaximumSteps = 200;
+        }
+
+        [Fact]
+        public void CriticalityFindsTheHeightOnTheFadLine()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            UseCriticalHeight(c);
+
+            Run(c);
+
+            SensitiveCriticalResult r = c.GlobalResults[0];
+            Assert.Equal(SensitiveCriticalParameter.FlawHeight, r.CriticalParameter);
+            Assert.InRange(r.CriticalValue, 5, 25);
+            // The last safe point lies on the line within the solver's step tolerance.
+            Assert.InRange(r.FractureResults[0].dKr, 0, 1e-3);
+            Assert.Equal(5, c.GeometryData.a);
+        }
+
+        [Fact]
+        public void SensitivityGivesOneRowPerValue()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            var s = c.SensitivitySolverSettings;
+            s.Parameter = SensitiveCriticalParameter.Pm; s.InitialValue = 100; s.FinalValue = 200; s.Steps = 2;
+
+            Run(c);
+
+            Assert.Equal(new[] { 100.0, 150, 200 }, c.GlobalResults.Values.Select(r => r.SensitiveValue).ToArray());
+            Assert.Equal(ReferenceStress(5, 20, 25, 200, 30) / 355, c.GlobalResults[3].Lr, 3);
+            Assert.True(c.GlobalResults[1].Kr < c.GlobalResults[2].Kr && c.GlobalResults[2].Kr < c.GlobalResults[3].Kr);
+            Assert.Equal(150, c.PrimaryStresses.Pm);
+        }
+
+        [Fact]
+        public void SensitivityTimesCriticalityGivesACriticalHeightPerValue()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            var s = c.SensitivitySolverSettings;
+            s.Parameter = SensitiveCriticalParameter.Pm; s.InitialValue = 100; s.FinalValue = 200; s.Steps = 1;
+            UseCriticalHeight(c);
+
+            Run(c);
+
+            Assert.Equal(2, c.GlobalResults.Count);
+            Assert.Equal(new[] { 100.0, 200 }, c.GlobalResults.Values.Select(r => r.SensitiveValue).ToArray());
+            // A higher membrane stress leaves room for a shallower flaw only.
+            Assert.True(c.GlobalResults[0].CriticalValue > c.GlobalResults[1].CriticalValue);
+        }
+
+        [Fact]
+        public void FatigueGrowsTheFlaw()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fatigue);
+
+            Run(c);
+
+            FatigueResult end = c.ReportedFatigueResult;
+            Assert.Equal(1, end.BlocksDone, 6);
+            Assert.True(end.a > 5 && end.c > 20);
+            // The first step grows a by dN x 5.21e-13 x KIa^3 at the start size.
+            FatigueResult start = c.FatigueResults[0];
+            double dadN = start.IntermediateValues.dResults["da/dN"];
+            Assert.Equal(5.21e-13 * Math.Pow(start.IntermediateValues.dResults["KIa"], 3), dadN, 12);
+            Assert.Equal(5 + 2000 * dadN, c.FatigueResults[1].a, 6);
+            Assert.Equal(5, c.GeometryData.a);
+        }
+
+        [Fact]
+        public void FractureAndFatigueStopsWhenTheFlawBecomesUnacceptable()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture | CalculationType.Fatigue);
+            c.CyclicStressSettings.CyclicStressData[0].Cycles = 1e6;
+
+            Run(c);
+
+            FatigueResult end = c.ReportedFatigueResult;
+            Assert.True(end.BlocksDone < 1);
+            Assert.False(string.IsNullOrEmpty(end.TerminatingCondition));
+            Assert.Equal(FADResult.BelowLine, c.FatigueResults[0].FractureResults[0].Result);
+        }
+
+        [Fact]
+        public void BackwardsFatigueFindsTheInitialFlawThatGrowsToTheFinalOne()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.FatigueBackwards);
+            c.GeometryData.a = 8; c.GeometryData.c = 25;
+            c.BackwardsFatigueSettings.NumberOfSteps = 1;
+            c.BackwardsFatigueSettings.Minimum_aoverc_Ratio = 0.3;
+            c.BackwardsFatigueSettings.Maximum_aoverc_Ratio = 0.3;
+
+            Run(c);
+
+            BackwardsFatigueResult r = c.BackwardsFatigueResults[0];
+            Assert.True(r.aInitial < 8 && r.cInitial < 25);
+            Assert.Equal(8, r.aFinal, 1);
+            Assert.Equal(25, r.cFinal, 1);
+
+            // Growing the initial flaw forwards over the same blocks gives the final flaw back.
+            AssessmentCase forwards = FlatPlateCase(CalculationType.Fatigue);
+            forwards.GeometryData.a = r.aInitial; forwards.GeometryData.c = r.cInitial;
+            Run(forwards);
+            Assert.Equal(8, forwards.ReportedFatigueResult.a, 1);
+        }
+
+        [Fact]
+        public void MultiAxialFractureCombinesTheModes()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.MultiAxialFracture);
+            c.MultiAxialFracture.KIP = 1500;
+            c.MultiAxialFracture.KIIIP = 600;
+
+            Run(c);
+
+            FractureResult r = c.FractureResults[0];
+            Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, r.Lr, 3);
+            // Kmat / yield >= 6.3: Keff = sqrt(KI^2 + KIII^2 / (1 - v)).
+            double keff = Math.Sqrt(1500 * 1500 + 600 * 600 / (1 - c.BaseMaterial.PoissonsRatio));
+            Assert.Equal(keff / r.Toughness, r.Kr, 6);
+            Assert.NotEmpty(c.FADSettingsBase.FADPoints);
+        }
+
+        [Fact]
+        public void AFlawDeeperThanThePlateFailsValidation()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            c.GeometryData.a = 30;
+
+            var ex = Assert.Throws<SolverValidationException>(() => Run(c));
+
+            Assert.NotEmpty(ex.Errors);
+            Assert.Empty(c.FractureResults);
+        }
+
+        [Fact]
+        public void DemonstrationModeRefusesAPipe()
+        {
+            AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
+            c.Geometry = new FlawMixin(GeometryType.PipesCylindersAxial, FlawType.ExternalSurface);
+
+            var ex = Assert.Throws<Exception>(() => Run(c));
+
+            Assert.Equal("Demonstration mode only allows running of Flat Plate Surface flaw cases.", ex.Message);
+        }
+    }
+}
