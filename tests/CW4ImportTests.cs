@@ -110,9 +110,8 @@ namespace CYVAVIO.Tests
                 c = reader.ReadCW4File(file).CurrentAssessment;
             File.Delete(file);
 
-            // K at the deepest point: the file's maximum-angle setting stops in the SIF solution
-            // (no per-angle YσPW result), which the calculation bases still have to mend.
-            c.GeometryData.FlawLocation = FlawLocation.inside;
+            // The file's maximum-angle setting takes the larger K of the two angles, here the
+            // deepest point's.
             new KnownFlawSolver(c).Calculate();
 
             // BS 7910 P.3 with normal bending restraint: a/B = 0.24 and B/c = 1.25 give

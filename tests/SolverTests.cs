@@ -26,7 +26,7 @@ namespace CYVAVIO.Tests
             c.SecondaryStresses.SecondaryStressType = SecondaryStressType.Known;
             c.BaseMaterial.YieldStrength = 355; c.BaseMaterial.UTS = 470; c.BaseMaterial.YoungsModulus = 207000;
             c.FADType = FADType.FITNet_Option_1;
-            c.Toughness.ToughMat = 120;
+            c.Toughness.ToughMat = 120; c.Toughness.ToughnessUnits = UnitType.KToughness1;
             c.CyclicStressSettings.Blocks = 1; c.CyclicStressSettings.Increments = 50;
             c.CyclicStressSettings.Ktm = 1; c.CyclicStressSettings.Ktb = 1;
             c.CyclicStressSettings.CyclicStressData.Add(new CyclicStressDataPoint { DPm = 100, Cycles = 1e5 });
@@ -72,7 +72,7 @@ namespace CYVAVIO.Tests
             Assert.Equal(FADResult.BelowLine, first.Result);
             // Tearing grows the depth by 0.5 and 1 mm against a rising toughness.
             Assert.Equal(new[] { 5.0, 5.5, 6.0 }, c.FractureResults.Values.Select(r => r.a).ToArray());
-            Assert.Equal(new[] { 120.0, 130, 140 }, c.FractureResults.Values.Select(r => r.Toughness).ToArray());
+            Assert.Equal(new[] { 120.0, 130, 140 }, c.FractureResults.Values.Select(r => Math.Round(r.Toughness / Math.Sqrt(1000), 9)).ToArray());
             Assert.Equal(ReferenceStress(6, 20, 25, 150, 30) / 355, c.FractureResults[2].Lr, 3);
             Assert.Equal(5, c.GeometryData.a);
 
@@ -86,6 +86,7 @@ namespace CYVAVIO.Tests
 
         private static void UseCriticalHeight(AssessmentCase c)
         {
+            c.Toughness.ToughMat = 40;
             var s = c.CriticalitySolverSettings;
             s.Parameter = SensitiveCriticalParameter.FlawHeight;
             s.InitialValue = 2; s.InitialStepSize = 1; s.MaximumStepSize = 4; s.MaximumSteps = 200;
@@ -101,9 +102,10 @@ namespace CYVAVIO.Tests
 
             SensitiveCriticalResult r = c.GlobalResults[0];
             Assert.Equal(SensitiveCriticalParameter.FlawHeight, r.CriticalParameter);
-            Assert.InRange(r.CriticalValue, 5, 25);
-            // The last safe point lies on the line within the solver's step tolerance.
-            Assert.InRange(r.FractureResults[0].dKr, 0, 1e-3);
+            Assert.InRange(r.CriticalValue, 5, 20);
+            // The search ends with the point on the line.
+            Assert.Equal(FADResult.OnLine, r.Result);
+            Assert.Equal(0, r.FractureResults[0].dKr, 6);
             Assert.Equal(5, c.GeometryData.a);
         }
 
@@ -127,15 +129,17 @@ namespace CYVAVIO.Tests
         {
             AssessmentCase c = FlatPlateCase(CalculationType.Fracture);
             var s = c.SensitivitySolverSettings;
-            s.Parameter = SensitiveCriticalParameter.Pm; s.InitialValue = 100; s.FinalValue = 200; s.Steps = 1;
+            s.Parameter = SensitiveCriticalParameter.Pm; s.InitialValue = 150; s.FinalValue = 200; s.Steps = 1;
             UseCriticalHeight(c);
 
             Run(c);
 
             Assert.Equal(2, c.GlobalResults.Count);
-            Assert.Equal(new[] { 100.0, 200 }, c.GlobalResults.Values.Select(r => r.SensitiveValue).ToArray());
+            Assert.Equal(new[] { 150.0, 200 }, c.GlobalResults.Values.Select(r => r.SensitiveValue).ToArray());
+            Assert.All(c.GlobalResults.Values, r => Assert.Equal(FADResult.OnLine, r.Result));
             // A higher membrane stress leaves room for a shallower flaw only.
             Assert.True(c.GlobalResults[0].CriticalValue > c.GlobalResults[1].CriticalValue);
+            Assert.Equal(150, c.PrimaryStresses.Pm);
         }
 
         [Fact]
@@ -167,7 +171,9 @@ namespace CYVAVIO.Tests
             FatigueResult end = c.ReportedFatigueResult;
             Assert.True(end.BlocksDone < 1);
             Assert.False(string.IsNullOrEmpty(end.TerminatingCondition));
+            // Each step's flaw was checked; the one after the last reported step is above the line.
             Assert.Equal(FADResult.BelowLine, c.FatigueResults[0].FractureResults[0].Result);
+            Assert.Equal(FADResult.AboveLine, c.FatigueResults[c.ReportedFatigueIndex + 1].FractureResults[0].Result);
         }
 
         [Fact]
@@ -197,16 +203,20 @@ namespace CYVAVIO.Tests
         public void MultiAxialFractureCombinesTheModes()
         {
             AssessmentCase c = FlatPlateCase(CalculationType.MultiAxialFracture);
-            c.MultiAxialFracture.KIP = 1500;
-            c.MultiAxialFracture.KIIIP = 600;
+            // Kmat / yield = 50 sqrt(1000) / 355 < 6.3 mm^0.5 takes the mixed-mode form, which
+            // for pure mode I in-plane gives KI itself; the secondary Ks are all zero.
+            c.Toughness.ToughMat = 50;
+            c.MultiAxialFracture.SIFUnits = UnitType.KToughness1;
+            c.MultiAxialFracture.KIP = 20;
+            c.MultiAxialFracture.KIIIP = 10;
 
             Run(c);
 
             FractureResult r = c.FractureResults[0];
             Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, r.Lr, 3);
-            // Kmat / yield >= 6.3: Keff = sqrt(KI^2 + KIII^2 / (1 - v)).
-            double keff = Math.Sqrt(1500 * 1500 + 600 * 600 / (1 - c.BaseMaterial.PoissonsRatio));
-            Assert.Equal(keff / r.Toughness, r.Kr, 6);
+            // Keff = sqrt(KI^2 + KIII^2 / (1 - v)) and no plasticity term.
+            double keff = Math.Sqrt(20 * 20 + 10 * 10 / (1 - c.BaseMaterial.PoissonsRatio));
+            Assert.Equal(keff / 50, r.Kr, 6);
             Assert.NotEmpty(c.FADSettingsBase.FADPoints);
         }
 
@@ -218,7 +228,7 @@ namespace CYVAVIO.Tests
 
             var ex = Assert.Throws<SolverValidationException>(() => Run(c));
 
-            Assert.NotEmpty(ex.Errors);
+            Assert.Contains(ex.Errors, e => e.Parameter == "a" && e.ErrorLevel == ErrorLevel.Error);
             Assert.Empty(c.FractureResults);
         }
 

@@ -39,6 +39,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             // When |K1|/|K2| is below 0.466, mode II dominates and the closed-form expression is
             // bypassed for |K2|/0.7.
             if (((K2 != 0) && (Math.Abs(K1) / Math.Abs(K2) < 0.466))) return Math.Abs(K2) / 0.7;
+            if (K1 == 0 && K2 == 0) return 0;
             double K1Squared = Math.Pow(K1, 2);
             double K2Squared = Math.Pow(K2, 2);
             double K3Squared = Math.Pow(K3, 2);
