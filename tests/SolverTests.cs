@@ -65,7 +65,7 @@ namespace CYVAVIO.Tests
 
             Assert.Equal(3, c.FractureResults.Count);
             FractureResult first = c.FractureResults[0];
-            Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, first.Lr, 3);
+            Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, first.Lr, 6);
             // No secondary stress: Kr is the larger of the two angles' KI over Kmat.
             double ki = Math.Max(first.IntermediateValues.dResults["KI(0)"], first.IntermediateValues.dResults["KI(90)"]);
             Assert.Equal(ki / first.Toughness, first.Kr, 6);
@@ -103,6 +103,7 @@ namespace CYVAVIO.Tests
             SensitiveCriticalResult r = c.GlobalResults[0];
             Assert.Equal(SensitiveCriticalParameter.FlawHeight, r.CriticalParameter);
             Assert.InRange(r.CriticalValue, 5, 20);
+            Assert.Equal(r.CriticalValue, r.FractureResults[0].a, 9);
             // The search ends with the point on the line.
             Assert.Equal(FADResult.OnLine, r.Result);
             Assert.Equal(0, r.FractureResults[0].dKr, 6);
