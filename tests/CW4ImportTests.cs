@@ -13,9 +13,9 @@ namespace CYVAVIO.Tests
     {
         /// <summary>
         /// An older-format file of a flat plate with a surface flaw, fracture and fatigue; fad
-        /// names the FAD option of the Classes table.
+        /// names the FAD option of the Classes table, toughness its toughness type and value.
         /// </summary>
-        private static string WriteFile(string fad)
+        private static string WriteFile(string fad, string toughness = "K", string value = "150")
         {
             string xml = @"<?xml version=""1.0"" standalone=""yes""?>
 <Crackwise4DataSet xmlns=""http://tempuri.org/Crackwise4DataSet.xsd"">
@@ -23,7 +23,7 @@ namespace CYVAVIO.Tests
     <Comments> Butt weld </Comments><Date>2001-05-17</Date><SIUnits>true</SIUnits><AssesmentLevel>2</AssesmentLevel></Solution>
   <Classes><Solver>Fracture and fatigue</Solver><Flaw>A2</Flaw><Section>B1</Section><KSolution>C2</KSolution>
     <ReferenceStress>D2</ReferenceStress><SecondaryStress>As welded, general</SecondaryStress><Fad>" + fad + @"</Fad>
-    <Toughness>K</Toughness><BendingRestraint>true</BendingRestraint><UseDistinctMkValues>false</UseDistinctMkValues></Classes>
+    <Toughness>" + toughness + @"</Toughness><BendingRestraint>true</BendingRestraint><UseDistinctMkValues>false</UseDistinctMkValues></Classes>
   <Flaw><length>40</length><height>6</height><ligament>0</ligament><maxParametricAngleSetting>true</maxParametricAngleSetting></Flaw>
   <Section><thickness>25</thickness><width>500</width><attachmentLength>0</attachmentLength><radiusOfHole>0</radiusOfHole><weldThroatThickness>0</weldThroatThickness></Section>
   <PrimaryStresses><pmP>200</pmP><pbP>50</pbP><pmB>0</pmB><pbB>0</pbB><ktm>1</ktm><ktb>1</ktb><weightFunction>false</weightFunction></PrimaryStresses>
@@ -35,7 +35,7 @@ namespace CYVAVIO.Tests
     <poissonsRatio>0.3</poissonsRatio><YieldDiscontinuity>false</YieldDiscontinuity><engStressStrain>true</engStressStrain>
     <cutoff>0</cutoff><refMultiplier>1</refMultiplier></TensileProperties>
   <Fad><points>20</points><UserDefinedCutoff>1.15</UserDefinedCutoff></Fad>
-  <Toughness><toughness>150</toughness><units>MPa</units></Toughness>
+  <Toughness><toughness>" + value + @"</toughness><units>MPa</units></Toughness>
   <Factors><pSFa>1</pSFa><pSFd>1</pSFd><pSFs>1</pSFs><pSFt>1</pSFt><pSFy>1</pSFy></Factors>
   <CyclicStresses><blocks>1</blocks><Increments>100</Increments><ktm>1</ktm><ktb>1</ktb></CyclicStresses>
   <StressSpectra><cycles>1000000</cycles><dPmP>80</dPmP><dPbP>10</dPbP></StressSpectra>
@@ -121,6 +121,23 @@ namespace CYVAVIO.Tests
             // Kr = (KIP + KIS) / Kmat + rho = (34.6 + 42.0) / 150 + 0.083, with Qm relaxed to
             // (1.4 - 245.7 / 412.5) x 355 = 285.5 MPa.
             Assert.Equal(0.594, result.Kr, 3);
+        }
+
+        [Fact]
+        public void ACtodToughnessIsImportedAsKmatInMPaRootMetres()
+        {
+            string file = WriteFile("No yield discontinuity", "CTOD", "0.1");
+            using (CW4FileReader reader = new CW4FileReader())
+            {
+                AssessmentCase c = reader.ReadCW4File(file).CurrentAssessment;
+                File.Delete(file);
+
+                // m = 1.517 (355 / 470)^-0.3188 = 1.659, Kmat = (m 355 0.1 207000 / (1 - 0.3^2))^0.5
+                // = 3660.1 N/mm^1.5 = 115.744 MPa m^0.5.
+                Assert.Equal(ToughnessType.K, c.Toughness.ToughnessType);
+                Assert.Equal(UnitType.KToughness1, c.Toughness.ToughnessUnits);
+                Assert.Equal(115.744, c.Toughness.ToughMat, 3);
+            }
         }
 
         [Fact]

@@ -60,15 +60,17 @@ namespace CYVAVIO.Tests
             c.Toughness.UserDefinedTearingToughness.Add(new TearingToughnessPoint(2, 160));
             c.Toughness.MinTearing = 0; c.Toughness.MaxTearing = 1; c.Toughness.NumberCalculations = 3;
             c.Toughness.Direction = TearingDirection.DepthOnly;
+            c.SecondaryStresses.Qm = 40;
 
             BaseSolver solver = Run(c);
 
             Assert.Equal(3, c.FractureResults.Count);
             FractureResult first = c.FractureResults[0];
             Assert.Equal(ReferenceStress(5, 20, 25, 150, 30) / 355, first.Lr, 6);
-            // No secondary stress: Kr is the larger of the two angles' KI over Kmat.
-            double ki = Math.Max(first.IntermediateValues.dResults["KI(0)"], first.IntermediateValues.dResults["KI(90)"]);
-            Assert.Equal(ki / first.Toughness, first.Kr, 6);
+            // Kr is the larger of the two angles' KI / Kmat + rho: a plasticity type not set counts as rho.
+            var iv = first.IntermediateValues.dResults;
+            Assert.Equal(Math.Max(iv["KI(0)"] / first.Toughness + iv["ρ(0)"], iv["KI(90)"] / first.Toughness + iv["ρ(90)"]), first.Kr, 6);
+            Assert.True(iv["ρ(90)"] > 0.01);
             Assert.Equal(FADResult.BelowLine, first.Result);
             // Tearing grows the depth by 0.5 and 1 mm against a rising toughness.
             Assert.Equal(new[] { 5.0, 5.5, 6.0 }, c.FractureResults.Values.Select(r => r.a).ToArray());

@@ -86,6 +86,15 @@ namespace CYVAVIO.Tests
             new CharpyKIC(data).Calculate();
             Assert.Equal(109, data.Kmat, 9);
 
+            // Upper shelf, low sulphur: the same input in US units gives the same toughness, as
+            // E and Cv are converted and 1 ksi in^0.5 = 6.894757 MPa x sqrt(0.0254 m) = 1.0988 MPa m^0.5.
+            data = new CharpyKICToolkitData { Correlation = CharpyKICCorrelation.Upperlimit, LowSulphur = true, Cvus = 100, E = 207000, v = 0.3, UnitScheme = UnitSystem.SI, KToughnessType = UnitType.KToughness1 };
+            new CharpyKIC(data).Calculate();
+            double si = data.Kmat;
+            data = new CharpyKICToolkitData { Correlation = CharpyKICCorrelation.Upperlimit, LowSulphur = true, Cvus = 100 / 1.355817949, E = 207000 / 6.894757, v = 0.3, UnitScheme = UnitSystem.US };
+            new CharpyKIC(data).Calculate();
+            Assert.Equal(si / 1.0988, data.Kmat, 3);
+
             // Master curve from T27 at the given temperature, B = 25, Pf = 0.05.
             data = new CharpyKICToolkitData { Correlation = CharpyKICCorrelation.LowershelfMasterCurve, TemperatureToUse = TemperatureToUseForCharpyKIC.T27, TToUseForGivenTemperature = -20, T = -30, B = 25, Pf = 0.05, UnitScheme = UnitSystem.SI, KToughnessType = UnitType.KToughness1 };
             new CharpyKIC(data).Calculate();
@@ -210,9 +219,9 @@ namespace CYVAVIO.Tests
             var data = new BS7910ConstraintToolkitData { Table = AnnexNTable.N1, a = 25, c = 25, B = 50, W = 100 };
             new BS7910ConstraintToolkit().Calculate(data);
 
-            // N1 at 2a/W = 0.5, and alpha = 2a/B / (c/W) since W < 2 (c + B).
+            // N1 at 2a/W = 0.5, and alpha = (2a/B)(c/W) since W < 2 (c + B).
             Assert.Equal(-1.1547 + 1.1511 * 0.5 - 0.7826 * 0.25 + 0.4751 * 0.125 - 0.1761 * 0.0625, data.BetaT[1], 12);
-            Assert.Equal(2.0 * 25 / 50 / 0.25, data.alpha, 12);
+            Assert.Equal(2.0 * 25 / 50 * 0.25, data.alpha, 12);
         }
 
         [Fact]

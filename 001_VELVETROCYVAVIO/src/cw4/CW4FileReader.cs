@@ -1058,7 +1058,7 @@ namespace VELVETRO.CYVAVIO.cw4
                     Assessment.Toughness.ToughnessType = ToughnessType.K;
                     Assessment.Toughness.ToughnessUnits = UnitType.KToughness1;
                     if (Assessment.UnitSystem == UnitSystem.SI)
-                        ctodData.DeltaMat = ctodData.DeltaMat / Math.Sqrt(1000);
+                        ctodData.KMat = ctodData.KMat / Math.Sqrt(1000);
 
                     Assessment.Toughness.ToughMat = ctodData.KMat;
 

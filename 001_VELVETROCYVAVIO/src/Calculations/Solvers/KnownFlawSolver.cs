@@ -276,7 +276,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
 
                 Kr_mm[i] = SIF.Results.dResults[string.Format(@"KI({0})", s)] / kmat;
 
-                if (CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.rho)
+                if (CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.rho || CurrentCase.SecondaryStresses.PlasticityFactorType == PlasticityFactorType.NotSet)
                 {
                     Kr_mm[i] += _fresult.IntermediateValues.dResults[string.Format(@"ρ({0})", s)];
                 }

@@ -434,8 +434,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
         }
 
         /// <summary>
-        /// The split matches the W ≥ 2(c + B) condition. In the else branch, α = 2a/B ÷ (c/W). For
-        /// example, a = 5, B = 10, c = 20, W = 50 gives 2·0.5 / 0.4 = 2.5.
+        /// The split matches the W ≥ 2(c + B) condition. In the else branch, α = (2a/B)(c/W). For
+        /// example, a = 5, B = 10, c = 20, W = 50 gives 2·0.5 · 0.4 = 0.4.
         /// </summary>
         private double Alpha()
         {
@@ -446,7 +446,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             }
             else
             {
-                alpha = 2.0 * a / B / (c / W);
+                alpha = 2.0 * a / B * (c / W);
             }
 
             return alpha;

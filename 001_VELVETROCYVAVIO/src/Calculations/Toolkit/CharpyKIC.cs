@@ -215,10 +215,11 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             double poissonsRatio = _tkData.v;
 
             if (_tkData.UnitScheme == UnitSystem.US)
+            {
                 cvus = _uc.Convert(cvus, "ft.lb", "J");
+                E = _uc.Convert(E, "ksi", "MPa");
+            }
 
-            // E and Poisson's ratio are used as entered and are not unit-converted for US input,
-            // while only Cvus is.
             double Kmat = Math.Sqrt((E * 0.53 * Math.Pow(cvus, 1.28) * Math.Pow(0.2, 0.133 * Math.Pow(cvus, 0.256))) / (1000.0 * (1.0 - Math.Pow(poissonsRatio, 2.0))));
 
             if (_tkData.UnitScheme == UnitSystem.SI)

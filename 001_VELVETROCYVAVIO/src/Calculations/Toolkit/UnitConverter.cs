@@ -40,8 +40,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             // The "(alternative)" suffix is part of the key, so callers must pass it exactly as
             // written to get this factor rather than the plain one.
             LinearConversion.Add("kJ/m^2 (alternative) -> ft.lb/in^2", 1 / 2.10152);
-            LinearConversion.Add("N/mm^3/2 -> ksi/in", 1 / 34.7575);
-            LinearConversion.Add("MPa.m^0.5 -> ksi/in (alternative)", 1 / 1.0897);
+            LinearConversion.Add("N/mm^3/2 -> ksi/in", 1 / 34.7485);
+            LinearConversion.Add("MPa.m^0.5 -> ksi/in (alternative)", 1 / 1.0988);
             LinearConversion.Add("kW -> hp", 1 / 0.745699871);
             LinearConversion.Add("bar -> psi", 1 / 0.068947573);
             LinearConversion.Add("MPa -> psi (alternative)", 1 / 0.0068947573);
@@ -71,8 +71,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             LinearConversion.Add("kJ/in -> kJ/mm", 0.03937);
             LinearConversion.Add("in.lb/in^2 -> kJ/m^2", 0.17513);
             LinearConversion.Add("ft.lb/in^2 -> kJ/m^2 (alternative)", 2.10152);
-            LinearConversion.Add("ksi/in -> N/mm^3/2", 34.7575);
-            LinearConversion.Add("ksi/in (alternative) -> MPa.m^0.5", 1.0897);
+            LinearConversion.Add("ksi/in -> N/mm^3/2", 34.7485);
+            LinearConversion.Add("ksi/in (alternative) -> MPa.m^0.5", 1.0988);
             LinearConversion.Add("hp -> kW", 0.745699871);
             LinearConversion.Add("psi -> bar", 0.068947573);
             LinearConversion.Add("psi (alternative) -> MPa", 0.0068947573);
