@@ -25,6 +25,11 @@ namespace VELVETRO.CYVAVIO.Types
 
         public ErrorMessage() { }
 
+        /// <summary>
+        /// The message alone, an error.
+        /// </summary>
+        public ErrorMessage(string errorStr) : this(string.Empty, errorStr) { }
+
         public ErrorMessage(string parameter, string errorStr = "", int errorID = 0, ErrorLevel errorLevel = ErrorLevel.Error)
         {
             Parameter = parameter;

@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DevExpress.XtraPrinting;
 using VELVETRO.CYVAVIO.Calculations.Solvers;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
+using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 using VELVETRO.CYVAVIO.FactoryBuilder.Geometry;
 using VELVETRO.CYVAVIO.UI.DataClasses;
 using VELVETRO.CYVAVIO.UI.ViewPanels.ReusableControls;
@@ -53,14 +55,17 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
         }
 
         /// <summary>
-        /// Runs the case's solver; gives the errors it reported, empty when there were none.
+        /// Runs the case's solver, then its post-calculation tasks (the back-check); gives the
+        /// errors it reported, empty when there were none.
         /// </summary>
         public static string Solve(AssessmentCase acase)
         {
             var errors = new List<string>();
             try
             {
-                SolverFactory.Solver(acase).Calculate();
+                BaseSolver solver = SolverFactory.Solver(acase);
+                solver.Calculate();
+                solver.PostCalculateTasks();
             }
             catch (SolverValidationException sve)
             {
@@ -80,6 +85,15 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
 
         public static string ResultText(AssessmentCase acase)
         {
+            if (acase.Probabilistic)
+            {
+                if (!acase.ProbabilisticResults.TryGetValue(0, out ProbabilisticResult pr)) return string.Empty;
+                return pr.FatiguePOF != null && pr.FatiguePOF.Count > 0 ? string.Join("; ", pr.FatiguePOF.Select(p => $"blocks={p.Blocks:G5} POF={p.POF:G5}")) : $"POF={pr.POF:G5}";
+            }
+            if (acase.CalculationSolver == Types.CalculationType.FatigueBackwards)
+            {
+                return string.Join("; ", acase.BackwardsFatigueResults.Values.Select(r => $"initial a={r.aInitial:G5} c={r.cInitial:G5}"));
+            }
             if (acase.FractureResults != null && acase.FractureResults.Count > 0)
             {
                 return BaseSolver.OverallFractureResult(acase.FractureResults).ToString();
@@ -93,7 +107,7 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
 
         private static void AppendResult(string resultsFile, string inputFile, string calculation, string result, string errors)
         {
-            File.AppendAllText(resultsFile, string.Join("\t", inputFile, calculation, result, errors) + Environment.NewLine);
+            File.AppendAllText(resultsFile, string.Join("\t", inputFile, calculation, result, Regex.Replace(errors, @"\s*[\r\n]+\s*", " ")) + Environment.NewLine);
         }
 
         /// <summary>
@@ -126,7 +140,7 @@ namespace VELVETRO.CYVAVIO.UI.CommandLineRunner
                 cells.AddRange(PrintableHelper.AddTableHeader(row++, table.TableName, table.Columns.Cast<DataColumn>().Select(c => c.Caption).ToArray()));
                 foreach (DataRow dataRow in table.Rows)
                 {
-                    cells.AddRange(PrintableHelper.AddTableRow(row++, table.TableName, dataRow.ItemArray.Select(v => string.Format("{0}", v)).ToArray()));
+                    cells.AddRange(PrintableHelper.AddTableRow(row++, table.TableName, dataRow.ItemArray.Select(v => string.Format(v is double ? "{0:G5}" : "{0}", v)).ToArray()));
                 }
             }
             ReportHelpers.RenderCells(cells.ToArray(), location);

@@ -1,3 +1,4 @@
+using System;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.SolverSettings;
 using VELVETRO.CYVAVIO.Types;
@@ -5,7 +6,7 @@ using VELVETRO.CYVAVIO.Types;
 namespace VELVETRO.CYVAVIO.Calculations.Solvers
 {
     /// <summary>
-    /// Maps an assessment case to the solver that runs it; returns null when no case matches the
+    /// Maps an assessment case to the solver that runs it; throws when no solver matches the
     /// calculation type.
     /// </summary>
     public class SolverFactory
@@ -31,7 +32,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 switch (CurrentCase.CalculationSolver)
                 {
                     // Matches only the exact combined flag value; any other flag combination falls
-                    // through and returns null.
+                    // through to the default.
                     case CalculationType.Fracture | CalculationType.Fatigue:
                         solver = new FractureAndFatigueSolver(CurrentCase);
                         break;
@@ -65,6 +66,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                     case CalculationType.MultiAxialFracture:
                         solver = new MultiAxialFractureSolver(CurrentCase);
                         break;
+                    default:
+                        throw new NotSupportedException($"The case's calculation type ({CurrentCase.CalculationSolver}) has no solver.");
                 }
             }
             return solver;

@@ -563,9 +563,8 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                 // fracture results of the first fatigue step instead.
                 if (AssessmentCase.GlobalResults.Count <= 0)
                 {
-                    // With no fracture results at all, the whole method returns null rather than
-                    // an empty set, even after earlier pages have been built.
-                    if (AssessmentCase.FractureResults == null || AssessmentCase.FractureResults.Count == 0) return null;
+                    // With no fracture results at all, the method returns the pages built so far.
+                    if (AssessmentCase.FractureResults == null || AssessmentCase.FractureResults.Count == 0) return retValue;
 
                     if (AssessmentCase.CalculationSolver == (CalculationType.Fatigue | CalculationType.Fracture))
                     {
@@ -662,7 +661,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             }
             else
             {
-                var fr = AssessmentCase.FatigueResults[AssessmentCase.ReportedFatigueIndex].FractureResults;
+                var fr = AssessmentCase.ReportedFatigueResult?.FractureResults;
                 retValue.Tables.Add(GetDataTable(resultTypes.Keys.ElementAt(0), IntermediateResultType.FractureResult, fr));
                 retValue.Tables.Add(GetDataTable(resultTypes.Keys.ElementAt(1), IntermediateResultType.FractureSIF, fr));
                 retValue.Tables.Add(GetDataTable(resultTypes.Keys.ElementAt(2), IntermediateResultType.FractureRef, fr));
@@ -679,9 +678,8 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             {
                 _columnHeader.AddRange(GetHeaders(CalculationType.Fracture));
             }
-            // Result headers are built before this check, but an empty or null result list still
-            // returns a null table, and that table is then added to the set.
-            if (fr == null || fr.Count == 0) return null;
+            // An empty or null result list gives an empty table of that name.
+            if (fr == null || fr.Count == 0) return new DataTable(table);
 
             _columnHeader.AddRange(GetIntermediateFieldNames(fr[0].IntermediateValues, ir));
             for (int i = 0; i < fr.Count; i++)
@@ -866,7 +864,9 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             _columnHeader.Add("Errors");
             _columnHeader.Add("Result Code");
 
-            // Only the first probabilistic result entry is tabulated.
+            // Only the first probabilistic result entry is tabulated; a run that gave none gives
+            // an empty set.
+            if (!assessmentCase.ProbabilisticResults.TryGetValue(0, out ProbabilisticResult pr)) return retValue;
             foreach (ResultSet rs in assessmentCase.ProbabilisticResults[0].Results)
             {
                 List<object> row = new List<object>();
@@ -908,6 +908,9 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                 _data.Add(row);
             }
             retValue.Tables.Add(BuildDataTable(tableName, _columnHeader, _data));
+            retValue.Tables.Add(BuildDataTable("Probability of Failure", new List<string> { "Passes", "Failures", "Errors", "POF" }, new List<List<object>> { new List<object> { pr.Passes, pr.Failures, pr.Errors, pr.POF } }));
+            if (pr.FatiguePOF != null && pr.FatiguePOF.Count > 0)
+                retValue.Tables.Add(BuildDataTable("Probability of Failure per Blocks", new List<string> { "Blocks", "POF" }, pr.FatiguePOF.Select(p => new List<object> { p.Blocks, p.POF }).ToList()));
             return retValue;
         }
 
@@ -939,10 +942,15 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                     case CalculationType.Fatigue:
                     case CalculationType.FatigueBackwards:
                         GetFatigueDataSets(retValue, assessmentCase, this._flawViewModel);
+                        if (AssessmentCase.CalculationSolver == CalculationType.FatigueBackwards)
+                            retValue.Merge(BackwardsFatigueResultDataSet(assessmentCase, this._flawViewModel));
                         break;
                     case CalculationType.Fracture:
                     case CalculationType.MultiAxialFracture:
                         retValue = GetFractureDataSet(assessmentCase, this._flawViewModel);
+                        retValue.Merge(SensitiveCriticalResultDataSet(assessmentCase));
+                        if (assessmentCase.BackcheckResults.Count > 0)
+                            retValue.Tables.Add(BuildDataTable("Back-check", new List<string> { "Parameter", "Lr", "Kr", "Angle", "Warning" }, assessmentCase.BackcheckResults.Select(b => new List<object> { b.BackcheckParameter.ToString(), b.Lr, b.Kr, b.Angle, b.Warning }).ToList()));
                         break;
                     case (CalculationType.Fracture | CalculationType.Fatigue):
                         retValue = GetFractureDataSetsForFractureAndFatigueCase(assessmentCase, this._flawViewModel);
