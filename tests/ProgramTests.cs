@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using CYVAVIO.CommandFileGenerator;
@@ -111,6 +113,53 @@ namespace CYVAVIO.Tests
                 Assert.Equal(results[0].Header, rows[0]);
                 Assert.Equal(4, rows.Length);
                 Assert.Equal("1\tshallow\t" + Path.Combine(Examples, "FlatPlateSurface.cw6") + "\tFracture\tBelowLine\t", rows[1]);
+            }
+        }
+
+        [Fact]
+        public void BatchRunnerShowsWhyCopyOnAnEmptyGridFailedAndStays()
+        {
+            // A left click as Mono's message loop dispatches it: what its handler throws goes to ThreadException.
+            var wndProc = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Static);
+            var message = wndProc.GetParameters()[1].ParameterType;
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box => { shown.Add(box.Text); box.Close(); });
+            Application.ThreadException += Program.ShowException;
+            try
+            {
+                using (var form = new Form1())
+                {
+                    form.Show();
+                    timer.Start();
+                    var copy = form.Controls.Find("btnCopyResultsForExcel", true).Single();
+                    foreach (int m in new[] { 0x201, 0x202 })
+                    {
+                        wndProc.Invoke(null, new object[] { copy.Handle, Enum.ToObject(message, m), (IntPtr)(0x202 - m), (IntPtr)0x50005 });
+                    }
+                    Assert.Equal(new[] { "Error" }, shown);
+                    Assert.True(form.Visible);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= Program.ShowException;
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void BatchRowThatCouldNotRunGivesItsReason()
+        {
+            string folder = TempFolder();
+            string batch = Path.Combine(folder, "Batch.cw6b");
+            File.Copy(ExampleCase, Path.Combine(folder, "FlatPlateSurface.cw6"));
+            File.WriteAllText(batch, File.ReadAllText(Path.Combine(Examples, "Batch.cw6b")) + "4\tFlatPlateSurface.cw6\tno flaw\tfalse\t0\t120\n");
+            using (var form = new Form1())
+            {
+                var results = form.RunCasesForTest(new FileHandler().ParseBatchFile(batch)).OrderBy(r => r.id).ToList();
+                Assert.Equal(new[] { "BelowLine", "BelowLine", "AboveLine", null }, results.Select(r => r.FractureResult));
+                Assert.Equal(new[] { "", "", "", "Error: a" }, results.Select(r => r.Errors));
             }
         }
 

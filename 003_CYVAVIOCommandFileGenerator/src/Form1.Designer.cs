@@ -101,7 +101,7 @@ namespace CYVAVIO.CommandFileGenerator
             this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(6);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
             this.tableLayoutPanel2.RowCount = 4;
-            this.tableLayoutPanel1.SetRowSpan(this.tableLayoutPanel2, 3);
+            this.tableLayoutPanel1.SetRowSpan(this.tableLayoutPanel2, 1);
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());

@@ -976,7 +976,11 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 		/// </summary>
 		public void CalculateSingleThreaded(CommandSet td, ConcurrentQueue<Results> results)
 		{
-			Calculate(td);
+			// A case that could not be run gives its error messages, as the desktop command line does.
+			if (Calculate(td) == 2)
+			{
+				td.Results.Errors = string.Join("; ", td.CurrentAssessment.Errors.Values.SelectMany(list => list.Where(e => e.ErrorLevel == ErrorLevel.Error)).Select(e => e.ErrorStr).Distinct());
+			}
 			results.Enqueue(new Results
 			{
 				id = td.id,
