@@ -11,7 +11,9 @@ using DevExpress.XtraPrinting;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Material;
+using VELVETRO.CYVAVIO.DataModel.Toolkit;
 using VELVETRO.CYVAVIO.Types;
+using VELVETRO.CYVAVIO.UI;
 using VELVETRO.CYVAVIO.UI.ViewPanels.ReusableControls;
 using VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits;
 using VELVETRO.CYVAVIO.UI.ViewPanels.VPMisalignment;
@@ -106,6 +108,55 @@ namespace CYVAVIO.Tests
             }
             // Closing writes the settings back to the case.
             Assert.True(bdm.CurrentAssessment.ToolkitData.ContainsKey(TKStressStrainReducer.XMLIdentifier));
+        }
+
+        [Fact]
+        public void StressStrainReducerReopensWithItsPointsAndTakesATypedPoint()
+        {
+            var bdm = new BasicDataModel();
+            var saved = new StressStrainReducerData { YoungsModulus = 200000, YieldStrength = 300, NumberOfPoints = 10 };
+            saved.StressStrainDataFromLab.Add(new StressStrainPoint(300, 0.15));
+            saved.StressStrainDataFromLab.Add(new StressStrainPoint(450, 10));
+            string xml = string.Empty;
+            XmlObjectSerializer<StressStrainReducerData>.WriteToXml(saved, ref xml);
+            bdm.CurrentAssessment.ToolkitData[TKStressStrainReducer.XMLIdentifier] = xml;
+            using (var form = new TKStressStrainReducer(bdm))
+            {
+                form.Show();
+                Application.DoEvents();
+                var grid = (GridControl)form.Controls.Find("gridStressStrain", true).Single();
+                Assert.Equal(new[] { "0.15", "10" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue));
+                int row = grid.NewRowIndex;
+                foreach (var (column, text) in new[] { (0, "20"), (1, "470") })
+                {
+                    grid.CurrentCell = grid.Rows[row].Cells[column];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    Assert.True(grid.EndEdit());
+                }
+                form.Close();
+                Assert.Equal(new[] { 0.15, 10, 20 }, form.TkData.StressStrainDataFromLab.Select(p => p.Strain));
+                Assert.Equal(new double[] { 300, 450, 470 }, form.TkData.StressStrainDataFromLab.Select(p => p.Stress));
+            }
+        }
+
+        [Fact]
+        public void MainWindowStartedOnACaseItCannotOpenSavesFromItsFirstPanel()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string saved = Path.Combine(folder, "saved.cw6");
+            // The message that the case can't be opened is closed as soon as it shows.
+            using (var timer = new Timer { Interval = 100, Enabled = true })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Text == "Open").ToList().ForEach(f => f.Close());
+                using (var window = new MainWindow(Path.Combine(folder, "missing.cw6")))
+                {
+                    window.SaveCase(saved);
+                    Assert.Equal(saved, window.FileName);
+                }
+            }
+            Assert.NotNull(BasicDataModel.Load(saved).CurrentAssessment);
         }
 
         [Fact]

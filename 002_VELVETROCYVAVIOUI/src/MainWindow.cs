@@ -59,7 +59,7 @@ namespace VELVETRO.CYVAVIO.UI
             {
                 OpenCase(caseFile);
             }
-            else
+            if (currentPanel == null)
             {
                 navigation.SelectedItem = FlawSetupPanel;
             }

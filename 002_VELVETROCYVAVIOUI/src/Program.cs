@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using VELVETRO.CYVAVIO.UI.CommandLineRunner;
 using VELVETRO.CYVAVIO.UI.ViewPanels.General;
 
@@ -26,6 +27,9 @@ namespace VELVETRO.CYVAVIO.UI
             }
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An action that fails shows its message and the program goes on.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => ShowError(e.Exception);
             MainWindow window;
             using (var splash = new CWVSplash())
             {
@@ -33,8 +37,25 @@ namespace VELVETRO.CYVAVIO.UI
                 Application.DoEvents();
                 window = new MainWindow(options.InFile);
             }
-            Application.Run(window);
+            // Under Mono an exception from a key (a menu reached by its keys) leaves
+            // Application.Run without reaching ThreadException; the window then runs on.
+            while (!window.IsDisposed)
+            {
+                try
+                {
+                    Application.Run(window);
+                }
+                catch (Exception ex)
+                {
+                    ShowError(ex);
+                }
+            }
             return 0;
+        }
+
+        private static void ShowError(Exception ex)
+        {
+            XtraMessageBox.Show(ex.Message, "Error");
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -36,6 +37,10 @@ namespace DevExpress.XtraGrid
         private BaseView _mainView;
         private object _dataSource;
         private string _dataMember = string.Empty;
+        // A list shown with the new-item row is laid out here row by row, as Mono's DataGridView
+        // bound to such a list adds its items wrongly; _pushing marks the grid's own changes to it.
+        private IBindingList _rows;
+        private bool _pushing;
 
         public GridControl()
         {
@@ -76,15 +81,67 @@ namespace DevExpress.XtraGrid
         {
             var view = View;
             base.DataSource = null;
+            if (_rows != null)
+            {
+                _rows.ListChanged -= RowsChanged;
+                Rows.Clear();
+            }
+            _rows = null;
             if (view == null) return;
             view.DataSource = ResolveList(_dataSource, _dataMember);
             if (view.DataSource != null)
             {
                 view.GenerateColumns(ItemProperties(view.DataSource));
             }
+            _rows = AllowUserToAddRows ? view.DataSource as IBindingList : null;
+            if (_rows != null)
+            {
+                _rows.ListChanged += RowsChanged;
+            }
             RebuildColumns();
+            if (_rows != null) return;
             base.DataMember = _dataMember;
             base.DataSource = _dataSource;
+        }
+
+        private void RowsChanged(object sender, ListChangedEventArgs e)
+        {
+            if (!_pushing) FillRows();
+        }
+
+        /// <summary>Lays the list's items as rows (the rows of a list shown with the new-item row).</summary>
+        private void FillRows()
+        {
+            _pushing = true;
+            Rows.Clear();
+            var props = ItemProperties(_rows);
+            foreach (var item in _rows)
+            {
+                Rows.Add(Columns.Cast<DataGridViewColumn>().Select(c => props.Find(c.DataPropertyName, false)?.GetValue(item)).ToArray());
+            }
+            _pushing = false;
+        }
+
+        /// <summary>A typed cell goes to its item; a value typed in the new-item row adds an item.</summary>
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            base.OnCellValueChanged(e);
+            if (_rows == null || _pushing || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            // A cell of the new-item row shows its value only as the text being typed.
+            var cell = Rows[e.RowIndex].Cells[e.ColumnIndex];
+            var value = cell.IsInEditMode ? cell.EditedFormattedValue : cell.Value;
+            var p = ItemProperties(_rows).Find(Columns[e.ColumnIndex].DataPropertyName, false);
+            if (p == null || p.IsReadOnly || string.IsNullOrEmpty(value?.ToString())) return;
+            _pushing = true;
+            try
+            {
+                while (_rows.Count <= e.RowIndex) _rows.AddNew();
+                p.SetValue(_rows[e.RowIndex], Convert.ChangeType(value, p.PropertyType, CultureInfo.CurrentCulture));
+            }
+            finally
+            {
+                _pushing = false;
+            }
         }
 
         /// <summary>The list a data source and member stand for (a DataSet table gives its DataView).</summary>
@@ -125,6 +182,7 @@ namespace DevExpress.XtraGrid
                 Columns.Add(dgvc);
             }
             ApplyOptions();
+            if (_rows != null) FillRows();
         }
 
         internal void ApplyOptions()

@@ -646,7 +646,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             this.tlpDefectType.Controls.Add(this.rbEmbedded, 0, 0);
             this.tlpDefectType.Controls.Add(this.rbBackSurface, 1, 0);
             this.tlpDefectType.Controls.Add(this.rbNearSurface, 2, 0);
-            this.tlpDefectType.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlpDefectType.Dock = System.Windows.Forms.DockStyle.None;
             this.tlpDefectType.Location = new System.Drawing.Point(3, 17);
             this.tlpDefectType.Name = "tlpDefectType";
             this.tlpDefectType.RowCount = 2;
@@ -724,7 +724,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             this.tlpNDTMethod.Controls.Add(this.rbPTAsWelded, 2, 3);
             this.tlpNDTMethod.Controls.Add(this.rbET, 0, 4);
             this.tlpNDTMethod.Controls.Add(this.rbACFM, 1, 4);
-            this.tlpNDTMethod.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlpNDTMethod.Dock = System.Windows.Forms.DockStyle.None;
             this.tlpNDTMethod.Location = new System.Drawing.Point(3, 17);
             this.tlpNDTMethod.Name = "tlpNDTMethod";
             this.tlpNDTMethod.RowCount = 5;
@@ -939,7 +939,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             this.tlpMaterial.Controls.Add(this.rbAusteniticSteels, 1, 0);
             this.tlpMaterial.Controls.Add(this.rbAluminiumAlloys, 2, 0);
             this.tlpMaterial.Controls.Add(this.rbOtherMetallicMaterials, 3, 0);
-            this.tlpMaterial.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlpMaterial.Dock = System.Windows.Forms.DockStyle.None;
             this.tlpMaterial.Location = new System.Drawing.Point(3, 17);
             this.tlpMaterial.Name = "tlpMaterial";
             this.tlpMaterial.RowCount = 2;
@@ -1017,7 +1017,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             this.tlpWallThickness.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tlpWallThickness.Controls.Add(this.rb1025, 0, 0);
             this.tlpWallThickness.Controls.Add(this.rbUnlimited, 1, 0);
-            this.tlpWallThickness.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlpWallThickness.Dock = System.Windows.Forms.DockStyle.None;
             this.tlpWallThickness.Location = new System.Drawing.Point(3, 17);
             this.tlpWallThickness.Name = "tlpWallThickness";
             this.tlpWallThickness.RowCount = 1;
@@ -1054,6 +1054,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(602, 426);
             this.Controls.Add(this.tlpLayout);
             this.Name = "TKBS7910AnnexTToolkit";
