@@ -35,7 +35,7 @@ namespace CYVAVIO.Tests
             c.ProbabilisticSettings.CalculationMethod = method;
             c.ProbabilisticSettings.Iterations = iterations;
             c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "sy", DistributionName = "Normal", Use = true, Value1 = 355, Value2 = 20, SortOrder = 0 });
-            c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "toughness", DistributionName = "Normal", Use = true, Value1 = 25, Value2 = 8, SortOrder = 1 });
+            c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "toughness", DistributionName = "Normal", Use = true, Value1 = 25, Value2 = 6, SortOrder = 1 });
             return c;
         }
 
@@ -69,7 +69,7 @@ namespace CYVAVIO.Tests
         public void LatinHypercubeRunSamplesOneToughnessPerStratumThroughR()
         {
             ProbabilisticResult r = Run(Case(ProbabilisticMethod.LatinHypercubeSampling, 10), 10);
-            var strata = r.Results.Select(s => (int)(Normal.CDF(25, 8, s.ParameterValues[1]) * 10)).OrderBy(i => i);
+            var strata = r.Results.Select(s => (int)(Normal.CDF(25, 6, s.ParameterValues[1]) * 10)).OrderBy(i => i);
             Assert.Equal(Enumerable.Range(0, 10), strata);
         }
 
@@ -77,9 +77,9 @@ namespace CYVAVIO.Tests
         public void LinearRunFailsExactlyItsLowestToughnesses()
         {
             ProbabilisticResult r = Run(Case(ProbabilisticMethod.LinearTesting, 9), 9);
-            // Evenly spaced from mean - 2 sd to mean + 2 sd: 9 to 41 MPa√m in steps of 4.
+            // Evenly spaced from mean - 2 sd to mean + 2 sd: 13 to 37 MPa√m in steps of 3.
             var ordered = r.Results.OrderBy(s => s.ParameterValues[1]).ToList();
-            Assert.Equal(new[] { 9.0, 13, 17, 21, 25, 29, 33, 37, 41 }, ordered.Select(s => Math.Round(s.ParameterValues[1], 9)));
+            Assert.Equal(new[] { 13.0, 16, 19, 22, 25, 28, 31, 34, 37 }, ordered.Select(s => Math.Round(s.ParameterValues[1], 9)));
             Assert.All(ordered.Take(r.Failures), s => Assert.Equal("AboveLine", s.Result));
             Assert.All(ordered.Skip(r.Failures), s => Assert.NotEqual("AboveLine", s.Result));
         }

@@ -14,6 +14,9 @@ using VELVETRO.CYVAVIO.UI;
 using VELVETRO.CYVAVIO.UI.ViewPanels.VPResults;
 using Xunit;
 
+// The windows and reports of several test classes at once crash Mono's libgdiplus now and then.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CYVAVIO.Tests
 {
     /// <summary>
