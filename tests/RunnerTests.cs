@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using VELVETRO.CYVAVIO.DataModel;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
-using VELVETRO.CYVAVIO.DataModel.Stresses.Fatigue;
 using VELVETRO.CYVAVIO.Types;
 using VELVETRO.CYVAVIO.UI.CommandLineRunner;
 using Xunit;
@@ -44,20 +43,11 @@ namespace CYVAVIO.Tests
             return exit;
         }
 
-        private static void Fatigue(AssessmentCase c)
-        {
-            c.CyclicStressSettings.Blocks = 1; c.CyclicStressSettings.Increments = 50;
-            c.CyclicStressSettings.Ktm = 1; c.CyclicStressSettings.Ktb = 1;
-            c.CyclicStressSettings.CyclicStressData.Add(new CyclicStressDataPoint { DPm = 100, Cycles = 1e5 });
-            c.FatigueCrackGrowthSettings.ParisLawData.Add(new ParisConstantPoint(0, 3, 5.21e-13));
-        }
-
+        /// <summary>The critical flaw height, the example's toughness given in MPa√m.</summary>
         private static void CriticalHeight(AssessmentCase c, double toughness)
         {
+            SolverTests.UseCriticalHeight(c);
             c.Toughness.ToughMat = toughness * Math.Sqrt(1000);
-            var s = c.CriticalitySolverSettings;
-            s.Parameter = SensitiveCriticalParameter.FlawHeight;
-            s.InitialValue = 2; s.InitialStepSize = 1; s.MaximumStepSize = 4; s.MaximumSteps = 200;
         }
 
         /// <summary>Yield strength and toughness sampled, as in ProbabilisticTests.</summary>
@@ -83,7 +73,7 @@ namespace CYVAVIO.Tests
             var cases = new (string name, Action<AssessmentCase> change, string line)[]
             {
                 ("a0", c => c.GeometryData.a = 0, "\tFracture\t\tError in setup; Error: a"),
-                ("fracturefatigue", c => { c.CalculationSolver = CalculationType.Fracture | CalculationType.Fatigue; Fatigue(c); c.GeometryData.a = 0; }, "\tFracture, Fatigue\t\tError in setup; Error: a"),
+                ("fracturefatigue", c => { c.CalculationSolver = CalculationType.Fracture | CalculationType.Fatigue; SolverTests.AddFatigue(c); c.GeometryData.a = 0; }, "\tFracture, Fatigue\t\tError in setup; Error: a"),
                 ("pipe", c => c.Geometry = new FlawMixin(GeometryType.PipesCylindersAxial, FlawType.InternalSurface), "\tFracture\t\tDemonstration mode only allows running of Flat Plate Surface flaw cases."),
                 ("nosolver", c => c.CalculationSolver = CalculationType.Fatigue | CalculationType.MultiAxialFracture, "\tFatigue, MultiAxialFracture\t\tThe case's calculation type (Fatigue, MultiAxialFracture) has no solver."),
                 ("unsafe", c => CriticalHeight(c, 1), "\tFracture\tAboveLine\tInitial point unsafe"),
@@ -109,7 +99,7 @@ namespace CYVAVIO.Tests
             {
                 Probabilistic(c, ProbabilisticMethod.LinearTesting, 5);
                 c.CalculationSolver = CalculationType.Fracture | CalculationType.Fatigue;
-                Fatigue(c);
+                SolverTests.AddFatigue(c);
                 c.ProbabilisticSettings.UseFatigueSensitivity = true;
                 var s = c.ProbabilisticSettings.FatigueSensitivitySetting;
                 s.InitialValue = 0.1; s.FinalValue = 1; s.Steps = 3;
@@ -120,7 +110,7 @@ namespace CYVAVIO.Tests
             Assert.Equal(0, Run("backwards", c =>
             {
                 c.CalculationSolver = CalculationType.FatigueBackwards;
-                Fatigue(c);
+                SolverTests.AddFatigue(c);
                 c.GeometryData.a = 8; c.GeometryData.c = 25;
                 c.BackwardsFatigueSettings.NumberOfSteps = 1;
                 c.BackwardsFatigueSettings.Minimum_aoverc_Ratio = 0.3;

@@ -27,12 +27,18 @@ namespace CYVAVIO.Tests
             c.BaseMaterial.YieldStrength = 355; c.BaseMaterial.UTS = 470; c.BaseMaterial.YoungsModulus = 207000;
             c.FADType = FADType.FITNet_Option_1;
             c.Toughness.ToughMat = 120; c.Toughness.ToughnessUnits = UnitType.KToughness1;
+            AddFatigue(c);
+            return c;
+        }
+
+        /// <summary>One block of 1e5 cycles of 100 MPa membrane stress range.</summary>
+        internal static void AddFatigue(AssessmentCase c)
+        {
             c.CyclicStressSettings.Blocks = 1; c.CyclicStressSettings.Increments = 50;
             c.CyclicStressSettings.Ktm = 1; c.CyclicStressSettings.Ktb = 1;
             c.CyclicStressSettings.CyclicStressData.Add(new CyclicStressDataPoint { DPm = 100, Cycles = 1e5 });
             // BS 7910 simplified law in N and mm: da/dN = 5.21e-13 dK^3.
             c.FatigueCrackGrowthSettings.ParisLawData.Add(new ParisConstantPoint(0, 3, 5.21e-13));
-            return c;
         }
 
         private static BaseSolver Run(AssessmentCase c)
@@ -86,7 +92,7 @@ namespace CYVAVIO.Tests
             Assert.Equal(150, c.PrimaryStresses.Pm);
         }
 
-        private static void UseCriticalHeight(AssessmentCase c)
+        internal static void UseCriticalHeight(AssessmentCase c)
         {
             c.Toughness.ToughMat = 40;
             var s = c.CriticalitySolverSettings;
