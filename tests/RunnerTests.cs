@@ -79,6 +79,8 @@ namespace CYVAVIO.Tests
                 ("unsafe", c => CriticalHeight(c, 1), "\tFracture\tAboveLine\tInitial point unsafe"),
                 ("nosamples", c => { Probabilistic(c, ProbabilisticMethod.LatinHypercubeSampling, 5); c.ProbabilisticSettings.Distributions.ForEach(d => d.Use = false); },
                     "\tFracture\t\tR failed: Error in randomLHS(M, N) : Invalid Argument: n and k must be integers > 0, n=1 k=0 Execution halted"),
+                ("pipeprobabilistic", c => { Probabilistic(c, ProbabilisticMethod.MonteCarlo, 5); c.Geometry = new FlawMixin(GeometryType.PipesCylindersAxial, FlawType.InternalSurface); c.GeometryData.R = 300; },
+                    "\tFracture\t\tDemonstration mode only allows running of Flat Plate Surface flaw cases."),
             };
             foreach (var (name, change, expected) in cases)
             {

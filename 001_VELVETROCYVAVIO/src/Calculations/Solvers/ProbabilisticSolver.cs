@@ -61,6 +61,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             bool fadAffected = ProbabilisticHelper.CanAffectFAD(dds);
 
             ConcurrentQueue<ResultSet> resultSetQueue = new ConcurrentQueue<ResultSet>();
+            ErrorList sampleErrors = new ErrorList();
 
             Stopwatch updating = new Stopwatch();
             updating.Start();
@@ -170,6 +171,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                                 foreach (ErrorMessage errMsg in commandSet.CurrentAssessment.Errors[0])
                                 {
                                     errorList.AddUniqueError(errMsg);
+                                    lock (sampleErrors)
+                                        sampleErrors.AddUniqueError(errMsg);
                                 }
                                 commandSet.Results.Errors = errorList.Debug();
                             }
@@ -259,6 +262,13 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                     totalFailures += failures;
                     totalErrors += errors;
                 }
+                // With no sample finished there is no probability of failure: the run gives the
+                // samples' errors instead.
+                if (totalPasses + totalFailures == 0)
+                {
+                    sampleErrors.ForEach(AddCaseError);
+                    return;
+                }
                 // Key 0 holds the final result. Progress snapshots are stored under keys counting
                 // up from Count + 1.
                 CurrentCase.ProbabilisticResults.Add(0, new ProbabilisticResult(totalPasses, totalFailures, totalErrors, ps.Iterations, monitor.ElapsedMilliseconds, resultSetQueue.ToList()));
@@ -287,15 +297,12 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             catch (SolverCancelledException SCE)
             {
                 log.Info("Calculation cancelled by user", SCE);
-                // Creates slot 0 of the case's error lists when it is empty, before the
-                // cancellation error is added.
-                if (CurrentCase.Errors[0] == null)
-                    CurrentCase.Errors[0] = new ErrorList();
-                CurrentCase.Errors[0].AddUniqueError(new ErrorMessage("Solver", "Calculation cancelled by user", 0, ErrorLevel.Error));
+                AddCaseError(new ErrorMessage("Solver", "Calculation cancelled by user", 0, ErrorLevel.Error));
             }
             catch (Exception e)
             {
                 log.Info("Calculation cancelled by user", e);
+                AddCaseError(new ErrorMessage("Solver", e.Message));
             }
             finally
             {
@@ -303,6 +310,15 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 monitor.Stop();
                 updating.Stop();
             }
+        }
+        /// <summary>
+        /// Adds the error to the case's error list 0, creating that list when the case has none.
+        /// </summary>
+        private void AddCaseError(ErrorMessage error)
+        {
+            if (!CurrentCase.Errors.ContainsKey(0))
+                CurrentCase.Errors[0] = new ErrorList();
+            CurrentCase.Errors[0].AddUniqueError(error);
         }
         private static void TallyResults(out int passes, out int failures, out int errors, int[] results)
         {

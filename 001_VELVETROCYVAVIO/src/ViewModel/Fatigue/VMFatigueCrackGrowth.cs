@@ -795,17 +795,17 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
         /// </summary>
         private static double dkToUSUnits(ParisConstantPoint _p)
         {
-            return _p.DeltaK / 34.75753491;
+            return _p.DeltaK / 34.7485;
         }
 
         /// <summary>
         /// ΔK is divided by the factor, so A is multiplied by the factor to the power m. A·ΔK^m in
         /// the new units then equals the original rate divided by 25.4. Example: A = 5.21E-13 and m
-        /// = 3 give 5.21E-13 × 34.7575³ / 25.4 ≈ 5.21E-13 × 41990 / 25.4 ≈ 8.61E-10.
+        /// = 3 give 5.21E-13 × 34.7485³ / 25.4 ≈ 5.21E-13 × 41957 / 25.4 ≈ 8.606E-10.
         /// </summary>
         private static double AtoUSUnits(ParisConstantPoint _p)
         {
-            return _p.A * Math.Pow(34.75753491, _p.m) / 25.4;
+            return _p.A * Math.Pow(34.7485, _p.m) / 25.4;
         }
     }
 }
