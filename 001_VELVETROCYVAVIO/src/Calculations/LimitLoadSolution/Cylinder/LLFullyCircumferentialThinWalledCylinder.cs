@@ -45,8 +45,8 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.Cylinder
 		private static double B120(double alpha)
 		{
 			double limitLoadSolution = 0.0;
-			// The switch point is alpha = 1 / sqrt(3) ≈ 0.577.
-			if (alpha < 1 / (1 * Math.Sqrt(3.0)))
+			// The switch point is alpha = 1 / (1 + sqrt(3)) ≈ 0.366, where both branches meet.
+			if (alpha < 1 / (1 + Math.Sqrt(3.0)))
 			{
 				// At alpha = 0 this gives 0.5 * sqrt(4) = 1.
 				limitLoadSolution = 0.5 * (alpha + Math.Sqrt(Math.Pow(4 - alpha, 2) - 12));
