@@ -44,11 +44,11 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.FlatPlate
             var Pb = this.PrimaryStresses.Pb(proofTest);
             var stressLabel = proofTest ? "Lr σref Proof" : "Lr σref";
             this.Results.AddResult("Lr α\"", alphaDash);
-            // With Pb = 0 this gives 3Pm/(3(1 − α)) = Pm/(1 − α); e.g. Pm = 100, α = 0.2 gives 125
+            // With Pb = 0 this gives 3Pm(1 − α)/(3(1 − α)²) = Pm/(1 − α); e.g. Pm = 100, α = 0.2 gives 125
             // before the reference stress factor.
-            var result = Pb + System.Math.Sqrt(System.Math.Pow(Pb, 2) + 9 * System.Math.Pow(Pm, 2));
+            var result = Pb + System.Math.Sqrt(System.Math.Pow(Pb, 2) + 9 * System.Math.Pow(Pm * (1 - alphaDash), 2));
             // α = a/W of 1 divides by zero.
-            result /= 3 * (1 - alphaDash);
+            result /= 3 * System.Math.Pow(1 - alphaDash, 2);
             result *= this.PrimaryStresses.ReferenceStressFactor();
             this.Results.AddResult(stressLabel, result);
         }
