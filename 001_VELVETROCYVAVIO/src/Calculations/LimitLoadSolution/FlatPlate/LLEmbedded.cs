@@ -235,7 +235,7 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.FlatPlate
             Results.AddResult(string.Format("Lr ({0}) INVALID Result (1 yes, 0 no)", solution), invalid);
 
             // With α = 0, c1 = 1 and A = 0, so ηL = 1/√1 = 1.
-            var c1 = 1 - (8 * alpha * k) * lim - Math.Pow(alpha * lim, 2);
+            var c1 = 1 - (8 * alpha * k) * lim - 4 * Math.Pow(alpha * lim, 2);
             Results.AddResult(string.Format("Lr c1 ({0})", solution), c1);
             Results.AddResult(string.Format("Lr k ({0})", solution), k);
 
