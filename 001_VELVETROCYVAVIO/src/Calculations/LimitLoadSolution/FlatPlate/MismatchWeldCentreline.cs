@@ -94,7 +94,7 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.FlatPlate
 
 		private void UnderMatchingStrain(double psi, double M)
 		{
-			if (psi <= 1.43)
+			if (psi <= 1.0)
 			{
 				Results.AddResult("Lr FeM/FeP (Strain)", M);
 			}
