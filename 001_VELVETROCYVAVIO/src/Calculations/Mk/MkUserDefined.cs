@@ -7,8 +7,8 @@ using VELVETRO.CYVAVIO.ViewModel.Geometry;
 namespace VELVETRO.CYVAVIO.Calculations.Mk {
     /// <summary>
     /// Mk factors taken from user-supplied tables and linearly interpolated at the flaw's
-    /// parametric depth over B. The table is read once, at construction, so later edits to the
-    /// flaw's table are not seen.
+    /// parametric depth over B. The table is read at construction and again when an assessment
+    /// case is checked, so other later edits to the flaw's table are not seen.
     /// </summary>
     public class MkUserDefined : BaseMk, ICalculation {
         private readonly IVMFlaw _vmflaw;
@@ -44,6 +44,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Mk {
 
         public ErrorList CheckValues(AssessmentCase acase) {
             this._vmflaw.Flaw = acase.GeometryData;
+            this.SetupMk(this._vmflaw);
             return this.CheckValues();
         }
 
