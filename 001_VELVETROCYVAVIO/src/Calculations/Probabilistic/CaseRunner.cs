@@ -259,7 +259,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 							assessmentCase.SecondaryStresses.WeightFunction.PolynomialParameters = new double[6];
 						}
 
-						if (assessmentCase.SecondaryStresses.WeightFunction.PolynomialParameters.Length < i)
+						if (assessmentCase.SecondaryStresses.WeightFunction.PolynomialParameters.Length <= i)
 						{
 							var tmp = new double[6];
 							assessmentCase.SecondaryStresses.WeightFunction.PolynomialParameters.CopyTo(tmp, 0);
@@ -289,7 +289,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 							assessmentCase.PrimaryStresses.WeightFunction.PolynomialParameters = new double[6];
 						}
 
-						if (assessmentCase.PrimaryStresses.WeightFunction.PolynomialParameters.Length < i)
+						if (assessmentCase.PrimaryStresses.WeightFunction.PolynomialParameters.Length <= i)
 						{
 							var tmp = new double[6];
 							assessmentCase.PrimaryStresses.WeightFunction.PolynomialParameters.CopyTo(tmp, 0);
@@ -441,14 +441,17 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 			switch (parameter)
 			{
 					case "a":
+					case "a_recat":
 						currentValue = assessmentCase.GeometryData.a;
 						break;
 
 					case "c":
+					case "c_recat":
 						currentValue = assessmentCase.GeometryData.c;
 						break;
 
 					case "p":
+					case "p_recat":
 						currentValue = assessmentCase.GeometryData.p;
 						break;
 
