@@ -18,7 +18,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
         protected override void Dispose(bool disposing)
         {
             if (disposing && engine != null)
-            { engine.Dispose(); engine = null; }
+            { engine = null; }
         }
 
         private static readonly ILog _logger = LogManager.GetLogger("LHSSampling");
