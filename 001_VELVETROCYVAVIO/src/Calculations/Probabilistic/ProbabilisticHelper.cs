@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.Distributions;
@@ -197,22 +198,21 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
                 case "normal":
                     // The {0} placeholder is put back in as a literal so the caller can fill in
                     // the R column with a second string.Format, e.g. "qnorm({0}, 100,10)". Numbers
-                    // are formatted in the current culture, so a decimal comma would produce
-                    // invalid R.
-                    r = string.Format("qnorm({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
+                    // are formatted in the invariant culture, so R always sees a decimal point.
+                    r = string.Format(CultureInfo.InvariantCulture, "qnorm({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
                     break;
                 case "log-normal":
-                    r = string.Format("qlnorm({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
+                    r = string.Format(CultureInfo.InvariantCulture, "qlnorm({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
                     break;
                 case "exponential":
                     // R's qexp takes a rate, so Value1 is used as the rate here.
-                    r = string.Format("qexp({1}0{2}, {0})", dd.Value1, "{", "}");
+                    r = string.Format(CultureInfo.InvariantCulture, "qexp({1}0{2}, {0})", dd.Value1, "{", "}");
                     break;
                 case "beta":
-                    r = string.Format("qbeta({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
+                    r = string.Format(CultureInfo.InvariantCulture, "qbeta({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
                     break;
                 case "weibull":
-                    r = string.Format("qweibull({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
+                    r = string.Format(CultureInfo.InvariantCulture, "qweibull({2}0{3}, {0},{1})", dd.Value1, dd.Value2, "{", "}");
                     break;
             }
             return r;
