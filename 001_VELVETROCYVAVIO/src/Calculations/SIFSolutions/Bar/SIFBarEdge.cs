@@ -87,7 +87,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
 
             errors.AddRange(ViewModel.CheckParameters());
 
-            switch (StandardToUseForCalculation)
+            switch ((StandardToUseForCalculation & CalculationStandard.BS7910_2008) == CalculationStandard.BS7910_2008 ? CalculationStandard.BS7910_2008 : StandardToUseForCalculation)
             {
                 case CalculationStandard.BS7910_2008:
                     BS7910Check(errors);
