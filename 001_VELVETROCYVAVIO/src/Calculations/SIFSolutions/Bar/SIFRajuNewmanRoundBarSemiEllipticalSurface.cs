@@ -116,7 +116,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
             decimal rdivc = (decimal)ViewModel.Flaw.c;
             decimal rdivR = (decimal)ViewModel.Flaw.R;
             // Accepts 0.05 ≤ a/2R ≤ 0.35. Example: R=50 and a=10 give 0.1.
-            if ((adivc / (2.0M * rdivR) < 0.05M) || (adivc / (2.0M * rdivR)) > .35M)
+            if (rdivR == 0M || (adivc / (2.0M * rdivR) < 0.05M) || (adivc / (2.0M * rdivR)) > .35M)
             {
                 string message = string.Format("0.05 ≤ a/2R ≤ 0.35  (a/2R = {0})", ViewModel.a / (2.0 * ViewModel.Flaw.R));
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
