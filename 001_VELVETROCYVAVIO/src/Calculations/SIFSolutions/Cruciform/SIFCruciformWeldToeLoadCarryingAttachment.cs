@@ -70,6 +70,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Cruciform
                 if(Mkm < 1.0)
                 {
                     Results.AddResult("Mkm({0}) limited", ViewModel.Flaw.Theta, Mkm, true);
+                    Mkm = 1.0;
                     Results.AddResult("Mkm({0}) ", ViewModel.Flaw.Theta, 1.0, false);
                 }
                 else
@@ -109,6 +110,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Cruciform
                 if(Mkb < 1.0)
                 {
                     Results.AddResult("Mkb({0}) limited", ViewModel.Flaw.Theta, Mkb, true);
+                    Mkb = 1.0;
                     Results.AddResult("Mkb({0})", ViewModel.Flaw.Theta, 1.0, false);
                 }
                 else
