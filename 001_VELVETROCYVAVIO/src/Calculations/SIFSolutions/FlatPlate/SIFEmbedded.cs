@@ -107,8 +107,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
 			double M = M1() + M2() * Math.Pow( a_BPrime, 2.0 ) + M3() * Math.Pow( a_BPrime, 4.0 );
 			double result0 = Mm( M, 0.0 );
 			double result90 = Mm( M, 90.0 );
-			// -90 is the far tip; Mm(M, theta) caches each angle, so this result is only stored,
-			// not returned.
+			// -90 is the far tip; Mm(M, theta) caches each angle, and this result is returned
+			// when theta is -90.
 			double result270 = Mm( M, -90.0 );
 			// Unlike the corner solution, this ignores FlawLocation when choosing the
 			// intermediate-angle branch.
@@ -117,6 +117,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
 				// my addition: calculate for the values other that 0 and 90/-90
 				return Mm( M, Flaw.Theta );
 			}
+			else if ( Flaw.Theta == -90 ) return result270;
 			else if ( Flaw.Theta == 90 || Flaw.FlawLocation == FlawLocation.deepest ) return result90;
 			else return result0;
 		}
