@@ -103,7 +103,9 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.FlatPlate
         case CalculationStandard.BS7910_2008:break;
         
         
-        case CalculationStandard.BS7910_2008 | CalculationStandard.R6:break;
+        case CalculationStandard.BS7910_2008 | CalculationStandard.R6:
+          R6Check(errList);
+          break;
         
         
         case CalculationStandard.API579:break;
