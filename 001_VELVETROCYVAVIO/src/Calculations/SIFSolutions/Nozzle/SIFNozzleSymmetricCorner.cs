@@ -280,7 +280,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Nozzle
 
                     double tmp = a / c;
                     if (tmp >= 0.2 && tmp <= 1.0)
-                        M_3 = 0.5 - (1 / (0.65 + tmp) + 14 * Math.Pow(1 - tmp, 24));
+                        M_3 = 0.5 - 1 / (0.65 + tmp) + 14 * Math.Pow(1 - tmp, 24);
                     else M_3 = -0.11 * Math.Pow(c / a, 4);
 
                     Results.AddResult("M3", M_3);
