@@ -321,11 +321,11 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.PipesCylinders
             double g7o1 = this.G(this._C7G1, lambda, "1(Outside)");
             this.G(this._C7GP, lambda, "P(Outside)");
 
-            // The crack-face pressure is added in both the primary and the secondary terms.
+            // The crack-face pressure is added in the primary terms only.
             double yspi = this.API_YS_156(g6i0, g6i1, this.Pm(), this.PrimaryStress.CrackFacePressure(), this.Pb());
-            double yssi = this.API_YS_156(g6i0, g6i1, this.Qm(this.Flaw.Theta), this.PrimaryStress.CrackFacePressure(), this.Qb(this.Flaw.Theta));
+            double yssi = this.API_YS_156(g6i0, g6i1, this.Qm(this.Flaw.Theta), 0, this.Qb(this.Flaw.Theta));
             double yspo = this.API_YS_156(g7o0, g7o1, this.Pm(), this.PrimaryStress.CrackFacePressure(), this.Pb());
-            double ysso = this.API_YS_156(g7o0, g7o1, this.Qm(this.Flaw.Theta), this.PrimaryStress.CrackFacePressure(), this.Qb(this.Flaw.Theta));
+            double ysso = this.API_YS_156(g7o0, g7o1, this.Qm(this.Flaw.Theta), 0, this.Qb(this.Flaw.Theta));
 
             double KIi = (yspi + yssi) * Math.Sqrt(Math.PI * this.ViewModel.a);
             double KIo = (yspo + ysso) * Math.Sqrt(Math.PI * this.ViewModel.a);
