@@ -103,6 +103,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             catch (SolverCancelledException ex)
             {
               _logger.Info("Calculation cancelled by user", ex);
+              CurrentCase.ReportedFatigueIndex = 0;
+              if (CurrentCase.ReportedFatigueResult == null)
+                CurrentCase.FatigueResults.Add(0, new FatigueResult());
               CurrentCase.ReportedFatigueResult.BlocksDone = CurrentCase.ReportedFatigueIndex = 0;
               CurrentCase.ReportedFatigueResult.TerminatingCondition = "Solver cancelled, clearing results";
               CurrentCase.Errors[0].AddUniqueError(new ErrorMessage("Solver", "Calculation cancelled by user"));
