@@ -92,9 +92,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             log.Debug("CriticalitySolver Calculate", ex);
             exception = true;
             exceptionErrors = CurrentCase.Errors[0].GetUniqueErrors();
-            // A failure at i == 1 ends the search, since the second evaluation is still the
+            // A failure at i == 0 ends the search, since the first evaluation is the
             // unchanged start value.
-            if (i == 1)
+            if (i == 0)
               break;
           }
 
@@ -113,10 +113,10 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
               overallResult == FADResult.AboveLine)
           {
             lastResult = false;
-            if (i == 1)
+            if (i == 0)
             {
 
-              // Reached at i == 1 because the start value is re-evaluated there before any step is
+              // Reached at i == 0 because the start value is evaluated there before any step is
               // taken.
               CurrentCase.Errors[0].AddUniqueError(new ErrorMessage("Initial point unsafe"));
               break;
@@ -172,7 +172,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
         // Runs the solver again at the last safe value so the stored fracture results match the
         // reported value.
         CurrentCase.CriticalitySolverSettings.SetValue(CurrentCase, x0);
-        if (exception && i == 1)
+        if (exception && i == 0)
         {
           CurrentCase.Errors[0].AddUniqueError(new ErrorMessage("Initial point exceeds limits, the first point must calculate and be Safe"));
         }
@@ -181,7 +181,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
           solver.Calculate();
         }
 
-        if (i == 1 && CurrentCase.FractureResults != null &&
+        if (i == 0 && CurrentCase.FractureResults != null &&
             CurrentCase.FractureResults.ContainsKey(0) &&
             CurrentCase.FractureResults[0].Result == FADResult.AboveLine)
         {
