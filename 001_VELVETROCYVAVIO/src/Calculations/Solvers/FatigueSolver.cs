@@ -173,7 +173,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 // fraction of the increments. For example, 2.5 blocks gives a third round of 0.5 ×
                 // Increments.
                 if (blocksForIteration < drRounds + 1)
-                    rounds = blocksForIteration * rounds;
+                    rounds = (blocksForIteration - drRounds) * rounds;
                 for (int fatigueLifeIncrement = 1; fatigueLifeIncrement <= rounds; fatigueLifeIncrement++)
                 {
                     if (CancelCalculation)
@@ -181,13 +181,13 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                     // The percentage runs 0–100 across all locations, with each location taking an
                     // equal share. Progress is reported only when the value is an exact multiple
                     // of 2.
-                    var progress = (location * (100.0 / nLocations)) + ((drRounds * rounds + fatigueLifeIncrement) / cnt) * 100.0;
+                    var progress = (location * (100.0 / nLocations)) + ((drRounds * CyclicStress.Increments + fatigueLifeIncrement) / cnt) * 100.0;
                     if (progress % 2 == 0)
                         OnProgressUpdate(progress, string.Empty);
                     bContinue = FatigueCrackGrowth(stepSize, pg);
-                    // Results are keyed by the increment number across all rounds. The BlocksDone
-                    // stored with them uses incrementsDone, which lags the key by one.
-                    SaveResults(stepSize, incrementsDone, fatigueLifeIncrement + (int)(drRounds * rounds));
+                    // Results are keyed by incrementsDone across all rounds, which also sets the
+                    // BlocksDone stored with them.
+                    SaveResults(stepSize, incrementsDone, incrementsDone);
                     if (DoFractureCheck(progress))
                         FractureCheckOkToContinue(incrementsDone);
                     errorList = CheckValues();
@@ -430,7 +430,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             FAD = (ICalculation)FADFactory.Create(CurrentCase);
             ViewModel = GeometryFactory.ViewModelFactory(CurrentCase);
             SIF = SIFFactory.SIFSolution(CurrentCase, PrimaryStress);
-            SIF.CalculationSolver = Types.CalculationType.Fatigue;
+            if (SIF != null)
+                SIF.CalculationSolver = Types.CalculationType.Fatigue;
             CyclicStress = CurrentCase.CyclicStressSettings.Clone();
             CrackGrowth = CurrentCase.FatigueCrackGrowthSettings.Clone();
             // SIF may be null for a section and flaw combination with no solution. This is only
