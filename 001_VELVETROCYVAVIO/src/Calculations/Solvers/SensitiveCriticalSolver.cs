@@ -58,6 +58,10 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
 					{
 						errorList2.AddRange(sve.Errors);
 						_logger.Info(sve.Errors.Debug());
+						ErrorList validationErrors = new ErrorList();
+						validationErrors.AddRange(sve.Errors);
+						results.Add(results.Count, new SensitiveCriticalResult(CurrentCase.SensitivitySolverSettings.Parameter, CurrentCase.SensitivitySolverSettings.GetValue(CurrentCase), CurrentCase.CriticalitySolverSettings.Parameter, CurrentCase.CriticalitySolverSettings.GetValue(CurrentCase)) { Errors = validationErrors });
+						hadError = true;
 					}
 					catch (Exception ex)
 					{
