@@ -98,7 +98,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Stresses
 
                 double _l = _data.Two_l / 2;
                 // lambda grows with the square root of Pm/E. If Pm is 0, lambda is 0 and
-                // tanh(lambda)/lambda becomes 0/0 = NaN. A negative Pm/E also gives NaN.
+                // tanh(lambda)/lambda is taken as its limit 1. A negative Pm/E gives NaN.
                 double _lambda = 2 * _l / _data.B * Math.Sqrt(3 * _data.Pm / _data.E);
                 double c_factor = 1;
 
@@ -112,7 +112,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Stresses
 
                 // tanh(l)/l tends to 1 as lambda gets small. Example: pinned, y=1, B=10, lambda=1
                 // gives 0.6*0.7616 = 0.457.
-                _data.Result = (6 * _data.y) / (c_factor * _data.B) * (Math.Tanh(_lambda) / _lambda);
+                _data.Result = (6 * _data.y) / (c_factor * _data.B) * (_lambda == 0 ? 1 : Math.Tanh(_lambda) / _lambda);
 
                 return _data.Result;
             }
@@ -195,7 +195,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Stresses
                 double _lambda = 2 * _l / _data.B * Math.Sqrt(3 * NU2 * _data.Pm / _data.E);
                 _lambda /= c_factor;
 
-                _data.Result = (_data.d * (6 / c_factor)) / (_data.B * NU2) * (Math.Tanh(_lambda) / _lambda);
+                _data.Result = (_data.d * (6 / c_factor)) / (_data.B * NU2) * (_lambda == 0 ? 1 : Math.Tanh(_lambda) / _lambda);
 
                 return _data.Result;
             }
