@@ -440,11 +440,11 @@ namespace VELVETRO.CYVAVIO.Calculations.Stresses
 
         private void GenerateCoefficientsFromPmPb()
         {
-            // Seven coefficients, with only c0 and c1 set, make a straight line: Pm - Pb at u = 0
-            // and Pm + Pb at u = 1. For example Pm 100 and Pb 20 give 80 rising to 120.
+            // Seven coefficients, with only c0 and c1 set, make a straight line: Pm + Pb at u = 0
+            // and Pm - Pb at u = 1. For example Pm 100 and Pb 20 give 120 falling to 80.
             m_primaryStresses.PolynomialCoefficientsAcrossSection = new double[7];
-            m_primaryStresses.PolynomialCoefficientsAcrossSection[0] = Pm() - Pb();
-            m_primaryStresses.PolynomialCoefficientsAcrossSection[1] = 2 * Pb();
+            m_primaryStresses.PolynomialCoefficientsAcrossSection[0] = Pm() + Pb();
+            m_primaryStresses.PolynomialCoefficientsAcrossSection[1] = -2 * Pb();
         }
 
         private static double[] PolynomialFit(double[] X, double[] Sigma, double offset, int order)
