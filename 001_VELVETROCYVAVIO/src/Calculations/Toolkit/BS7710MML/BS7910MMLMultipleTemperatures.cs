@@ -177,13 +177,13 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit.BS7710MML
             try
             {
                 // Solves for the T0 at which T0Function crosses zero, searching from -1000 to
-                // 1000. If no root is found, the error is logged and T0Stage1 keeps its earlier
-                // value.
+                // 1000. If no root is found, the error is logged and T0Stage1 is set to NaN.
                 dataModel.Material.T0Stage1 = FindRoots.OfFunction(this.T0Function, -1000.0, 1000.0, 0.0000001, 10000);
             }
             catch (Exception e)
             {
                 log.Error("T0Stage1 root finding failed",e);
+                dataModel.Material.T0Stage1 = double.NaN;
             }
             dataModel.Material.ASTMDelta = (double)delta3;
             if (dataModel.CalculationType == CalculationMethod.ASTME1921_10)
@@ -313,14 +313,14 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit.BS7710MML
                 // Divides by the count of valid results. If that count is 0, the division gives
                 // infinity or NaN, and those values propagate into the report.
                 k /= dataModel.Material.ASTMDelta;
-                double sp = 20.1;
+                double sp = 18.8;
                 if (k >= 83.0)
                 {
                     sp = 18.0;
                 }
                 if (k <= 66.0)
                 {
-                    sp = 18.8;
+                    sp = 20.1;
                 }
                 // The margin is sqrt(sp^2 / count + uncertainty^2) scaled by the confidence limit.
                 // The result is also stored back into T0Stage1, so the band check below uses the
@@ -345,11 +345,11 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit.BS7710MML
                 {
                     a[0] += calculations[i].Delta3;
                 }
-                else if (ftosat >= -35)
+                else if (ftosat >= -35 && ftosat < -14)
                 {
                     a[1] += calculations[i].Delta3;
                 }
-                else if (ftosat >= -50)
+                else if (ftosat >= -50 && ftosat < -35)
                 {
                     a[2] += calculations[i].Delta3;
                 }
