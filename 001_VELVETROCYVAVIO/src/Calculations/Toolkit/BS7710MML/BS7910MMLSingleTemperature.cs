@@ -207,7 +207,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit.BS7710MML
                     calculations[i].Kcens = 20.0 + (k0Stage2 - 20.0) * Math.Pow(Math.Log(2.0), 0.25);
                     if (calculations[i].KJC25 <= calculations[i].Kcens)
                     {
-                        calculations[i].IncludeDelta4 = calculations[i].IncludeDelta3;
+                        calculations[i].IncludeDelta4 = calculations[i].Delta3 == 1;
                     }
                     else
                     {
@@ -236,14 +236,14 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit.BS7710MML
             if (dataModel.Material.IncludeUncertainty)
             {
                 double k = dataModel.Material.KJcMed;
-                double sp = 20.1;
+                double sp = 18.8;
                 if (k >= 83.0)
                 {
                     sp = 18.0;
                 }
                 if (k <= 66.0)
                 {
-                    sp = 18.8;
+                    sp = 20.1;
                 }
                 double uct = Math.Sqrt((Math.Pow(sp, 2.0)) / dataModel.Material.ASTMDelta + Math.Pow(dataModel.Material.Uncertainty, 2.0)) * dataModel.Material.ConfidenceLimit;
                 sb.AppendFormat("T0 with uncertainty  = {0:F1}", dataModel.Material.T0Stage1 + uct).AppendLine();
