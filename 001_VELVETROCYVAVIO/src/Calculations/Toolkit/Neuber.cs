@@ -114,9 +114,10 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                     }
                 }
                 // index stays 0 if no crossing is found, and also if it would occur at the first
-                // point, so no intersection is set and any previous value is kept.
+                // point, so the intersection is cleared.
                 if (index == 0)
                 {
+                    _tkData.Intersection = null;
                     return;
                 }
 
