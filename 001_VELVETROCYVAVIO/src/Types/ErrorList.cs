@@ -160,9 +160,9 @@ namespace VELVETRO.CYVAVIO.Types
             }
             foreach (string errStr in errorReportStrings)
             {
-                // AppendFormat treats each string as a format string, so a message containing
-                // braces can throw FormatException.
-                sb.AppendFormat(errStr).AppendLine();
+                // Each string is appended as literal text, so braces in a message are kept as
+                // they are.
+                sb.Append(errStr).AppendLine();
             }
             return sb.ToString();
         }
@@ -196,7 +196,7 @@ namespace VELVETRO.CYVAVIO.Types
             }
             foreach (string errStr in errorReportStrings)
             {
-                sb.AppendFormat(errStr).AppendLine();
+                sb.Append(errStr).AppendLine();
             }
             return sb.ToString();
         }
