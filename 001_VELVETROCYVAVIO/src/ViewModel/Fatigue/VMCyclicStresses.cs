@@ -67,7 +67,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
 		{
 			get
 			{
-				string msg = propertyName;
+				string msg = GetValidationError(propertyName);
 				return msg;
 			}
 		}
