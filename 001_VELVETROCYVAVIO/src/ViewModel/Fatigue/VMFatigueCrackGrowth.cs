@@ -83,7 +83,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Fatigue
 
         string IDataErrorInfo.Error => null;
 
-        string IDataErrorInfo.this[string propertyName] => propertyName;
+        string IDataErrorInfo.this[string propertyName] => GetValidationError(propertyName);
 
         /// <summary>
         /// Returns null both for names outside ValidatedProperties and for values that pass. A
