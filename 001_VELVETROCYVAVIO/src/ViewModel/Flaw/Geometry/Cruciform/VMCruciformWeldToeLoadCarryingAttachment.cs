@@ -15,13 +15,14 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.Cruciform
         public override bool WeightFunctionPossible { get { return false; } }
 
         /// <summary>
-        /// Unlike the through-thickness model, Initialize is not called here; Flaw is only
-        /// assigned.
+        /// Unlike the through-thickness model, Initialize is not called here; Flaw is
+        /// assigned and the study parameters are registered.
         /// </summary>
         public VMCruciformWeldToeLoadCarryingAttachment(FlawData _flaw) : base()
         {
             this.Flaw = _flaw;
             ValidatedProperties = new string[] { "a", "c", "Theta", "B", "W", "tw" };
+            RegisterSensCritParameters();
         }
 
         /// <summary>
@@ -29,6 +30,10 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.Cruciform
         /// list before the study parameters are registered.
         /// </summary>
         public VMCruciformWeldToeLoadCarryingAttachment() :this(null)
+        {
+        }
+
+        private void RegisterSensCritParameters()
         {
             SensitivityParameters = new System.Collections.Generic.Dictionary<Types.SensitiveCriticalParameter, DataModel.SolverSettings.SensitivityCriticalityParameter>();
             CriticalityParameters = new System.Collections.Generic.Dictionary<Types.SensitiveCriticalParameter, DataModel.SolverSettings.SensitivityCriticalityParameter>();
