@@ -308,6 +308,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
 			// This reaches a/B only after B has been checked positive. It repeats the a/B limit so
 			// the error also shows against B when B is edited.
 			if (a / B > 0.8m) return string.Format (CommonStrings.STR_ErroraBlt08, Flaw.a, Flaw.B);
+			if (Ri <= 0) return string.Format (CommonStrings.STR_ErrorRi, Ri, Flaw.R + Flaw.B / 2, Flaw.B);
 			// B/Ri must lie within 0.001 to 0.33. For example, B = 10 and Ri = 95 give 0.105,
 			// which passes.
 			if (B / Ri < 0.001m || B / Ri > 0.33m) return string.Format (CommonStrings.STR_ErrorBrilt0001gt033, Flaw.B, Ri);
