@@ -299,7 +299,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
 			if (a / B > 0.8m) return string.Format (CommonStrings.STR_ErroraBlt08, Flaw.a, Flaw.B);
 			// The internal flaw allows a narrower B/Ri range than the external one, 0.1 to 0.25.
 			// For example, B = 20 and Ri = 90 give 0.222, which passes.
-			if (B / Ri < 0.1m || B / Ri > 0.25m) return string.Format (CommonStrings.STR_ErrorBRilt01gt025, Flaw.B, Ri);
+			if (Ri <= 0 || B / Ri < 0.1m || B / Ri > 0.25m) return string.Format (CommonStrings.STR_ErrorBRilt01gt025, Flaw.B, Ri);
 			return null;
 		}
 
