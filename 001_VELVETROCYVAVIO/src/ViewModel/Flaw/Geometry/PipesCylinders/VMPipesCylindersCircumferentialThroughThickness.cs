@@ -195,7 +195,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
                 return string.Format(CommonStrings.STR_Error2a_piRgt02, 2 * Flaw.a, R);
             }
 
-            if (R / B < 5M || R / B > 100M)
+            if (B <= decimal.Zero || R / B < 5M || R / B > 100M)
             {
                 return string.Format(CommonStrings.STR_ErrorRBlt5gt100, this.Flaw.R, this.Flaw.B);
             }
