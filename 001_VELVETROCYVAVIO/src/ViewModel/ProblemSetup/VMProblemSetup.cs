@@ -57,7 +57,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.ProblemSetup
             _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "Through-thickness", "M.6", "P.8.1", GeometryType.CurvedShellAxial, FlawType.ThroughThickness, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_1));
             _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "Internal surface", "M.6", "P.8.2", GeometryType.CurvedShellAxial, FlawType.InternalSurface, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_2));
             _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "Long internal surface", "M.6", "P.8.3", GeometryType.CurvedShellAxial, FlawType.InternalLongSurface, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_3));
-            _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "External surface", "M.6", "P.8.2", GeometryType.CurvedShellAxial, FlawType.ExternalSurface, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_2));
+            _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "External surface", "M.6", "P.8.4", GeometryType.CurvedShellAxial, FlawType.ExternalSurface, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_4));
             _possibleCases.Add(new ProblemSetupCase("Curved shell, axial flaw", "Long external surface", "M.6", "P.8.5", GeometryType.CurvedShellAxial, FlawType.ExternalLongSurface, SIFSolution.BS7910_M_6, RefStressSolution.BS7910_P_8_5));
             // Embedded flaws on shells and pipes reuse the flat plate SIF and reference stress
             // solutions.
