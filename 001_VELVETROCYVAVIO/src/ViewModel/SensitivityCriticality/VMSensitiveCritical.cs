@@ -83,23 +83,23 @@ namespace VELVETRO.CYVAVIO.ViewModel.SensitivityCriticality
       // Return the appropriate error string for the property 
       string result = null;
 
-      // "Criticality parameter" and "Sensitivity parameter" pass the filter above but have no case
-      // here, so they always return null. The conflict errors are stored under lowercase names and
-      // never reach these keys.
+      // "Criticality parameter" and "Sensitivity parameter" are handled here as well. HasError
+      // compares names without regard to case, so the conflict errors stored under lowercase names
+      // reach these keys.
       switch (propertyName)
       {
         case "maximum sensitivity":
         case "minimum sensitivity":
         case "initial criticality":
+        case "Criticality parameter":
+        case "Sensitivity parameter":
           {
             VELVETRO.CYVAVIO.Types.ErrorList errors = this.CheckParameters();
 
-            // HasError only decides whether an error exists for this property. The message shown
-            // is always the first one in the list, even when that error belongs to a different
-            // property.
+            // HasError gives the first error in the list that belongs to this property.
             if (errors.HasError(propertyName) != null)
             {
-              result = errors[0].ErrorStr;
+              result = errors.HasError(propertyName).ErrorStr;
             }
 
             break;
