@@ -175,7 +175,7 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.FlawSetup
             _viewModel.UserDefinedSIF = Geometry.SIF == SIFSolution.UserDefined;
             _viewModel.UserDefinedLimitLoad = Geometry.RefStress == RefStressSolution.UserDefined;
 
-            ErrorList errors = null; // the iErrors I find
+            ErrorList errors = new ErrorList(); // the iErrors I find
             ErrorMessage errorPicked; // the iError I need as a boy
             try
             {
