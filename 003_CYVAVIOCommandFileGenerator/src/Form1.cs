@@ -142,12 +142,15 @@ namespace CYVAVIO.CommandFileGenerator
             int maxCpu = -1;
             // If the text does not parse, -1 is used, which means ParallelOptions sets no limit.
             // Unchecking the parallel box overrides this and forces a single thread.
-            if (!int.TryParse(txtCPUCount.Text, out maxCpu))
+            string cpuText = null;
+            bool parallelChecked = true;
+            Invoke((MethodInvoker)(() => { cpuText = txtCPUCount.Text; parallelChecked = cbxParallel.Checked; }));
+            if (!int.TryParse(cpuText, out maxCpu))
             {
                 maxCpu = -1;
             }
             po.MaxDegreeOfParallelism = maxCpu;
-            if (!cbxParallel.Checked)
+            if (!parallelChecked)
             {
                 po.MaxDegreeOfParallelism = 1;
             }
@@ -311,7 +314,15 @@ namespace CYVAVIO.CommandFileGenerator
                 }
            }
             EnableButtons(btnReadRunText);
-            ShowSummary(swbackgroundWorker.Elapsed.TotalSeconds);
+            if (e.Error != null)
+            {
+                _logger.Error("Error running cases", e.Error);
+                MessageBox.Show(e.Error.Message, @"Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else
+            {
+                ShowSummary(swbackgroundWorker.Elapsed.TotalSeconds);
+            }
             // SolverSettings is static and shared by all cases, so it is cleared once the run has
             // finished.
             VELVETRO.CYVAVIO.DataModel.AssessmentCases.AssessmentCase.SolverSettings = null;
@@ -383,7 +394,7 @@ namespace CYVAVIO.CommandFileGenerator
                         // "AboveLine" or any error makes them unacceptable.
                         withinLimits++;
                     }
-                    if (r.FractureResult.Equals("AboveLine") || !string.IsNullOrEmpty(r.Errors))
+                    if (string.Equals(r.FractureResult, "AboveLine") || !string.IsNullOrEmpty(r.Errors))
                     {
                         unacceptable++;
                     }
