@@ -39,8 +39,8 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.Cylinder
 
 		private void UnderMatchingStress(double psi, double M)
 		{
-			// Below or at psi = 1.43, the factor is M itself.
-			if (psi <= 1.43)
+			// Below or at psi = 1, where M1 and M2 meet it, the factor is M itself.
+			if (psi <= 1.0)
 			{
 				Results.AddResult("Lr FeM/FeP (Stress)", M);
 			}
