@@ -228,16 +228,16 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry.PipesCylinders
 
         /// <summary>
         /// Repeats the range checks from ValidateB, so that editing R flags the same conflict.
-        /// Before those checks, a non-positive inner radius is rejected.
+        /// Before those checks, a non-positive inner radius or thickness is rejected.
         /// </summary>
         public string ValidateR()
         {
             decimal R = (decimal)Flaw.R;
             decimal B = (decimal)Flaw.B;
             decimal Ri = R - B / 2m;
-            // The message for a non-positive inner radius is built from the thickness string with
-            // B as its only argument.
-            if (Ri <= 0m)
+            // The message for a non-positive inner radius or thickness is built from the thickness
+            // string with B as its only argument.
+            if (Ri <= 0m || B <= 0m)
                 return String.Format(CommonStrings.STR_ErrorB, Flaw.B);
 
             if (SIFStandard == CalculationStandard.BS7910_2008)
