@@ -40,6 +40,20 @@ namespace CYVAVIO.Tests
             Assert.Equal(6.0 / (10 * 0.91) / 2 + 0.6, container.OverallMisalignmentFactor, 12);
         }
 
+        [Fact]
+        public void AngularMisalignmentWithoutMembraneStressTakesTanhOverLambdaAsOne()
+        {
+            var container = new MisalignmentContainer { MisalignmentGeometry = MisalignmentGeometryType.FlatPlates };
+            container.TurnMisalignmentCaseOn(MisalignmentType.FlatPlate_Angular);
+            MisalignmentData angular = container.Misalignment[MisalignmentType.FlatPlate_Angular];
+            angular.y = 1; angular.B = 10; angular.Two_l = 200; angular.E = 200000; angular.PinnedEnds = true;
+
+            new MisalignmentCalculator(container).Calculate();
+
+            // Km = 6y/B x tanh(lambda)/lambda, which tends to 1 as Pm and so lambda go to 0.
+            Assert.Equal(0.6, angular.Result, 12);
+        }
+
         private static AssessmentCase WeldToeCase(MkType mk)
         {
             var acase = new AssessmentCase();

@@ -116,6 +116,13 @@ namespace CYVAVIO.Tests
             Assert.Equal(FADResult.OnLine, r.Result);
             Assert.Equal(0, r.FractureResults[0].dKr, 6);
             Assert.Equal(5, c.GeometryData.a);
+
+            // A first step from the safe start into the unsafe region is quartered, not taken for
+            // an unsafe start.
+            c.CriticalitySolverSettings.InitialStepSize = 15;
+            Run(c);
+            Assert.Equal(FADResult.OnLine, c.GlobalResults[0].Result);
+            Assert.Equal(r.CriticalValue, c.GlobalResults[0].CriticalValue, 3);
         }
 
         [Fact]
@@ -167,6 +174,12 @@ namespace CYVAVIO.Tests
             Assert.Equal(5.21e-13 * Math.Pow(start.IntermediateValues.dResults["KIa"], 3), dadN, 12);
             Assert.Equal(5 + 2000 * dadN, c.FatigueResults[1].a, 6);
             Assert.Equal(5, c.GeometryData.a);
+
+            // Block by block, a half block ends the run at its last increment.
+            c.CyclicStressSettings.FatigueSolverAlgorithm = FatigueSolverAlgorithm.BlockIndependent;
+            c.CyclicStressSettings.Blocks = 1.5;
+            Run(c);
+            Assert.Equal(1.5, c.ReportedFatigueResult.BlocksDone, 6);
         }
 
         [Fact]

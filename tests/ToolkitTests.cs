@@ -244,6 +244,20 @@ namespace CYVAVIO.Tests
             Assert.Equal(k0, data.Material.K0Stage1, 9);
             Assert.Equal(-20 - 52.6315 * Math.Log((med - 30) / 70), data.Material.T0Stage1, 6);
             Assert.True(data.Material.T0Stage2 >= data.Material.T0Stage1);
+
+            // ASTM with uncertainty: a KJc(med) between 66 and 83 takes beta = 18.8 in the margin
+            // sqrt(beta^2 / r + u^2) x confidence.
+            data.CalculationType = CalculationMethod.ASTME1921_10;
+            for (int i = 0; i < k.Length; i++)
+                data.Specimens[i].Toughness = k[i] - 50;
+            new BS7910MML().Calculate(data);
+            double t0 = data.Material.T0Stage1;
+            Assert.InRange(data.Material.KJcMed, 66, 83);
+            data.Material.IncludeUncertainty = true;
+            data.Material.Uncertainty = 4;
+            data.Material.ConfidenceLimit = 1.5;
+            new BS7910MML().Calculate(data);
+            Assert.Equal(t0 + Math.Sqrt(18.8 * 18.8 / 6 + 16) * 1.5, data.Material.T0Stage1, 6);
         }
     }
 }
