@@ -113,22 +113,21 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
 
 
         /// <summary>
-        /// adivc, rdivc and rdivR hold a, c and R themselves. Limits are tested as products, e.g. a
-        /// &lt; 0.1·R, so no division by a zero R or c occurs here. Each failure is posted against
-        /// both parameters of the ratio.
+        /// Limits are tested as products, e.g. a &lt; 0.1·R, so no division by a zero R or c occurs
+        /// here. Each failure is posted against both parameters of the ratio.
         /// </summary>
         void BS7910Check(ErrorList errList)
         {
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
-            if(adivc > rdivR || adivc < 0.1M * rdivR)
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
+            if(a > R || a < 0.1M * R)
             {
                 string message = string.Format("0.1 ≤ a/R ≤ 1  (a/R = {0})", ViewModel.a / ViewModel.Flaw.R);
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
                 errList.AddUniqueError(new ErrorMessage("R", message, 0, ErrorLevel.Error));
             }
-            if(adivc > rdivc || adivc < 0.2M * rdivc)
+            if(a > c || a < 0.2M * c)
             {
                 string message = string.Format("0.2 ≤ a/c ≤ 1 (a/c = {0})", ViewModel.a / ViewModel.Flaw.c);
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
@@ -145,12 +144,12 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
         /// </summary>
         protected override double Mm()
         {
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             Dictionary<string, double> values = new Dictionary<string, double>();
-            values.Add("a/c", (double)(adivc / rdivc));
-            values.Add("a/R", (double)(adivc / rdivR));
+            values.Add("a/c", (double)(a / c));
+            values.Add("a/R", (double)(a / R));
 
             var pointList = _table.InterpolateData(values);
             Results.AddResult("Mm(Deepest)", pointList["Mm(Deepest)"]);

@@ -112,18 +112,18 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
 
         void BS7910Check(ErrorList errList)
         {
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             // Accepts 0.05 ≤ a/2R ≤ 0.35. Example: R=50 and a=10 give 0.1.
-            if (rdivR == 0M || (adivc / (2.0M * rdivR) < 0.05M) || (adivc / (2.0M * rdivR)) > .35M)
+            if (R == 0M || (a / (2.0M * R) < 0.05M) || (a / (2.0M * R)) > .35M)
             {
                 string message = string.Format("0.05 ≤ a/2R ≤ 0.35  (a/2R = {0})", ViewModel.a / (2.0 * ViewModel.Flaw.R));
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
                 errList.AddUniqueError(new ErrorMessage("R", message, 0, ErrorLevel.Error));
             }
             // a/c must lie in [0.6, 1], tested as a ≤ c and a ≥ 0.6c.
-            if (adivc > rdivc || adivc < 0.6M * rdivc)
+            if (a > c || a < 0.6M * c)
             {
                 string message = string.Format("0.6 ≤ a/c ≤ 1 (a/c = {0})", ViewModel.a / ViewModel.Flaw.c);
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
@@ -141,12 +141,12 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
         protected override double Mm()
         {
 
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             Dictionary<string, double> values = new Dictionary<string, double>();
-            values.Add("a/c", (double)(adivc / rdivc));
-            values.Add("a/2R", (double)(adivc / (2.0M * rdivR)));
+            values.Add("a/c", (double)(a / c));
+            values.Add("a/2R", (double)(a / (2.0M * R)));
 
             var pointList = _table.InterpolateData(values);
             Results.AddResult("Mm(Deepest)", pointList["Mm(Deepest)"]);

@@ -134,17 +134,17 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
 
         void BS7910Check(ErrorList errList)
         {
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             
             // 2R is accepted only between 170 and 172 inclusive.
-            if ((2.0M * rdivR < 170.0M) || (2.0M * rdivR > 172.0M))
+            if ((2.0M * R < 170.0M) || (2.0M * R > 172.0M))
             {
                 string message = string.Format("2R = 171  (2R={0}) -limited because the FEA case was specific", 2.0*ViewModel.Flaw.R);
                 errList.AddUniqueError(new ErrorMessage("R", message, 0, ErrorLevel.Error));
             }
-            if (adivc > rdivc || adivc < 0.6M * rdivc)
+            if (a > c || a < 0.6M * c)
             {
                 string message = string.Format("0.6 ≤ a/c ≤ 1 (a/c = {0})", ViewModel.a / ViewModel.Flaw.c);
                 errList.AddUniqueError(new ErrorMessage("a", message, 0, ErrorLevel.Error));
@@ -152,9 +152,9 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
             }
             // Checks the absolute depth a, not a ratio, so a must be at least 0.6 in flaw length
             // units.
-            if(adivc < 0.6M)
+            if(a < 0.6M)
             {
-                string message = string.Format("0.6 ≤ a (a={0}) - limited because the FEA case was specific", adivc);
+                string message = string.Format("0.6 ≤ a (a={0}) - limited because the FEA case was specific", a);
                 errList.AddUniqueError(new ErrorMessage("R", message, 0, ErrorLevel.Error));
             }
             CheckStresses(errList);
@@ -178,12 +178,12 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
         protected override double Mm()
         {
 
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             
-            double aoc = (double)(adivc / rdivc);
-            double aoD = (double)(adivc / (2.0M * rdivR));
+            double aoc = (double)(a / c);
+            double aoD = (double)(a / (2.0M * R));
             Results.AddResult("Mm(Deepest)", Eqn(mmA, aoD, aoc));
             Results.AddResult("Mb(Deepest)", Eqn(mbA, aoD, aoc));
             Results.AddResult("Mm(Surface)", Eqn(mmB, aoD, aoc));

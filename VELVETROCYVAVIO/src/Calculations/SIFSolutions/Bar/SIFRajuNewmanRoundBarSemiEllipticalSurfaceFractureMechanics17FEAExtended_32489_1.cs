@@ -42,12 +42,12 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
         protected override double Mm()
         {
 
-            decimal adivc = (decimal)ViewModel.a;
-            decimal rdivc = (decimal)ViewModel.Flaw.c;
-            decimal rdivR = (decimal)ViewModel.Flaw.R;
+            decimal a = (decimal)ViewModel.a;
+            decimal c = (decimal)ViewModel.Flaw.c;
+            decimal R = (decimal)ViewModel.Flaw.R;
             
-            double aoc = (double)(adivc / rdivc);
-            double aoD = (double)(adivc / (2.0M * rdivR));
+            double aoc = (double)(a / c);
+            double aoD = (double)(a / (2.0M * R));
             // One phi value divides all four factors. It comes from the cache when one is present.
             double phiValue =  phi();
             Results.AddResult("Mm(Deepest)", (((60.875 * Math.Pow(aoc, 2.0)) - (120.77 * aoc) + 66.997) * Math.Pow(aoD, 3.0) + ((-0.4375 * Math.Pow(aoc, 2.0)) + (0.4125 * aoc) + 0.23) * aoD + (-0.0635 * aoc) + 1.0955) / phiValue);
