@@ -30,7 +30,6 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
 
 			CriticalitySolver CS = new CriticalitySolver(CurrentCase);
 
-			ErrorList errorList2 = new ErrorList();
 			SerializableDictionary<int, SensitiveCriticalResult> results = new SerializableDictionary<int, SensitiveCriticalResult>();
 			try
 			{
@@ -56,11 +55,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
 					}
 					catch (SolverValidationException sve)
 					{
-						errorList2.AddRange(sve.Errors);
 						_logger.Info(sve.Errors.Debug());
-						ErrorList validationErrors = new ErrorList();
-						validationErrors.AddRange(sve.Errors);
-						results.Add(results.Count, new SensitiveCriticalResult(CurrentCase.SensitivitySolverSettings.Parameter, CurrentCase.SensitivitySolverSettings.GetValue(CurrentCase), CurrentCase.CriticalitySolverSettings.Parameter, CurrentCase.CriticalitySolverSettings.GetValue(CurrentCase)) { Errors = validationErrors });
+						results.Add(results.Count, new SensitiveCriticalResult(CurrentCase.SensitivitySolverSettings.Parameter, CurrentCase.SensitivitySolverSettings.GetValue(CurrentCase), CurrentCase.CriticalitySolverSettings.Parameter, CurrentCase.CriticalitySolverSettings.GetValue(CurrentCase)) { Errors = new ErrorList(sve.Errors) });
 						hadError = true;
 					}
 					catch (Exception ex)
