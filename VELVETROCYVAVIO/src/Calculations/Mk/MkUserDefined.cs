@@ -110,9 +110,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Mk {
                 mkm = LinearInterpolation.Interpolate(_xoverB, _Mkm, xOverB);
             }
             this.Results.AddResult("Mkm({0})-unrestricted", this._vmflaw.Flaw.Theta, mkm);
-            if (mkm >= 1.0) return mkm;
+            if (mkm >= DBL_MkMinimum) return mkm;
             else {
-                mkm = 1.0;
+                mkm = DBL_MkMinimum;
                 return mkm;
             }
         }
@@ -147,9 +147,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Mk {
                 mkb = LinearInterpolation.Interpolate(_xoverB, _Mkb, xOverB);
             }
             this.Results.AddResult("Mkb({0})-unrestricted", this._vmflaw.Flaw.Theta, mkb);
-            if (mkb >= 1.0) return mkb;
+            if (mkb >= DBL_MkMinimum) return mkb;
             else {
-                mkb = 1.0;
+                mkb = DBL_MkMinimum;
                 return mkb;
             }
         }
