@@ -97,10 +97,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.SensitivityCriticality
             VELVETRO.CYVAVIO.Types.ErrorList errors = this.CheckParameters();
 
             // HasError gives the first error in the list that belongs to this property.
-            if (errors.HasError(propertyName) != null)
-            {
-              result = errors.HasError(propertyName).ErrorStr;
-            }
+            result = errors.HasError(propertyName)?.ErrorStr;
 
             break;
           }
