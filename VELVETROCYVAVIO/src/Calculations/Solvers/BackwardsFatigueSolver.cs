@@ -106,7 +106,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
               CurrentCase.ReportedFatigueIndex = 0;
               if (CurrentCase.ReportedFatigueResult == null)
                 CurrentCase.FatigueResults.Add(0, new FatigueResult());
-              CurrentCase.ReportedFatigueResult.BlocksDone = CurrentCase.ReportedFatigueIndex = 0;
+              CurrentCase.ReportedFatigueResult.BlocksDone = 0;
               CurrentCase.ReportedFatigueResult.TerminatingCondition = "Solver cancelled, clearing results";
               CurrentCase.Errors[0].AddUniqueError(new ErrorMessage("Solver", "Calculation cancelled by user"));
             }
