@@ -240,6 +240,64 @@ namespace CYVAVIO.Tests
             Assert.Equal(mm * 100 * Math.Sqrt(Math.PI * 10), sif.Results.dResults["KI"], 3);
             // The program has no limit-load solution of its own for bars (the flat-plate surface one
             // it falls back to needs B and W), so no Lr is checked here.
+
+            // The extended fit for 2R = 171: at a/c = 1 the deepest point's Mm is quadratic in a/D.
+            acase = Case(GeometryType.Bar, FlawType.SemiEllipticalSurface);
+            acase.Geometry.SIF = SIFSolution.RajuNewmanRoundBarFractureMechanics17FEAExtended_32489_1;
+            acase.GeometryData.a = 10; acase.GeometryData.c = 10; acase.GeometryData.R = 85.5;
+            acase.GeometryData.FlawLocation = FlawLocation.deepest;
+            sif = SIFFactory.SIFSolution(acase);
+            sif.CheckValues(acase);
+            sif.Calculate();
+            double aD = 10 / 171.0;
+            Assert.Equal((7.102 * aD * aD + 0.205 * aD + 1.032) / sif.Results.dResults["ɸ"], sif.Results.dResults["Mm(Deepest)"], 9);
+        }
+
+        [Fact]
+        public void NozzleCornerFlawAtAnAngleTakesTheDeepestPoint()
+        {
+            AssessmentCase acase = Case(GeometryType.Nozzle, FlawType.SymmetricCorner);
+            acase.GeometryData.a = 5; acase.GeometryData.c = 5; acase.GeometryData.B = 20; acase.GeometryData.W = 200; acase.GeometryData.R = 20;
+            acase.GeometryData.FlawLocation = FlawLocation.max;
+            acase.GeometryData.Theta = 45;
+            Calculated(acase, out BaseSIFSolution sif, out BaseFAD fad);
+
+            Assert.Equal(Math.Max(sif.Results.dResults["KI(0)"], sif.Results.dResults["KI(90)"]), sif.Results.dResults["KI"], 9);
+        }
+
+        [Fact]
+        public void AxialThroughThicknessPipeFlawUnderPressureTakesTheMidWallRadius()
+        {
+            AssessmentCase acase = Case(GeometryType.PipesCylindersAxial, FlawType.ThroughThickness);
+            acase.Geometry.SIF = SIFSolution.API579_C_5_1_1_C158;
+            acase.Geometry.RefStress = RefStressSolution.API579_D_5_1_1_D8;
+            acase.GeometryData.a = 10; acase.GeometryData.B = 10; acase.GeometryData.R = 110; acase.GeometryData.W = 1000;
+            acase.GeometryData.FlawLocation = FlawLocation.inside;
+            acase.PrimaryStresses.Pressure = 5;
+            BaseSIFSolution sif = SIFFactory.SIFSolution(acase);
+            sif.CheckValues(acase);
+            sif.Calculate();
+
+            // API 579 C.158: YσP = p (R / B) GP.
+            Assert.Equal(5 * 11 * sif.Results.dResults["GP(Inside)"], sif.Results.dResults["YσP(Inside)"], 9);
+        }
+
+        [Fact]
+        public void CircumferentialPipeFlawInAStrongerWeldTakesTheMismatchYieldStrength()
+        {
+            AssessmentCase acase = Case(GeometryType.PipesCylindersCircumferential, FlawType.InternalSurface);
+            acase.GeometryData.a = 5; acase.GeometryData.c = 20; acase.GeometryData.B = 20; acase.GeometryData.W = 500;
+            acase.GeometryData.h = 10; acase.GeometryData.R = 200;
+            acase.Geometry.UseMismatch = true;
+            acase.Geometry.MismatchFlawLocation = MismatchFlawLocation.WeldCentreLine;
+            acase.WeldMaterial = new MaterialProperties { YieldStrength = 400, UTS = 550, YoungsModulus = 200000, PoissonsRatio = 0.3 };
+            BaseLimitLoadSolution ll = LimitLoadFactory.LimitLoadSolution(acase, new PrimaryStress(acase));
+            ll.CheckValues(acase);
+            ll.Calculate();
+
+            // Over-matched, psi = (B - a) / h = 1.5: ReM = FeM/FeP x the parent's yield.
+            Assert.Equal(ll.Results.dResults["Lr FeM/FeP (Stress)"] * 300, ll.Results.dResults["Lr ReM"], 9);
+            Assert.Equal(1 - 0.02, ll.Results.dResults["LrN (Stress)"], 9);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using MathNet.Numerics.Distributions;
 using VELVETRO.CYVAVIO.Calculations.Solvers;
@@ -6,6 +7,7 @@ using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Probabilistic;
 using VELVETRO.CYVAVIO.DataModel.Stresses.Fatigue;
 using VELVETRO.CYVAVIO.Types;
+using VELVETRO.CYVAVIO.ViewModel.Results;
 using Xunit;
 
 namespace CYVAVIO.Tests
@@ -68,7 +70,11 @@ namespace CYVAVIO.Tests
         [Fact]
         public void LatinHypercubeRunSamplesOneToughnessPerStratumThroughR()
         {
-            ProbabilisticResult r = Run(Case(ProbabilisticMethod.LatinHypercubeSampling, 10), 10);
+            AssessmentCase c = Case(ProbabilisticMethod.LatinHypercubeSampling, 10);
+            // A row in use with no distribution chosen is not sampled.
+            c.ProbabilisticSettings.Distributions.Add(new Distribution { Parameter = "Pm", Use = true, SortOrder = 2 });
+            ProbabilisticResult r = Run(c, 10);
+            Assert.Equal(new[] { "sy", "toughness", "Lr" }, new VMIntermediateResults().GetProbabilisticDataSet(c).Tables[0].Columns.Cast<DataColumn>().Take(3).Select(col => col.ColumnName));
             var strata = r.Results.Select(s => (int)(Normal.CDF(25, 6, s.ParameterValues[1]) * 10)).OrderBy(i => i);
             Assert.Equal(Enumerable.Range(0, 10), strata);
         }

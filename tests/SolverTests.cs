@@ -1,10 +1,13 @@
 using System;
+using System.Data;
 using System.Linq;
 using VELVETRO.CYVAVIO.Calculations.Solvers;
 using VELVETRO.CYVAVIO.DataModel.AssessmentCases;
 using VELVETRO.CYVAVIO.DataModel.Results;
 using VELVETRO.CYVAVIO.DataModel.Toughness;
+using VELVETRO.CYVAVIO.FactoryBuilder.Geometry;
 using VELVETRO.CYVAVIO.Types;
+using VELVETRO.CYVAVIO.ViewModel.Results;
 using Xunit;
 
 namespace CYVAVIO.Tests
@@ -240,6 +243,17 @@ namespace CYVAVIO.Tests
             double keff = Math.Sqrt(20 * 20 + 10 * 10 / (1 - c.BaseMaterial.PoissonsRatio));
             Assert.Equal(keff / 50, r.Kr, 6);
             Assert.NotEmpty(c.FADSettingsBase.FADPoints);
+
+            // Rows left by an earlier fracture sensitivity run still fit the results page.
+            var s = c.SensitivitySolverSettings;
+            s.Parameter = SensitiveCriticalParameter.Pm; s.InitialValue = 100; s.FinalValue = 200; s.Steps = 2;
+            c.CalculationSolver = CalculationType.Fracture;
+            Run(c);
+            c.CalculationSolver = CalculationType.MultiAxialFracture;
+            Run(c);
+            DataTable page = new VMIntermediateResults().GetIntermediateDataSet(c, GeometryFactory.ViewModelFactory(c)).Tables["Results"];
+            Assert.Equal("Lr", page.Columns[0].ColumnName);
+            Assert.Equal(r.Lr, (double)page.Rows.Cast<DataRow>().Single()["Lr"], 6);
         }
 
         [Fact]

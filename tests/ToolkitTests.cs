@@ -100,6 +100,12 @@ namespace CYVAVIO.Tests
             new CharpyKIC(data).Calculate();
             Assert.Equal(-38, data.T0, 9);
             Assert.Equal(20 + (11 + 77 * Math.Exp(0.019 * 8)) * Math.Pow(Math.Log(1 / 0.95), 0.25), data.Kmat, 9);
+            // The same in US units, with a zero margin Tk: T0 comes back in F and Kmat in ksi in^0.5.
+            si = data.Kmat;
+            data = new CharpyKICToolkitData { Correlation = CharpyKICCorrelation.LowershelfMasterCurve, TemperatureToUse = TemperatureToUseForCharpyKIC.T27, TToUseForGivenTemperature = -4, T = -22, B = 25 / 25.4, Pf = 0.05, UnitScheme = UnitSystem.US };
+            new CharpyKIC(data).Calculate();
+            Assert.Equal(-36.4, data.T0, 9);
+            Assert.Equal(si / 1.0988, data.Kmat, 9);
 
             // Subsize: 10 mm gives no offset, T0 = T27J - 18.
             data = new CharpyKICToolkitData { Correlation = CharpyKICCorrelation.SubsizeCharpy, T27J = -10, B = 10, UnitScheme = UnitSystem.SI };
@@ -144,6 +150,12 @@ namespace CYVAVIO.Tests
             luders.Calculate();
             Assert.Equal(LudersResult.NoButNotCertain, data.AssumeYieldPlateau);
             Assert.False(luders.ProcessVisible(LudersProcessRoute.AsRolled));
+
+            // At or below 500, light tempering favours no plateau.
+            data.YieldStrength = 450;
+            data.HeatTreatment = LudersHeatTreatment.LightTemperingFavoursNoPlateau;
+            luders.Calculate();
+            Assert.Equal(LudersResult.NoButNotCertain, data.AssumeYieldPlateau);
         }
 
         [Fact]

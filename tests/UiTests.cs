@@ -33,12 +33,16 @@ namespace CYVAVIO.Tests
             ReportHelpers.InitializeStyles(location);
             ReportHelpers.InitDetailDocument(location);
             ReportHelpers.RenderHeader(location);
-            ReportHelpers.RenderCells(new[]
+            var cells = new[]
             {
                 new PrintableCell(0, 0, "Misalignment", "Misalignment (Km)", 1.0f, Renderer.Heading1),
                 new PrintableCell(1, 0, "Misalignment", "Total Km", 0.5f, Renderer.Label),
-                new PrintableCell(1, 1, "Misalignment", "1.2345", 0.5f, Renderer.Number)
-            }, location);
+                new PrintableCell(1, 1, "Misalignment", "1.2345", 0.5f, Renderer.Number),
+                new PrintableCell(2, 0, "Misalignment", "Notes", 0f, Renderer.Heading1)
+            };
+            ReportHelpers.RenderCells(cells, location);
+            // A cell sized to its text is measured in its own style's font.
+            Assert.Equal(location.Brick.MeasureString("Notes").Width + 2 * location.Brick.BorderWidth, cells[3].Size.Width);
             ReportHelpers.RenderFooter(location, "case.cw6");
             string path = Path.GetTempFileName();
             ps.ExportToPdf(path);
@@ -236,6 +240,15 @@ namespace CYVAVIO.Tests
                 var values = results.Controls.OfType<TextEdit>().Select(t => t.Text).ToList();
                 Assert.Equal("Minimum size that can be reliably detected, 2a x 2c", labels[0]);
                 Assert.Equal(new[] { "2 x 10mm", "2 x 7mm", "±7mm", "±1.5mm", "±1mm", "See T.7.5" }, values);
+
+                // No limit, which only an accessible-surface flaw allows, gives way to 10-25 mm
+                // when the flaw moves below the surface.
+                ((RadioButton)form.Controls.Find("rbNearSurface", true).Single()).Checked = true;
+                var unlimited = (RadioButton)form.Controls.Find("rbUnlimited", true).Single();
+                unlimited.Checked = true;
+                ((RadioButton)form.Controls.Find("rbEmbedded", true).Single()).Checked = true;
+                Assert.False(unlimited.Checked || unlimited.Enabled);
+                Assert.True(((RadioButton)form.Controls.Find("rb1025", true).Single()).Checked);
             }
         }
     }

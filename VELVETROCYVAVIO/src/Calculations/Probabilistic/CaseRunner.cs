@@ -756,12 +756,12 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 
 			int _distIndex = 0;
 			// Sorts the case's own list in place, so ParameterValues slots follow SortOrder, and
-			// only distributions in use take a slot.
+			// only distributions in use with a distribution chosen take a slot, as in the samples.
 			_currentCase.ProbabilisticSettings.Distributions.Sort((a1, a2) => a1.SortOrder.CompareTo(a2.SortOrder));
 
 			foreach (var _dist in _currentCase.ProbabilisticSettings.Distributions)
 			{
-				if (_dist.Use)
+				if (_dist.Use && !string.IsNullOrEmpty(_dist.DistributionName))
 				{
 					td.Results.ParameterValues[_distIndex++] = GetParameter(_currentCase, _dist.Parameter);
 				}

@@ -120,7 +120,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
             // of columns in the R matrix.
             int n = 0;
             foreach (Distribution dist in dds)
-                if (dist.Use && !string.IsNullOrEmpty(dist.Parameter))
+                if (dist.Use && !string.IsNullOrEmpty(dist.DistributionName))
                     ++n;
 
             paramlist = new string[n];
@@ -150,7 +150,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Probabilistic
 
             n = 0;
             foreach (Distribution dist in dds)
-                if (dist.Use && !string.IsNullOrEmpty(dist.Parameter))
+                if (dist.Use && !string.IsNullOrEmpty(dist.DistributionName))
                 {
                     // R columns start at 1, so column n+1 holds parameter n.
                     string Rcol = string.Format("MN[,{0}]", n + 1);

@@ -165,8 +165,9 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
         }
 
         /// <summary>
-        /// Orders the two points by Lr, so the angle is measured left to right. Only a Kr rise with
-        /// increasing Lr gives a non-zero angle. A fall, or a change at or below 1e-10, gives 0.
+        /// Orders the two points by Lr, so the angle is measured left to right. Only a Kr fall with
+        /// increasing Lr gives a non-zero angle, the size of that fall's slope. A rise, or a change
+        /// at or below 1e-10, gives 0.
         /// </summary>
         private static double CalculateVectorAngle(double lrb, double krb, double lrs, double krs)
         {

@@ -140,6 +140,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
         public override void Calculate()
         {
             this.CurrentCase.FractureResults.Clear();
+            // A multi-axial solve has no sensitivity or criticality rows, so an earlier run's are dropped.
+            CurrentCase.GlobalResults.Clear();
             CurrentCase.Errors.Clear();
 
             if (!PreCheckLicense())

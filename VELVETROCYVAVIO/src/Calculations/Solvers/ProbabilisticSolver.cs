@@ -301,7 +301,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
             }
             catch (Exception e)
             {
-                log.Info("Calculation cancelled by user", e);
+                log.Error("Probabilistic calculation failed", e);
                 AddCaseError(new ErrorMessage("Solver", e.Message));
             }
             finally
@@ -801,7 +801,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                 // calculation.
                 bool lrmaxud = fp.UserDefinedLrMax;
                 double lrmax = fp.LrMax;
-                double currentDisplayArea = 0;
+                double currentDisplayArea = double.NaN;
 
                 try
                 {
@@ -810,8 +810,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Solvers
                     // integrated over the same range and the areas can be compared.
                     fp.LrMax = meanFAD.LrMax;
                     ((ICalculation)bf).Calculate();
-                    // Stays 0 if the calculation throws. Such a sample can then become the lower
-                    // bound.
+                    // Stays NaN if the calculation throws, so such a sample becomes neither bound.
                     currentDisplayArea = FADArea(fp.FADPoints);
                 }
                 catch

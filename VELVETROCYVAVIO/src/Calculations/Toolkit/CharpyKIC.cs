@@ -101,7 +101,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                 T = _uc.Convert(T, "F", "C");
                 YieldStrength = _uc.Convert(YieldStrength, "ksi", "MPa");
                 TToUse = _uc.Convert(TToUse, "F", "C");
-                Tk = _uc.Convert(Tk, "F", "C");
+                // Tk is a margin, a temperature difference, so it takes the factor alone.
+                Tk = Tk * 5.0 / 9.0;
                 Cvus = _uc.Convert(Cvus, "ft.lb", "J");
             }
 
@@ -114,7 +115,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             else if (_tkData.TemperatureToUse == TemperatureToUseForCharpyKIC.T27CvUS)
                 TToUse = TToUse + -87.0 + YieldStrength / 12.0 + 1000.0 / Cvus;
 
-            _tkData.T0 = TToUse;
+            _tkData.T0 = _tkData.UnitScheme == UnitSystem.US ? _uc.Convert(TToUse, "C", "F") : TToUse;
             CalculateKmatJ5(TToUse, T, Tk, B);
         }
 
@@ -154,7 +155,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
                 Cvus = _uc.Convert(Cvus, "ft.lb", "J");
                 Cv = _uc.Convert(Cv, "ft.lb", "J");
                 T = _uc.Convert(T, "F", "C");
-                Tk = _uc.Convert(Tk, "F", "C");
+                Tk = Tk * 5.0 / 9.0;
                 B = _uc.Convert(B, "in", "mm");
             }
 
@@ -172,9 +173,8 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             else if (_tkData.TemperatureToUse == TemperatureToUseForCharpyKIC.T27CvUS)
                 T0 = T0 + -87.0 + YieldStrength / 12.0 + 1000.0 / Cvus;
 
-            // T0 is stored in Celsius even for US input, unlike the subsize path, which converts
-            // it back.
-            _tkData.T0 = T0;
+            // T0 is stored in the data's own units, as in the subsize path.
+            _tkData.T0 = _tkData.UnitScheme == UnitSystem.US ? _uc.Convert(T0, "C", "F") : T0;
             CalculateKmatJ5(T0, T, Tk, B);
         }
 

@@ -153,7 +153,6 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
         public bool MaybeYes()
         {
             return _tkData.HeatTreatment == LudersHeatTreatment.HeavyTMCR
-                || _tkData.HeatTreatment == LudersHeatTreatment.LightTemperingFavoursNoPlateau
                 || _tkData.HeatTreatment == LudersHeatTreatment.HeavyTempering;
         }
 
@@ -164,6 +163,7 @@ namespace VELVETRO.CYVAVIO.Calculations.Toolkit
             return (_tkData.HeatTreatment == LudersHeatTreatment.TemperingFromReH_690 && _tkData.Composition == LudersComposition.MoOrBNotPresent)
                 || (_tkData.HeatTreatment == LudersHeatTreatment.TemperingUptoReH_690 && _tkData.Composition == LudersComposition.MoOrBPresent)
                 || _tkData.HeatTreatment == LudersHeatTreatment.LightTempering
+                || _tkData.HeatTreatment == LudersHeatTreatment.LightTemperingFavoursNoPlateau
                 || (_tkData.Composition == LudersComposition.MoCrVNbAlorTiPresent && _tkData.YieldStrength <= 350 && !HeatTreatmentOptionsVisible());
         }
     }

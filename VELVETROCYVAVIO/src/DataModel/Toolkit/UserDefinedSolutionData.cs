@@ -94,11 +94,10 @@ namespace VELVETRO.CYVAVIO.DataModel.Toolkit {
 
         /// <summary>
         /// Sorts rows by input fields in priority order, first field first. Handles one to five
-        /// inputs only; any other count, zero included, leaves newList null and clears
-        /// TabularDataPoints.
+        /// inputs only; any other count, zero included, leaves the rows as they are.
         /// </summary>
         public void Sort() {
-            List<UserDefinedTabularDataPoint> newList = null;
+            List<UserDefinedTabularDataPoint> newList = TabularDataPoints;
             if (InputFields.Count == 1) {
                 newList = TabularDataPoints.OrderBy(a=>a.GetParameter(InputFields[0])).ToList();
             } else if (InputFields.Count == 2) {
@@ -110,8 +109,8 @@ namespace VELVETRO.CYVAVIO.DataModel.Toolkit {
             } else if (InputFields.Count == 5) {
                 newList = TabularDataPoints.OrderBy(a => a.GetParameter(InputFields[0])).ThenBy(a => a.GetParameter(InputFields[1])).ThenBy(a => a.GetParameter(InputFields[2])).ThenBy(a => a.GetParameter(InputFields[3])).ThenBy(a => a.GetParameter(InputFields[4])).ToList();
             }
-            // Assigning a new list instance always raises the TabularDataPoints change event, even
-            // when the order has not changed.
+            // Assigning a new list instance raises the TabularDataPoints change event, even when
+            // the order has not changed.
             TabularDataPoints = newList;
         }
     }

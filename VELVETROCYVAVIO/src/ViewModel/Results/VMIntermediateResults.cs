@@ -201,8 +201,9 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
         {
             List<object> row = new List<object>();
             // The fracture row builder never uses the FatigueResult branch. This check lets
-            // fatigue result pages share the same layout.
-            if (rtype == IntermediateResultType.FatigueResult || rtype == IntermediateResultType.FractureResult)
+            // fatigue result pages share the same layout. As in GetHeaders, only the fracture
+            // solver has these columns.
+            if (AssessmentCase.CalculationSolver == CalculationType.Fracture && (rtype == IntermediateResultType.FatigueResult || rtype == IntermediateResultType.FractureResult))
             {
                 if (this.AssessmentCase.SensitivitySolverSettings.Parameter != SensitiveCriticalParameter.NotSet)
                 {
@@ -719,7 +720,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                 {
                     if (AssessmentCase.FatigueResults.Count > 0)
                     {
-                        _columnHeader.AddRange(AssessmentCase.FatigueResults[0].IntermediateValues.GetFieldNames());
+                        _columnHeader.AddRange(AssessmentCase.FatigueResults[0].IntermediateValues.GetFieldNames().Select(ParseColumnForTheta));
                         if (AssessmentCase.GlobalResults.Count <= 0)
                         {
                             for (int i = 0; i < AssessmentCase.FatigueResults.Count; i++)
@@ -735,7 +736,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                     // set indexes the multiple fatigue keys in enumeration order and must be
                     // within range.
                     var fl = AssessmentCase.MultipleFatigueResults.Keys.ElementAt(set);
-                    _columnHeader.AddRange(AssessmentCase.MultipleFatigueResults[fl][0].IntermediateValues.GetFieldNames());
+                    _columnHeader.AddRange(AssessmentCase.MultipleFatigueResults[fl][0].IntermediateValues.GetFieldNames().Select(ParseColumnForTheta));
                     for (int i = 0; i < AssessmentCase.MultipleFatigueResults[fl].Count; i++)
                     {
                         _data.Add(NewListFromFatigueResult(AssessmentCase.MultipleFatigueResults[fl][i], resultsType, _columnHeader));
@@ -777,7 +778,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             {
                 if (AssessmentCase.FatigueResults.Count > 0)
                 {
-                    _columnHeader.AddRange(AssessmentCase.FatigueResults[0].IntermediateValues.GetFieldNames());
+                    _columnHeader.AddRange(AssessmentCase.FatigueResults[0].IntermediateValues.GetFieldNames().Select(ParseColumnForTheta));
                     if (assessmentCase.GlobalResults.Count <= 0)
                     {
                         for (int i = 0; i < AssessmentCase.FatigueResults.Count; i++)
@@ -796,7 +797,7 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
                     // Intermediate headers are taken from the first set only and reused for every
                     // table, which assumes all sets share the same field names.
                     if (mf == 0)
-                        _columnHeader.AddRange(AssessmentCase.MultipleFatigueResults[fl][0].IntermediateValues.GetFieldNames());
+                        _columnHeader.AddRange(AssessmentCase.MultipleFatigueResults[fl][0].IntermediateValues.GetFieldNames().Select(ParseColumnForTheta));
 
                     // The row list is cleared and reused, and each table is built from it before
                     // the next pass refills it.
@@ -830,12 +831,13 @@ namespace VELVETRO.CYVAVIO.ViewModel.Results
             var fatigue = assessmentCase.CalculationSolver == CalculationType.Fatigue || assessmentCase.CalculationSolver == (CalculationType.Fatigue|CalculationType.Fracture);
             var fracture = assessmentCase.CalculationSolver == CalculationType.Fracture || assessmentCase.CalculationSolver == (CalculationType.Fatigue | CalculationType.Fracture);
 
-            // Only distributions marked as used give a column. Row cells come from ParameterValues
+            // Only distributions marked as used, with a distribution chosen, give a column, as in
+            // the samples. Row cells come from ParameterValues
             // in order, so that list is assumed to contain just the used parameters, in the same
             // order.
             foreach (var dist in assessmentCase.ProbabilisticSettings.Distributions)
             {
-                if (!dist.Use) continue;
+                if (!dist.Use || string.IsNullOrEmpty(dist.DistributionName)) continue;
                 _columnHeader.Add(dist.Parameter);
             }
 

@@ -288,10 +288,11 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
             rbBackSurface.Checked = _tkdata.FlawType == AnnexTFlawType.BackSurface;
             rbNearSurface.Checked = _tkdata.FlawType == AnnexTFlawType.AccessibleSurface;
 
-            // Austenitic and other metallic materials always show the 10-25 mm option. If this
-            // changes the button, WallThickness_CheckedChanged stores From10To25, so the saved
-            // data follows the screen.
-            rb1025.Checked = _tkdata.WallThickness == AnnexTWallThickness.limited_10to25mm || _tkdata.Material == AnnexTMaterial.AusteniticSteels || _tkdata.Material == AnnexTMaterial.OtherMetallicAlloys;
+            // Austenitic and other metallic materials, and flaws away from the accessible surface,
+            // always show the 10-25 mm option. If this changes the button,
+            // WallThickness_CheckedChanged stores From10To25, so the saved data follows the screen.
+            rb1025.Checked = _tkdata.WallThickness == AnnexTWallThickness.limited_10to25mm || _tkdata.Material == AnnexTMaterial.AusteniticSteels || _tkdata.Material == AnnexTMaterial.OtherMetallicAlloys
+                || _tkdata.FlawType != AnnexTFlawType.AccessibleSurface;
             rbUnlimited.Checked = _tkdata.WallThickness == AnnexTWallThickness.unlimited;
 
             // No limit can be chosen only for fine grained ferritic steel or aluminium with an

@@ -324,10 +324,10 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.Toolkits
                     }
 
                     gridStressStrain.DataSource = null;
-                    // Indices are removed last to first. When they are collected in ascending
-                    // order, each removal leaves the indices still to be removed unchanged; for
-                    // example, indices 1 and 3 are removed as 3, then 1.
-                    rowIndexToBeDeleted.Reverse();
+                    // Indices are removed largest first, so each removal leaves the indices still
+                    // to be removed unchanged; for example, indices 1 and 3 are removed as 3, then
+                    // 1.
+                    rowIndexToBeDeleted.Sort((x, y) => y.CompareTo(x));
                     for (int i = 0; i < rowIndexToBeDeleted.Count; i++)
                     {
                         if (_stressStrainInput.Count > i)

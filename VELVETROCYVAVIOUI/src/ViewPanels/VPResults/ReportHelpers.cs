@@ -203,11 +203,11 @@ namespace VELVETRO.CYVAVIO.UI.ViewPanels.VPResults
             float cellWidth = c.PercentageWidth * gr.ClientPageSize.Width;
             float cellHeight = c.PercentageHeight * gr.ClientPageSize.Height;
             
+            gr.Font = location.Styles[c.Renderer].TextFont;
+            gr.BackColor = location.Styles[c.Renderer].BackColour;
             if (cellWidth == 0) cellWidth = gr.MeasureString(text).Width + gr.BorderWidth * 2;
             if (cellHeight == 0) cellHeight = gr.MeasureString(text).Height + gr.BorderWidth*2;
             
-            gr.Font = location.Styles[c.Renderer].TextFont;
-            gr.BackColor = location.Styles[c.Renderer].BackColour;
             SizeF textSize = gr.MeasureString(text);
             if (gr.ClientPageSize.Width < textSize.Width)
             {

@@ -59,9 +59,7 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.Cylinder
 
 		public void MismatchPlaneStrain(double psi, double M, double aow)
 		{
-			// Callers reach this through LLGirthWeld, which calls MismatchPlaneStrain after
-			// MismatchPlaneStress, so the stress results are already recorded when this throws.
-			throw new NotImplementedException();
+			// BS 7910 gives no plane strain factor for this location, so nothing is recorded.
 		}
 	}
 }

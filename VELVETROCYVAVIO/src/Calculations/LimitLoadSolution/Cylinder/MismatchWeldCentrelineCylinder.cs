@@ -85,9 +85,7 @@ namespace VELVETRO.CYVAVIO.Calculations.LimitLoadSolution.Cylinder
 
 		public void MismatchPlaneStrain(double psi, double M, double aow)
 		{
-			// Any caller that invokes plane strain after plane stress will throw here, after the
-			// stress results are already recorded.
-			throw new NotImplementedException("Plain strain not specified in BS 7910 for this solution");
+			// Plane strain is not specified in BS 7910 for this solution, so nothing is recorded.
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Bar
             double aoD = (double)(a / (2.0M * R));
             // One phi value divides all four factors. It comes from the cache when one is present.
             double phiValue =  phi();
-            Results.AddResult("Mm(Deepest)", (((60.875 * Math.Pow(aoc, 2.0)) - (120.77 * aoc) + 66.997) * Math.Pow(aoD, 3.0) + ((-0.4375 * Math.Pow(aoc, 2.0)) + (0.4125 * aoc) + 0.23) * aoD + (-0.0635 * aoc) + 1.0955) / phiValue);
+            Results.AddResult("Mm(Deepest)", (((60.875 * Math.Pow(aoc, 2.0)) - (120.77 * aoc) + 66.997) * Math.Pow(aoD, 2.0) + ((-0.4375 * Math.Pow(aoc, 2.0)) + (0.4125 * aoc) + 0.23) * aoD + (-0.0635 * aoc) + 1.0955) / phiValue);
             Results.AddResult("Mm(Surface)", (((45.0 * Math.Pow((aoc - 1.0), 3.0)) + 10.8) * Math.Pow(aoD, 2.0) + ((-7.5212 * Math.Pow(aoc, 2.0)) + (15.667 * aoc) - 8.5556) * aoD + 0.495 * aoc + 0.6988) / phiValue);
             Results.AddResult("Mb(Deepest)", (((-48.0 * Math.Pow((aoc - 1.0), 3.0)) + 2.19) * Math.Pow(aoD, 2.0) + ((-3.5925) * Math.Pow(aoc, 2.0) + (6.03 * aoc) - 3.9437) * aoD + (0.0725 * Math.Pow(aoc, 2.0) - 0.195 * aoc + 1.1523)) / phiValue);
             Results.AddResult("Mb(Surface)", (((99.399 * Math.Pow(aoc, 2.0)) - (162.08 * aoc) + 70.436) * Math.Pow(aoD, 2.0) + ((-34.157 * Math.Pow(aoc, 2.0)) + (60.876 * aoc) - 27.394) * aoD + (0.5685 * aoc + 0.625)) / phiValue);

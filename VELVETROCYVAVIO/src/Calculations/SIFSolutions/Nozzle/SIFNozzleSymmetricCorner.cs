@@ -150,9 +150,9 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Nozzle
                     return M * coeffZeroTheta;
                 if(Flaw.FlawLocation == FlawLocation.deepest)
                     return M * coeffNinetyTheta;
-                // Reached for other with Theta 0 or 90, and for inside or outside; the key exists
-                // only when Theta is 0 or 90, otherwise this throws KeyNotFoundException.
-                return (Results.dResults[resName]);
+                // Reached for max, other with Theta 0 or 90, and inside or outside: as on a flat
+                // plate, Theta 0 gives the surface value and any other angle the deepest.
+                return Flaw.Theta == 0 ? M * coeffZeroTheta : M * coeffNinetyTheta;
             }
             protected override double Mb()
             {
@@ -190,7 +190,7 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.Nozzle
                     return bending_0;
                 if (Flaw.FlawLocation == FlawLocation.deepest)
                     return bending_90;
-                return (Results.dResults[resName]);
+                return Flaw.Theta == 0 ? bending_0 : bending_90;
             }
         #endregion
 

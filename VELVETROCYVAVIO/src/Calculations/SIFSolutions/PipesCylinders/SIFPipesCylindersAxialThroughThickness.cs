@@ -394,8 +394,8 @@ namespace VELVETRO.CYVAVIO.Calculations.SIFSolutions.PipesCylinders
             double g7op = this.G(this._C7GP, lambda, "P(Outside)");
 
             double B = this.ViewModel.Flaw.B;
-            // This radius is R + B/2. With R = 105 and B = 10, r_m / B = 11.
-            double r_m = this.ViewModel.Flaw.R + B / 2;
+            // R is the mid-wall radius. With R = 110 and B = 10, r_m / B = 11.
+            double r_m = this.ViewModel.Flaw.R;
             double yspi = this.PrimaryStress.Pressure() * (r_m / B) * g6ip;
             double yspo = this.PrimaryStress.Pressure() * (r_m / B) * g7op;
 

@@ -87,6 +87,9 @@ namespace VELVETRO.CYVAVIO.ViewModel.Flaw.Geometry
             bool sensitivity = true, bool criticality = true)
         {
             var item = new SensitivityCriticalityParameter(parameter, description, getValue, setValue);
+            // A view model that creates only its sensitivity set gets the criticality set here.
+            if (CriticalityParameters == null)
+                CriticalityParameters = new Dictionary<SensitiveCriticalParameter, SensitivityCriticalityParameter>();
             if (sensitivity)
                 SensitivityParameters[parameter] = item;
             if (criticality)
